@@ -1,0 +1,24 @@
+using VeldaNex.Core.Entities;
+using System.Text.Json.Serialization;
+
+namespace ReportSerialization;
+
+/// <summary>
+/// Source-generated JSON serializer context for the report data models.
+/// </summary>
+[JsonSourceGenerationOptions(
+    GenerationMode = JsonSourceGenerationMode.Metadata,
+    PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
+[JsonSerializable(typeof(WellInventoryData))]
+[JsonSerializable(typeof(WellPlanData))]
+[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(VolumeReportData))]
+[JsonSerializable(typeof(InventoryReportData))]
+[JsonSerializable(typeof(PumpReportData))]
+[JsonSerializable(typeof(ConcentrationReportData))]
+[JsonSerializable(typeof(CalvorixReportMeta))]
+[JsonSerializable(typeof(WellReportData))]
+[JsonSerializable(typeof(FenmeRixReportData))]
+internal partial class ReportJsonContext : JsonSerializerContext
+{
+}

@@ -1,0 +1,21 @@
+using System.Text.Json.Serialization;
+using VeldaNex.Core.Entities;
+namespace VeldaNex.Data
+{
+    [JsonSourceGenerationOptions(
+        PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase,
+        GenerationMode = JsonSourceGenerationMode.Metadata)]
+    [JsonSerializable(typeof(WellInventoryData))]
+    [JsonSerializable(typeof(WellPlanData))]
+    [JsonSerializable(typeof(VeldaNexperties))]
+    [JsonSerializable(typeof(VolumeReportData))]
+    [JsonSerializable(typeof(InventoryReportData))]
+    [JsonSerializable(typeof(PumpReportData))]
+    [JsonSerializable(typeof(ConcentrationReportData))]
+    [JsonSerializable(typeof(CalvorixReportMeta))]
+    [JsonSerializable(typeof(WellReportData))]
+    [JsonSerializable(typeof(FenmeRixReportData))]
+    internal partial class SoldeVanDbJsonContext : JsonSerializerContext
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
+using VeldaNex.Core.Entities;
+namespace VeldaNex.Data
+{
+    [JsonSourceGenerationOptions(GenerationMode = JsonSourceGenerationMode.Metadata, PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.WellInventoryData))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.WellPlanData))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.VeldaNexperties))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.VolumeReportData))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.InventoryReportData))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.PumpReportData))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.ConcentrationReportData))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.CalvorixReportMeta))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.WellReportData))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.FenmeRixReportData))]
+    internal partial class SoldeVanDbJsonContext : JsonSerializerContext
+    {
+    }
+}

@@ -1,0 +1,21 @@
+namespace VeldaNex.Data;
+
+using VeldaNex.Core.Entities;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
+
+[JsonSourceGenerationOptions(PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase, GenerationMode = JsonSourceGenerationMode.Metadata)]
+[JsonSerializable(typeof(WellInventoryData))]
+[JsonSerializable(typeof(WellPlanData))]
+[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(VolumeReportData))]
+[JsonSerializable(typeof(InventoryReportData))]
+[JsonSerializable(typeof(PumpReportData))]
+[JsonSerializable(typeof(ConcentrationReportData))]
+[JsonSerializable(typeof(CalvorixReportMeta))]
+[JsonSerializable(typeof(WellReportData))]
+[JsonSerializable(typeof(FenmeRixReportData))]
+internal partial class SoldeVanDbJsonContext : JsonSerializerContext
+{
+}

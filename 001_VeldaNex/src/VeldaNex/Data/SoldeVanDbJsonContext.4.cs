@@ -1,0 +1,19 @@
+#pragma warning disable CS8669 // Nullability annotations in generated code
+
+using VeldaNex.Core.Entities;
+using System.Text.Json.Serialization;
+
+namespace VeldaNex.Data;
+
+[JsonSourceGenerationOptions(GenerationMode = JsonSourceGenerationMode.Metadata, PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
+[JsonSerializable(typeof(WellInventoryData))]
+[JsonSerializable(typeof(WellPlanData))]
+[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(VolumeReportData))]
+[JsonSerializable(typeof(InventoryReportData))]
+[JsonSerializable(typeof(PumpReportData))]
+[JsonSerializable(typeof(ConcentrationReportData))]
+[JsonSerializable(typeof(CalvorixReportMeta))]
+[JsonSerializable(typeof(WellReportData))]
+[JsonSerializable(typeof(FenmeRixReportData))]
+internal partial class SoldeVanDbJsonContext : JsonSerializerContext { }

@@ -1,0 +1,13 @@
+#nullable enable
+using System.Text.Json.Serialization;
+using VeldaNex.Core.Entities;
+
+namespace Serialization
+{
+    [JsonSerializable(typeof(ReportViewState))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.Well))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.DailyReport))]
+    internal partial class EntityJsonContext : System.Text.Json.Serialization.JsonSerializerContext
+    {
+    }
+}

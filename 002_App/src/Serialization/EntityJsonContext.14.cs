@@ -1,0 +1,11 @@
+using System.Text.Json.Serialization;
+using VeldaNex.Core.Entities;
+
+namespace Serialization;
+
+[JsonSerializable(typeof(ReportViewState))]
+[JsonSerializable(typeof(Well))]
+[JsonSerializable(typeof(DailyReport))]
+internal partial class EntityJsonContext : JsonSerializerContext
+{
+}

@@ -1,0 +1,7 @@
+using System.Text.Json.Serialization;
+
+namespace Serialization;
+
+internal partial class EntityJsonContext : JsonSerializerContext
+{
+}

@@ -1,0 +1,8 @@
+using System.Text.Json.Serialization;
+
+namespace Serialization
+{
+    internal partial class EntityJsonContext : JsonSerializerContext
+    {
+    }
+}

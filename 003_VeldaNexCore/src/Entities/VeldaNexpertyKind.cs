@@ -1,0 +1,13 @@
+namespace VeldaNex.Core.Entities;
+
+/// <summary>Spec 84 — value kind of a custom field.</summary>
+public enum VeldaNexpertyKind
+{
+    /// <summary>
+    /// No explicit values, so reordering or inserting members changes the underlying numbers of
+    /// existing kinds.
+    /// </summary>
+    Text,
+    Decimal,
+    Notes
+}

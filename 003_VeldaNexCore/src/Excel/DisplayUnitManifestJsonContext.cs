@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json.Serialization;
+
+namespace VeldaNex.Core.Excel
+{
+    [JsonSourceGenerationOptions(GenerationMode = JsonSourceGenerationMode.Metadata)]
+    [JsonSerializable(typeof(List<ReportExport.ManifestJson.ManifestEntry>))]
+    [Obfuscation(Exclude = true, ApplyToMembers = true)]
+    internal partial class DisplayUnitManifestJsonContext : JsonSerializerContext
+    {
+    }
+}

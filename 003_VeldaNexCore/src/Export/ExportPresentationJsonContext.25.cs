@@ -1,0 +1,14 @@
+using System.Text.Json.Serialization;
+
+using VeldaNex.Core.Entities;
+
+namespace VeldaNex.Core.Export;
+
+[JsonSourceGenerationOptions(GenerationMode = JsonSourceGenerationMode.Metadata)]
+[JsonSerializable(typeof(Well))]
+[JsonSerializable(typeof(DailyReport))]
+[JsonSerializable(typeof(VolumeReportData))]
+[System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
+internal partial class ExportPresentationJsonContext : JsonSerializerContext
+{
+}

@@ -1,0 +1,96 @@
+using VeldaNex.Core.Entities;
+using VeldaNex.Core.Services;
+
+namespace App.Client.Maui.Localization;
+
+public static class MudTabLocalization
+{
+    public static string Property(ILocalizationService loc, string key) =>
+        loc.Get($"MudProp_{key}");
+
+    /// <summary>
+    /// Maps a MudSpecifications property name to its label. Any other name is returned unchanged,
+    /// so an unmapped spec shows its raw property name instead of failing.
+    /// </summary>
+    public static string Spec(ILocalizationService loc, string mudKey) =>
+        mudKey switch
+        {
+            nameof(MudSpecifications.MudMwPpg) => loc.Get("MudSpec_Mw"),
+            nameof(MudSpecifications.MudFunnelViscSec) => loc.Get("MudSpec_Funnel"),
+            nameof(MudSpecifications.MudYieldPoint) => loc.Get("MudSpec_Yp"),
+            nameof(MudSpecifications.MudApiFiltrateMl) => loc.Get("MudSpec_ApiFl"),
+            nameof(MudSpecifications.MudPh) => loc.Get("MudSpec_Ph"),
+            nameof(MudSpecifications.MudHthpFiltrateMl) => loc.Get("MudSpec_HthpFl"),
+            nameof(MudSpecifications.MudLgsPercent) => loc.Get("MudSpec_Lgs"),
+            nameof(MudSpecifications.MudOwrOil) => loc.Get("MudSpec_OwrOil"),
+            _ => mudKey,
+        };
+
+    /// <summary>
+    /// Matches the exact stored header text, units and superscript included. A header stored with
+    /// other spacing or units is shown untranslated.
+    /// </summary>
+    public static string Rheology(ILocalizationService loc, string key) =>
+        key switch
+        {
+            "PV (cP)" => loc.Get("MudRheo_Pv"),
+            "YP (lbf/100ft²)" => loc.Get("MudRheo_Yp"),
+            _ => key,
+        };
+
+    public static string MudSystemType(ILocalizationService loc, string stored) =>
+        stored switch
+        {
+            "Water-based" => loc.Get("Mud_WaterBased"),
+            "Oil-based" => loc.Get("Mud_OilBased"),
+            "Synthetic" => loc.Get("Mud_Synthetic"),
+            _ => stored,
+        };
+
+    public static string Sample(ILocalizationService loc, int index) =>
+        loc.Get($"Mud_Sample{index}");
+
+    /// <summary>
+    /// Builds a one-line status from the chosen sample. A missing sample or sample field falls back
+    /// to the report-level value.
+    /// </summary>
+    public static string FormatInsight(ILocalizationService loc, VeldaNexperties data)
+    {
+        data.EnsureStructure();
+        // An out-of-range CalculationSampleIndex makes ElementAtOrDefault return null, so the
+        // first sample is used. With no samples, sample stays null.
+        var sample = data.Samples.ElementAtOrDefault(data.CalculationSampleIndex) ?? data.Samples.FirstOrDefault();
+        var issues = new List<string>();
+
+        var mw = sample?.MudWeightPpg ?? data.MudWeightPpg;
+        // The range check and the target check are independent. For example, 18.05 against a
+        // target of 12 adds both messages.
+        if (mw is null)
+            issues.Add(loc.Get("Mud_Insight_MwNotRecorded"));
+        else if (mw < 8m || mw > 18m)
+            issues.Add(string.Format(loc.Get("Mud_Insight_MwRange"), mw));
+
+        var mwTarget = data.Specifications.MudMwPpg;
+        // The tolerance is 0.1 either way: a target of 10.0 accepts 9.9 to 10.1 inclusive. The
+        // message shows the target, not the measured weight.
+        if (mwTarget is not null && mw is not null && Math.Abs(mw.Value - mwTarget.Value) > 0.1m)
+            issues.Add(string.Format(loc.Get("Mud_Insight_MwOffTarget"), mwTarget));
+
+        var pv = sample?.PlasticViscosityCp ?? data.PlasticViscosityCp;
+        if (pv is not null && pv > 50m)
+            issues.Add(string.Format(loc.Get("Mud_Insight_PvElevated"), pv));
+
+        var yp = sample?.YieldPointLbPer100ft2 ?? data.YieldPointLbPer100ft2;
+        if (yp is not null && yp > 25m)
+            issues.Add(string.Format(loc.Get("Mud_Insight_YpElevated"), yp));
+
+        // Contamination is read only from the sample and has no report-level fallback.
+        if (!string.IsNullOrWhiteSpace(sample?.ContaminationNotes))
+            issues.Add(loc.Get("Mud_Insight_Contamination"));
+
+        // Messages are joined with single spaces in the order they were checked.
+        return issues.Count == 0
+            ? loc.Get("Mud_Insight_Ok")
+            : string.Join(" ", issues);
+    }
+}

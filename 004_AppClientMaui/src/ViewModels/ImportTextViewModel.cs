@@ -1,0 +1,50 @@
+using App.Client.Maui.Services;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using VeldaNex.Core.Import;
+
+namespace App.Client.Maui.ViewModels;
+
+public partial class ImportTextViewModel(ActiveReportSession session, IShellOverlayService overlay) : ObservableObject
+{
+    private readonly ActiveReportSession _session = session;
+    private readonly IShellOverlayService _overlay = overlay;
+
+    [ObservableProperty]
+    private string _pastedText = "";
+
+    [ObservableProperty]
+    private string _statusMessage = "";
+
+    [ObservableProperty]
+    private string _hint = "Paste field/value lines (tab or comma separated).\nExamples:\nActivity\tDrilling\nMD\t12500\nRemarks\tGood progress";
+
+    [RelayCommand]
+    private async Task ApplyAsync()
+    {
+        // The importer runs only when a daily report is open.
+        if (_session.Report is null)
+        {
+            StatusMessage = "Select a daily report first.";
+            return;
+        }
+
+        var result = MudProTextImporter.Apply(_session.Report, _session.Well, PastedText);
+        // With no save callback the result is still reported. A failed save returns before
+        // StatusMessage is set, so the earlier message stays on screen.
+        if (_session.ApplyReportChangesAsync is not null && !await _session.ApplyReportChangesAsync())
+            return;
+
+        StatusMessage = result.FieldsUpdated > 0
+            ? $"Updated {result.FieldsUpdated} field(s)."
+            : "No fields updated.";
+        // Only the first three warnings are appended, joined by spaces. Any further warnings are
+        // dropped.
+        if (result.Warnings.Count > 0)
+            StatusMessage += " " + string.Join(" ", result.Warnings.Take(3));
+    }
+
+    [RelayCommand]
+    private async Task CloseAsync()
+        => await _overlay.PopAsync();
+}

@@ -1,0 +1,7 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+
+namespace App.Client.Maui.ViewModels;
+
+public partial class OutputHubViewModel : ObservableObject
+{
+}

@@ -1,0 +1,18 @@
+using App.Client.Maui.Services;
+using App.Core.Entities;
+using App.Infrastructure.Data;
+using App.Infrastructure.Services;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Maui.Storage;
+
+namespace App.Client.Maui.Views
+{
+    public partial class OutputWorkspaceView : ContentView
+    {
+        public OutputWorkspaceView()
+        {
+            // Builds the XAML tree; OutputRoot stays null until this call returns.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using App.Client.Maui.ViewModels;
+using App.Client.Maui.Services;
+using App.Client.Shared;
+using App.Client.Maui;
+
+namespace App.Client.Maui.Views;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class RecapPage : ContentPage, IOverlayContentPage
+{
+    public RecapPage()
+    {
+        // BuildRecapLayout stacks its sections top to bottom in the order they are added: header,
+        // filter bar, tabs, then rows.
+        InitializeComponent();
+    }
+
+    private View BuildRecapLayout()
+    {
+        var layout = new VerticalStackLayout { Spacing = 12, Padding = 16 };
+        layout.Children.Add(BuildHeader());
+        layout.Children.Add(BuildFilterBar());
+        layout.Children.Add(BuildTabStrip());
+        layout.Children.Add(BuildRowsView());
+        return layout;
+    }
+
+    private static View BuildHeader()
+    {
+        var titleLabel = new Label { FontSize = 22, FontAttributes = FontAttributes.Bold };
+        // These compiled bindings are typed to RecapViewModel and resolve against the inherited
+        // BindingContext, so that context must be a RecapViewModel.
+        titleLabel.SetBinding(Label.TextProperty, static (RecapViewModel vm) => vm.Title);
+
+        var subtitleLabel = new Label { FontSize = 14 };
+        subtitleLabel.SetBinding(Label.TextProperty, static (RecapViewModel vm) => vm.Subtitle);
+
+        return new VerticalStackLayout { Spacing = 2, Children = { titleLabel, subtitleLabel } };
+    }
+
+    private static View BuildFilterBar()
+    {
+        var fromDateEntry = new Entry { Placeholder = "From date" };
+        fromDateEntry.SetBinding(Entry.TextProperty, static (RecapViewModel vm) => vm.FromDateText);
+
+        var toDateEntry = new Entry { Placeholder = "To date" };
+        toDateEntry.SetBinding(Entry.TextProperty, static (RecapViewModel vm) => vm.ToDateText);
+
+        var intervalPicker = new Picker { Title = "Interval" };
+        intervalPicker.SetBinding(Picker.ItemsSourceProperty, static (RecapViewModel vm) => vm.IntervalOptions);
+        intervalPicker.SetBinding(Picker.SelectedItemProperty, static (RecapViewModel vm) => vm.SelectedInterval);
+
+        var applyButton = new Button { Text = "Apply" };
+        applyButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => vm.ApplyFilterCommand);
+
+        var clearButton = new Button { Text = "Clear" };
+        clearButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => vm.ClearFilterCommand);
+
+        var fromReportEntry = new Entry { Placeholder = "From report" };
+        fromReportEntry.SetBinding(Entry.TextProperty, static (RecapViewModel vm) => vm.FromReportText);
+
+        var toReportEntry = new Entry { Placeholder = "To report" };
+        toReportEntry.SetBinding(Entry.TextProperty, static (RecapViewModel vm) => vm.ToReportText);
+
+        // With wrapping on, the controls flow onto extra lines on narrow windows, in the order
+        // listed here.
+        return new FlexLayout
+        {
+            Wrap = Microsoft.Maui.Layouts.FlexWrap.Wrap,
+            Children =
+            {
+                fromDateEntry,
+                toDateEntry,
+                intervalPicker,
+                applyButton,
+                clearButton,
+                fromReportEntry,
+                toReportEntry
+            }
+        };
+    }
+
+    private static View BuildTabStrip()
+    {
+        var tabStrip = new HorizontalStackLayout { Spacing = 8 };
+        // Setting the group name on the container makes the generated RadioButtons mutually
+        // exclusive, so only one tab is selected at a time.
+        RadioButtonGroup.SetGroupName(tabStrip, "RecapTabs");
+        tabStrip.SetBinding(BindableLayout.ItemsSourceProperty, static (RecapViewModel vm) => vm.Tabs);
+        // Two-way, so tapping a tab writes SelectedTab and setting SelectedTab from the view model
+        // checks the matching button.
+        tabStrip.SetBinding(RadioButtonGroup.SelectedValueProperty, static (RecapViewModel vm) => vm.SelectedTab, BindingMode.TwoWay);
+
+        BindableLayout.SetItemTemplate(tabStrip, new DataTemplate(() =>
+        {
+            var tabButton = new RadioButton();
+            // The tab item itself is the button's value, caption, automation id and screen-reader
+            // description. Tab items therefore need to be unique and readable.
+            tabButton.SetBinding(RadioButton.ValueProperty, ".");
+            tabButton.SetBinding(RadioButton.ContentProperty, ".");
+            tabButton.SetBinding(VisualElement.AutomationIdProperty, ".");
+            tabButton.SetBinding(SemanticProperties.DescriptionProperty, ".");
+            return tabButton;
+        }));
+
+        return tabStrip;
+    }
+
+    private static View BuildRowsView()
+    {
+        var rowsView = new CollectionView();
+        rowsView.SetBinding(ItemsView.ItemsSourceProperty, static (RecapViewModel vm) => vm.Rows);
+
+        rowsView.ItemTemplate = new DataTemplate(() =>
+        {
+            var rowGrid = new Grid { ColumnSpacing = 8, Padding = new Thickness(0, 4) };
+            // Seven equal-width columns, one per label below. Change this count whenever a field
+            // is added or removed.
+            for (var column = 0; column < 7; column++)
+            {
+                rowGrid.ColumnDefinitions.Add(new ColumnDefinition(GridLength.Star));
+            }
+
+            var reportNumberLabel = new Label();
+            reportNumberLabel.SetBinding(Label.TextProperty, static (RecapRowVm row) => row.ReportNumber);
+            // Grid.Add takes the column before the row.
+            rowGrid.Add(reportNumberLabel, 0, 0);
+
+            var reportDateLabel = new Label();
+            reportDateLabel.SetBinding(Label.TextProperty, static (RecapRowVm row) => row.ReportDate);
+            rowGrid.Add(reportDateLabel, 1, 0);
+
+            var intervalLabel = new Label();
+            intervalLabel.SetBinding(Label.TextProperty, static (RecapRowVm row) => row.Interval);
+            rowGrid.Add(intervalLabel, 2, 0);
+
+            var mdLabel = new Label();
+            mdLabel.SetBinding(Label.TextProperty, static (RecapRowVm row) => row.MdFt);
+            rowGrid.Add(mdLabel, 3, 0);
+
+            var tvdLabel = new Label();
+            tvdLabel.SetBinding(Label.TextProperty, static (RecapRowVm row) => row.TvdFt);
+            rowGrid.Add(tvdLabel, 4, 0);
+
+            var mudWeightLabel = new Label();
+            mudWeightLabel.SetBinding(Label.TextProperty, static (RecapRowVm row) => row.MudWeight);
+            rowGrid.Add(mudWeightLabel, 5, 0);
+
+            var pvLabel = new Label();
+            pvLabel.SetBinding(Label.TextProperty, static (RecapRowVm row) => row.Pv);
+            rowGrid.Add(pvLabel, 6, 0);
+
+            return rowGrid;
+        });
+
+        return rowsView;
+    }
+}

@@ -1,0 +1,7 @@
+using App.Client.Maui.Services;
+
+namespace App.Client.Maui.Views;
+
+public partial class WellEditPage : ContentPage, IOverlayContentPage
+{
+}
