@@ -102,7 +102,7 @@ public static class TrialOfferToken
         }
         if (nowUtc > claim.OfferExpiresAtUtc + MaxFutureSkew)
         {
-            error = $"trial {SubscriptionPricing.TrialOfferDiscount:P0} offer has expired";
+            error = $"trial {SubscriptionPricing.TrialOfferDiscountRate:P0} offer has expired";
             return false;
         }
         return true;
