@@ -5,6 +5,12 @@ namespace VeldaNex.Core;
 
 public static class NumberDisplay
 {
+    /// <summary>Text shown for a missing value in exports.</summary>
+    public const string NullPlaceholder = "—";
+
+    /// <summary>Excel number format matching <see cref="Format(decimal, int)"/>: up to ten decimals, trailing zeros trimmed.</summary>
+    public static string ExportNumberFormatCode() => "0.##########";
+
     public static string Format(decimal? value, int maxDecimals = 10)
     {
         return value.HasValue ? Format(value.Value, maxDecimals) : string.Empty;

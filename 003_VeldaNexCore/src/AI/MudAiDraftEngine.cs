@@ -178,8 +178,8 @@ public static class MudAiDraftEngine
         // Alert and Critical sort ahead of Watch. Compliance, hydraulics and safety insights come
         // next. Only the first sentence of 30 words or fewer is used.
         var risk = MudAiInsightEngine.Analyze(well, report).Insights
-            .Where(i => i.Severity is "Alert" or "Critical" or "Watch")
-            .OrderByDescending(i => i.Severity is "Alert" or "Critical" ? 2 : 1)
+            .Where(i => i.Severity is MudAiSeverity.Critical or MudAiSeverity.Important or MudAiSeverity.Review)
+            .OrderByDescending(i => i.Severity is MudAiSeverity.Critical or MudAiSeverity.Important ? 2 : 1)
             .ThenByDescending(i => i.Category is MudAiInsightCategory.Compliance or MudAiInsightCategory.Hydraulics or MudAiInsightCategory.Safety)
             .SelectMany(i => Sentences(i.Detail))
             .Where(s => CountBriefingWords(s) <= 30)
@@ -277,7 +277,7 @@ public static class MudAiDraftEngine
         }
 
         // Insights come from the current report only, not from the earlier reports in the chain.
-        var insightNarrative = ReportSentenceGenerator.InsightNarrative(MudAiInsightEngine.Analyze(well, report).Insights.Where(i => i.Severity is "Alert" or "Critical" or "Watch"));
+        var insightNarrative = ReportSentenceGenerator.InsightNarrative(MudAiInsightEngine.Analyze(well, report).Insights.Where(i => i.Severity is MudAiSeverity.Critical or MudAiSeverity.Important or MudAiSeverity.Review));
         if (!string.IsNullOrWhiteSpace(insightNarrative))
             parts.Add("Additional deterministic insights for this tour:" + Environment.NewLine + Environment.NewLine + insightNarrative);
         return new MudAiDraftResult(MudAiDraftKind.HandoverNotes, ReportSentenceGenerator.Paragraphs(parts), "Synthesized from saved prior reports plus current data. Review before copying into the official handover note.");

@@ -36,12 +36,13 @@ public static class MudAiInsightEngine
     {
         foreach (var check in ReportReadinessService.Evaluate(report, well))
         {
-            // Only Critical and Review pass through. Any other readiness level becomes Low and is
-            // skipped on the next line.
+            // Only Critical and Review (and readiness "Missing", as Critical) pass through. Any other
+            // readiness level becomes Low and is skipped on the next line.
             var severity = check.Level switch
             {
                 MudAiSeverity.Critical => MudAiSeverity.Critical,
                 MudAiSeverity.Review => MudAiSeverity.Review,
+                "Missing" => MudAiSeverity.Critical,
                 _ => MudAiSeverity.Low
             };
             if (severity == MudAiSeverity.Low) continue;
@@ -163,9 +164,9 @@ public static class MudAiInsightEngine
                     insights.Add(new MudAiInsight($"cut-{row.Section}", MudAiInsightCategory.Hydraulics, MudAiSeverity.Important, "Hydraulics " + row.Section, $"In {row.Section}, annular velocity {row.AnnularVelocityFtMin:0.#} ft/min is below critical velocity {row.CriticalVelocityFtMin:0.#} ft/min.", "Review cuttings transport assumptions.", 1));
             }
 
-            // Only the first bit-hydraulics row whose label contains "Pressure" in any case is
+            // Only the first bit-hydraulics row whose label contains "P. drop" in any case is
             // used.
-            var bitPressure = output.BitHydraulics.FirstOrDefault(r => r.Label.Contains("Pressure", StringComparison.OrdinalIgnoreCase))?.Value;
+            var bitPressure = output.BitHydraulics.FirstOrDefault(r => r.Label.Contains("P. drop", StringComparison.OrdinalIgnoreCase))?.Value;
             if (bitPressure is > 0 and < 1.0m)
                 insights.Add(new MudAiInsight("bit-pressure-low", MudAiInsightCategory.Hydraulics, MudAiSeverity.Review, "Hydraulics", $"Estimated bit pressure drop is low at {bitPressure:0.00} psi.", "Verify nozzle/bit input.", 1));
         }

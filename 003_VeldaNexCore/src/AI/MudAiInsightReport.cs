@@ -8,4 +8,4 @@ public sealed record MudAiInsightReport(
     string ExecutiveSummary,
     int ErrorCount,
     int WarningCount,
-    bool CloudEnhanced);
+    bool CloudEnhanced = false);

@@ -47,8 +47,8 @@ public static class MudTrendAnalyzer
 
         list.Add(new MudAiInsight(
             MudLocalizedContent.Insight(MudTextKeys.InsightMwTrendTitle).Resolve(),
-            MudAiInsightCategory.DashboardTrends,
-            Math.Abs(delta) >= 0.8m ? MudLocalizedContent.Shared(MudTextKeys.Recommendation).Resolve() : MudLocalizedContent.Shared(MudTextKeys.Note).Resolve(),
+            MudAiInsightCategory.Trend,
+            Math.Abs(delta) >= 0.8m ? MudAiSeverity.Important : MudAiSeverity.Low,
             MudLocalizedContent.Insight(MudTextKeys.InsightMwTrendCard).Resolve(),
             MudLocalizedContent.Format(MudTextKeys.InsightMwTrendDetail, previousWeight.Value.ToString("0.0"),
                 currentWeight.Value.ToString("0.0"), delta).Resolve(),
@@ -71,8 +71,8 @@ public static class MudTrendAnalyzer
 
         list.Add(new MudAiInsight(
             MudLocalizedContent.Insight(MudTextKeys.InsightYpTrendTitle).Resolve(),
-            MudAiInsightCategory.DashboardTrends,
-            MudLocalizedContent.Shared(MudTextKeys.Note).Resolve(),
+            MudAiInsightCategory.Trend,
+            MudAiSeverity.Low,
             MudLocalizedContent.Insight(MudTextKeys.InsightYpTrendCard).Resolve(),
             MudLocalizedContent.Format(MudTextKeys.InsightYpTrendDetail, pvDelta.ToString("0"),
                 previousValues.PvCp.Value.ToString("0"), currentValues.PvCp.Value.ToString("0")).Resolve(),
@@ -93,8 +93,8 @@ public static class MudTrendAnalyzer
 
         list.Add(new MudAiInsight(
             MudLocalizedContent.Insight(MudTextKeys.InsightDepthTrendTitle).Resolve(),
-            MudAiInsightCategory.DashboardTrends,
-            MudLocalizedContent.Shared(MudTextKeys.Watch).Resolve(),
+            MudAiInsightCategory.Trend,
+            MudAiSeverity.Review,
             MudLocalizedContent.Insight(MudTextKeys.InsightDepthTrendCard).Resolve(),
             MudLocalizedContent.Format(MudTextKeys.InsightDepthTrendDetail, delta.ToString("0")).Resolve(),
             MudLocalizedContent.Insight(MudTextKeys.InsightDepthTrendSuggestion).Resolve(),
@@ -119,8 +119,8 @@ public static class MudTrendAnalyzer
 
         list.Add(new MudAiInsight(
             MudLocalizedContent.Insight(MudTextKeys.InsightVolumeTrendTitle).Resolve(),
-            MudAiInsightCategory.DashboardTrends,
-            MudLocalizedContent.Shared(MudTextKeys.Note).Resolve(),
+            MudAiInsightCategory.Trend,
+            MudAiSeverity.Low,
             MudLocalizedContent.Insight(MudTextKeys.InsightVolumeTrendCard).Resolve(),
             MudLocalizedContent.Format(MudTextKeys.InsightVolumeTrendDetail, previousBalance.ToString("0.0"), currentBalance.ToString("0.0")).Resolve(),
             MudLocalizedContent.Insight(MudTextKeys.InsightVolumeTrendSuggestion).Resolve(),

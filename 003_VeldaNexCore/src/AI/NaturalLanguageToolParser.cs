@@ -6,26 +6,26 @@ namespace VeldaNex.Core.AI;
 public static class NaturalLanguageToolParser
 {
     /// <summary>
-    /// Order matters: the first rule with any matching keyword wins, so broad words like
+    /// Tool keys are ToolCatalog ids. Order matters: the first rule with any matching keyword wins, so broad words like
     /// "pressure", "kill" or "dc" placed later only catch what earlier rules missed. Keywords must
     /// stay lower case because the query is lowered first.
     /// </summary>
     private static readonly (string[] Keywords, string ToolKey)[] Rules =
     [
         (new[] { "training", "查房", "培训", "トレーニング" }, "training"),
-        (new[] { "max mud density", "mud density", "max weight", "泵压", "最大密度", "ポンプ圧" }, "maxMudDensity"),
-        (new[] { "k&m", "kill mud", "start mud", "微流量", "マイクロフロー", "微流量加入" }, "microFlowRunIn"),
-        (new[] { "bit size", "pipe od", "nozzle", "喷嘴", "喷射速度", "ノズル" }, "nozzleVelocity"),
-        (new[] { "wob", "minimum wob", "最少 wob", "wob≥", "荷重" }, "minimumWob"),
-        (new[] { "high pressure water station", "water station", "pressure", "sks", "氮气", "高圧水工作站" }, "highPressureWaterStation"),
-        (new[] { "kill", "kill volume", "pika", "压井", "圧入" }, "killVolume"),
-        (new[] { "barite", "crack gage", "重晶石", "中心距", "バライト" }, "bariteCrackGage"),
-        (new[] { "mud pump", "pump volume", "泵压", "ポンプ" }, "mudPump"),
-        (new[] { "circulation", "bottom up", "stroke", "单立管", "循環", "ボトムアップ" }, "circulatingTime"),
-        (new[] { "start up pore", "pore pressure", "孔隙压力", "地層圧" }, "startUpPorePressure"),
-        (new[] { "emw", "等效密度", "等价密度" }, "emwCalculation"),
-        (new[] { "dc", "dxc", "d-exponent" }, "dcCalculation"),
-        (new[] { "d-slip", "d slip", "d滑动" }, "dslipPorePressureForecast"),
+        (new[] { "max mud density", "mud density", "max weight", "泵压", "最大密度", "ポンプ圧" }, "kill-mud-weight"),
+        (new[] { "k&m", "kill mud", "start mud", "微流量", "マイクロフロー", "微流量加入" }, "kill-mud-weight"),
+        (new[] { "bit size", "pipe od", "nozzle", "喷嘴", "喷射速度", "ノズル" }, "bit-hydraulics"),
+        (new[] { "wob", "minimum wob", "最少 wob", "wob≥", "荷重" }, "rop"),
+        (new[] { "high pressure water station", "water station", "pressure", "sks", "氮气", "高圧水工作站" }, "hydrostatic"),
+        (new[] { "kill", "kill volume", "pika", "压井", "圧入" }, "kill-mud-weight"),
+        (new[] { "barite", "crack gage", "重晶石", "中心距", "バライト" }, "barite"),
+        (new[] { "mud pump", "pump volume", "泵压", "ポンプ" }, "pump-out"),
+        (new[] { "circulation", "bottom up", "stroke", "单立管", "循環", "ボトムアップ" }, "volume-annulus"),
+        (new[] { "start up pore", "pore pressure", "孔隙压力", "地層圧" }, "hydrostatic"),
+        (new[] { "emw", "等效密度", "等价密度" }, "ecd"),
+        (new[] { "dc", "dxc", "d-exponent" }, "rop"),
+        (new[] { "d-slip", "d slip", "d滑动" }, "rop"),
     ];
 
     /// <summary>
@@ -75,19 +75,19 @@ public static class NaturalLanguageToolParser
         // Every field starts at its default; only keys the tool defines can be overwritten below.
         var result = spec.Fields.ToDictionary(f => f.Key, f => f.DefaultValue);
 
-        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexMw), "mudWeight", result);
-        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexDepth), "vertDepth", result);
+        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexMw), Loc.FieldMudWeight, result);
+        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexDepth), Loc.FieldTvd, result);
         Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexSpm), "spm", result);
         // The pump pressure pattern fills both strokeCommand and pumpPressure, whichever the tool
         // has.
         Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexPumpPressure), "strokeCommand", result);
-        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexPumpPressure), "pumpPressure", result);
-        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexBitDia), "bitDia", result);
-        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexPipeOd), "pipeOd", result);
+        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexPumpPressure), Loc.FieldPumpPressure, result);
+        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexBitDia), Loc.FieldBitDiameter, result);
+        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexPipeOd), Loc.FieldOdPipe, result);
         Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexNozzle), "noz1", result);
         Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexFlowPercent), "flowPercent", result);
         Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexKickIncrease), "mudIncrease", result);
-        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexKillMud), "killMudDensity", result);
+        Set(query, MudAiText.Resolve(MudAiTextKeys.ToolParseRegexKillMud), Loc.FieldRequiredMw, result);
 
         return result;
     }

@@ -8,7 +8,7 @@ public static class ReportSentenceGenerator
 {
     /// <summary>
     /// Parsed once at type load; StrictVariables on render means every name used here must be set
-    /// in the context, or rendering throws.
+    /// in the context, or rendering throws (the t_* texts come from MudAiText).
     /// </summary>
     private static readonly Template DailyRemarksTemplate = Template.Parse(@"{{ t_daily_remarks_well_label }} {{ well }} {{ reportNumber }}{{ t_daily_remarks_report_label }}{{ t_daily_remarks_report_colon }} {{ date }} {{ t_daily_remarks_well_report_suffix }}{{ activity }}{{ t_daily_remarks_well_report_end }}
 
@@ -19,6 +19,8 @@ public static class ReportSentenceGenerator
         var mud = report.Mud;
         var sample = mud?.Samples.ElementAtOrDefault(mud.CalculationSampleIndex);
         var context = new ScriptObject();
+        foreach (var (name, text) in MudAiText.DailyRemarksTemplateTexts)
+            context[name] = text;
         context[MudTemplateKeys.reportNumber] = report.ReportNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
         context["well"] = string.IsNullOrWhiteSpace(well.Name) ? MudLocalizedContent.Shared(MudTextKeys.DefaultWell).Resolve() : well.Name.Trim();
         context["date"] = report.ReportDate.ToString(MudTextKeys.DocReportDateFormat, System.Globalization.CultureInfo.InvariantCulture);

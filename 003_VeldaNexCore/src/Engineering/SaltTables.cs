@@ -28,8 +28,8 @@ public static class SaltTables
     private static readonly IReadOnlyList<Salt> Salts_ =
     [
         new Salt(
-            Code: "",
-            Name: "",
+            Code: "NaCl",
+            Name: "Sodium chloride",
             ChlorideFraction: 0.606625258799172,
             SaturationWtPercent: 26.4,
             Points:
@@ -40,8 +40,8 @@ public static class SaltTables
                 (20, 1.1478), (22, 1.164), (24, 1.1804), (26, 1.1972),
             ]),
         new Salt(
-            Code: "",
-            Name: "",
+            Code: "KCl",
+            Name: "Potassium chloride",
             ChlorideFraction: 0.47555364783839255,
             SaturationWtPercent: 25.4,
             Points:
@@ -52,8 +52,8 @@ public static class SaltTables
                 (20, 1.1328), (22, 1.1474), (24, 1.1623),
             ]),
         new Salt(
-            Code: "",
-            Name: "",
+            Code: "CaCl2",
+            Name: "Calcium chloride",
             ChlorideFraction: 0.638884884307648,
             SaturationWtPercent: 40,
             Points:

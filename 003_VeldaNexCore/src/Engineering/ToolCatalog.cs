@@ -71,11 +71,11 @@ public static class ToolCatalog
             Subtitle = Loc.ToolBitHydraulicsSub,
             Fields = new[]
             {
-                new ToolFieldSpec(Loc.FieldBitDiameter, Loc.FieldBitDiameterShort, 0.331),
+                new ToolFieldSpec(Loc.FieldBitTfa, Loc.FieldBitTfaShort, 0.331),
                 new ToolFieldSpec(Loc.FieldFlowRate, Loc.FieldFlowRateShort, 350),
                 new ToolFieldSpec(Loc.FieldMudWeight, Loc.FieldMudWeightShort, 10.5),
                 new ToolFieldSpec(Loc.FieldPumpPressure, Loc.FieldPumpPressureShort, 2800),
-                new ToolFieldSpec(Loc.FieldBitTfa, Loc.FieldBitTfaShort, 8.5)
+                new ToolFieldSpec(Loc.FieldBitDiameter, Loc.FieldBitDiameterShort, 8.5)
             },
             Results = new[]
             {
@@ -88,15 +88,15 @@ public static class ToolCatalog
             },
             Calculate = i =>
             {
-                // The six tuple items are positional, and their names here do not need to match
-                // the callee's. Only the order of the six values matters for mapping to Results.
-                var (loss, hhp, hps, vn, force, vj) = EngineeringToolKit.BitHydraulics(
-                    Value(i, Loc.FieldBitDiameter), Value(i, Loc.FieldFlowRate), Value(i, Loc.FieldMudWeight), Value(i, Loc.FieldPumpPressure), Value(i, Loc.FieldBitTfa));
+                // The six tuple items are positional (callee order: nozzle velocity, impact force,
+                // bit pressure drop, bit HHP, HSI, system HHP); the jet velocity is the nozzle velocity.
+                var (vn, force, loss, hhp, hps, _) = EngineeringToolKit.BitHydraulics(
+                    Value(i, Loc.FieldBitTfa), Value(i, Loc.FieldFlowRate), Value(i, Loc.FieldMudWeight), Value(i, Loc.FieldPumpPressure), Value(i, Loc.FieldBitDiameter));
                 // Each Calculate returns one string per entry in Results, in the same order, so
                 // the array length and positions must track the Results array above. The decimals
                 // vary per value; for example, the bit pressure loss is shown with 0 places and
                 // the impact force with 2.
-                return new[] { Fmt(loss, 0), Fmt(hhp, 0), Fmt(hps, 0), Fmt(vn, 1), Fmt(force, 2), Fmt(vj, 1) };
+                return new[] { Fmt(loss, 0), Fmt(hhp, 0), Fmt(hps, 0), Fmt(vn, 1), Fmt(force, 2), Fmt(vn, 1) };
             }
         },
         new()
@@ -438,7 +438,7 @@ public static class ToolCatalog
                     Value(i, Loc.FieldSolidsFlowRate), Value(i, Loc.FieldDensityIn), Value(i, Loc.FieldDensityOut), Value(i, Loc.FieldSolidSg), Value(i, Loc.FieldBaseMudSg), Value(i, Loc.FieldWaterLockPct));
                 // The array position decides which Results label each value appears under, so the
                 // order of items here must follow the Results order above.
-                return new[] { Fmt(weight, 1), Fmt(water, 0), Fmt(baseMud, 0) };
+                return new[] { Fmt(weight, 1), Fmt(baseMud, 0), Fmt(water, 0) };
             }
         },
         new()

@@ -139,7 +139,7 @@ public sealed class CalvorixExcelService : ICalvorixExcelService
             pump.DisplacementBblPerStroke = ReadNum(ws, 18, col);
             pump.RateGpm = ReadNum(ws, 19, col);
             // InUse is only ever set to true here, never cleared.
-            if (PumpNumberedVbaV2.HasContent(pump))
+            if (CalvorixExportResolver.PumpSlotHasData(pump))
                 pump.InUse = true;
         }
 

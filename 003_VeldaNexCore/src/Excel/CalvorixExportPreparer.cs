@@ -46,7 +46,7 @@ public static class CalvorixExportPreparer
         if (report.Pump != null)
         {
             PumpReportDataNormalizer.EnsureStructure(report.Pump);
-            PumpTotalsEngine.Recalculate(report.Pump, writeCalculated: true);
+            PumpTotalsEngine.Recalculate(report.Pump, true);
         }
 
         // The inventory is replaced by the catalog-synced result, so the cost pass below must read
@@ -60,7 +60,7 @@ public static class CalvorixExportPreparer
         {
             // The well sheet is recalculated last so it can draw on the mud, volume, pump and
             // inventory results computed above.
-            WellSheetEngines.Recalculate(report.WellSheet, writeCalculated: true);
+            WellSheetEngines.Recalculate(report.WellSheet, true);
         }
     }
 

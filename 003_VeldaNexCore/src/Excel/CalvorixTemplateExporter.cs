@@ -5,6 +5,7 @@ using VeldaNex.Core.Engineering;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Services;
 using ReportExport;
+using VeldaNex.Core.Export;
 
 /// <summary>
 /// Generates CALVORIX DAILY PERFORMANCE REPORT.xlsx from the bundled template and report data.
@@ -64,7 +65,7 @@ public static class CalvorixTemplateExporter
         // current directory.
         var tempOutputPath = Path.Combine(
             outputDirectory ?? string.Empty,
-            $"{Path.GetFileNameWithoutExtension(outputPath)}-export-{Guid.NewGuid():N}.tmp");
+            $"{Path.GetFileNameWithoutExtension(outputPath)}-export-{Guid.NewGuid():N}.tmp{Path.GetExtension(outputPath)}");
 
         using var wb = new XLWorkbook(templatePath);
 
@@ -93,32 +94,32 @@ public static class CalvorixTemplateExporter
         WriteHeader(ws, well, mud);
         WriteCell(ws, 1, AfeField, report.ReportNumber.ToString());
         WriteCell(ws, 2, AfeField, report.ReportDate.ToString(DateFormat.Iso));
-        WriteCell(ws, 3, AfeField, CalvorixExportFields.ResolveAfeNumber(general, meta));
+        WriteCell(ws, 3, AfeField, CalvorixExportResolver.ReportTime(general, meta));
         // A missing date gives null, which clears the cell.
-        WriteCell(ws, 4, AfeField, CalvorixExportFields.ResolveAfeSupplement(meta, well)?.ToString(DateFormat.Iso));
-        WriteCell(ws, 5, AfeField, CalvorixExportFields.ResolveAfeSupplementNumber(meta, well));
-        WriteCell(ws, 5, SpudField, CalvorixExportFields.ResolveSpudDate(well));
-        WriteCell(ws, 6, AfeField, CalvorixExportFields.ResolveSpudNumber(general, meta));
+        WriteCell(ws, 4, AfeField, CalvorixExportResolver.SpudDate(meta, well)?.ToString(DateFormat.Iso));
+        WriteCell(ws, 5, AfeField, CalvorixExportResolver.Rig(meta, well));
+        WriteCell(ws, 5, SpudField, CalvorixExportResolver.ApiWellNumber(well));
+        WriteCell(ws, 6, AfeField, CalvorixExportResolver.Activity(general, meta));
         // Depth falls back from report MD to the well-sheet MD, then to the mud depth.
         WriteCell(ws, 1, SpudField, report.MeasuredDepthFt ?? general?.MdFt ?? mud.DepthFt);
         WriteCell(ws, 2, SpudField, general?.TvdFt);
 
-        WriteCell(ws, 7, 5, CalvorixExportFields.Rte(well));
-        WriteCell(ws, 7, HeaderOperator, CalvorixExportFields.Rhelogy(general, meta, well));
-        WriteCell(ws, 8, 5, CalvorixExportFields.GroundLevel(well));
-        WriteCell(ws, 8, HeaderOperator, CalvorixExportFields.GroundLevel(general, meta, well));
+        WriteCell(ws, 7, 5, CalvorixExportResolver.Operator(well));
+        WriteCell(ws, 7, HeaderOperator, CalvorixExportResolver.Contractor(general, meta, well));
+        WriteCell(ws, 8, 5, CalvorixExportResolver.ReportFor(well));
+        WriteCell(ws, 8, HeaderOperator, CalvorixExportResolver.ContractorReportFor(general, meta, well));
 
-        WriteCell(ws, 7, 43, CalvorixExportFields.ResolveDistrictManager(general, meta));
-        WriteCell(ws, 7, 55, CalvorixExportFields.ResolveWellRepresentative(general));
-        WriteCell(ws, 8, 43, CalvorixExportFields.ResolveSupervisor(general, meta));
-        WriteCell(ws, 8, 55, CalvorixExportFields.ResolveOtherPersonnel(general));
+        WriteCell(ws, 7, 43, CalvorixExportResolver.Engineer(general, meta));
+        WriteCell(ws, 7, 55, CalvorixExportResolver.CellPhone(general));
+        WriteCell(ws, 8, 43, CalvorixExportResolver.EngineerEmail(general, meta));
+        WriteCell(ws, 8, 55, CalvorixExportResolver.OfficePhone(general));
 
-        WriteCell(ws, 10, 1, CalvorixExportFields.ResolveWellHeadType(well));
-        WriteCell(ws, 10, 16, CalvorixExportFields.ResolveBop(meta, well));
-        WriteCell(ws, 10, 27, CalvorixExportFields.ResolveBopType(meta, well));
-        WriteCell(ws, 10, 38, CalvorixExportFields.ResolveWeatherConditions(meta, well));
-        WriteCell(ws, 10, SpudField, CalvorixExportFields.ResolveTemperature(meta, well));
-        WriteCell(ws, 10, 55, CalvorixExportFields.ResolveTimeUsePerDepth(meta, well));
+        WriteCell(ws, 10, 1, CalvorixExportResolver.WellName(well));
+        WriteCell(ws, 10, 16, CalvorixExportResolver.FieldBlock(meta, well));
+        WriteCell(ws, 10, 27, CalvorixExportResolver.SectionTownship(meta, well));
+        WriteCell(ws, 10, 38, CalvorixExportResolver.CountyArea(meta, well));
+        WriteCell(ws, 10, SpudField, CalvorixExportResolver.StateProvince(meta, well));
+        WriteCell(ws, 10, 55, CalvorixExportResolver.Country(meta, well));
 
         WriteCell(ws, 22, 7, drilling.WobLbf);
         WriteCell(ws, 23, 7, drilling.RotatingWeightLbf);
@@ -153,12 +154,12 @@ public static class CalvorixTemplateExporter
         CalvorixWorkbookComments.StripNotesAndComments(ws);
         CalvorixWorkbookSheets.PrepareForExport(wb, ws);
         FenmeRixSheetWriter.Write(wb, report, well, units);
-        var fluids = new ICellWriter(wb, units);
+        var fluids = new WorkbookDisplayUnits(wb, units);
         WellReportExporter.AddWellReportSheet(wb, report, well, units, fluids);
         InventorySheetBuilder.BuildInventorySheet(wb, report, well);
-        fluids.StampFluidSheets(ws);
-        fluids.CloseTimeSheets();
-        WorkbookDisplaySettings.Calvorix(ws);
+        fluids.Calvorix(ws);
+        fluids.SaveManifest();
+        WorkbookDisplaySettings.FormatCalvorixMoneyCells(ws);
         WorkbookDisplaySettings.Apply(wb, null);
 
         try
@@ -388,7 +389,7 @@ public static class CalvorixTemplateExporter
         headerCell.Style.Alignment.Horizontal = XLAlignmentHorizontalValues.Center;
         headerCell.Style.Alignment.Vertical = XLAlignmentVerticalValues.Center;
         headerCell.Style.Alignment.ShrinkToFit = false;
-        var text = CalvorixExportFields.BuildHeaderBlock(well, mud);
+        var text = CalvorixExportResolver.ReportHeaderTitle(well, mud);
         headerCell.Value = text;
 
         // Heights and widths are summed over the whole merged range, because the text spreads

@@ -237,14 +237,14 @@ public static class FenmeRixSheetWriter
                     canonicalUnit is null ? b.TargetMin : Cvt(b.TargetMin, canonicalUnit),
                     canonicalUnit is null ? b.TargetMax : Cvt(b.TargetMax, canonicalUnit),
                     b.Status);
-                // Column 7 holds the status. "In Range" is green, "High" and "Low" are red, and
-                // any other status is amber.
+                // Column 7 holds the status. "On target" is green, "Above target" and "Below
+                // target" are red, and any other status is amber.
                 var cell = s.Cell(r, 7);
                 cell.Style.Font.Bold = true;
                 cell.Style.Font.FontColor = b.Status switch
                 {
-                    "In Range" => XLColor.FromHtml("#107C10"),
-                    "High" or "Low" => XLColor.FromHtml("#C42B1C"),
+                    "On target" => XLColor.FromHtml("#107C10"),
+                    "Above target" or "Below target" => XLColor.FromHtml("#C42B1C"),
                     _ => XLColor.FromHtml("#C19C00")
                 };
                 r++;

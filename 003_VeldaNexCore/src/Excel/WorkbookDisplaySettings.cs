@@ -46,6 +46,9 @@ public static class WorkbookDisplaySettings
         }
     }
 
+    /// <summary>Applies the display formats to the workbook the sheet belongs to (a second pass leaves formats unchanged).</summary>
+    public static void FormatSheet(IXLWorksheet sheet) => Apply(sheet.Workbook);
+
     public static void Money(IXLCell cell, ReportDisplaySettings? settings = null)
     {
         cell.Style.NumberFormat.Format = (settings ?? ReportDisplaySettings.Current).MoneyNumberFormat;

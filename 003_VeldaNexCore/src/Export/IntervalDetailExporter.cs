@@ -4,7 +4,7 @@ using System.Linq;
 using ClosedXML.Excel;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Services;
-using Inflection = A.e;
+using Inflection = VeldaNex.Core.Export.ExportFormatHelpers;
 
 namespace VeldaNex.Core.Export;
 
@@ -19,7 +19,7 @@ public static class IntervalDetailExporter
         Inflection i = new();
         // Reports are filtered first and sorted by report number before the running cost is built,
         // so cumulative cost follows report order, not input order.
-        var ordered = RecapEngine.ApplyFilter(reports, filter).OrderBy(r => r.ReportNumber).Select(r => Inflection.A(r)).ToList();
+        var ordered = RecapEngine.ApplyFilter(reports, filter).OrderBy(r => r.ReportNumber).Select(r => Inflection.Clone(r)).ToList();
 
         var dir = Path.GetDirectoryName(filePath);
         if (!string.IsNullOrEmpty(dir))
@@ -78,12 +78,12 @@ public static class IntervalDetailExporter
 
         // Unit labels are applied to the header row after the data rows are written, replacing the
         // plain header text in those columns.
-        i.A(ws, 4, 4, "Measured Depth", Var.Length);
-        i.A(ws, 4, 5, "True Vertical Depth", Var.Length);
-        i.A(ws, 4, 6, Var.DepthDrilled, Var.Length);
-        i.A(ws, 4, 9, "Mud Weight (MW)", Var.MudWeightUnit);
-        i.A(ws, 4, 10, "Plastic Viscosity (PV)", Var.ViscosityUnit);
-        i.A(ws, 4, 11, "Yield Point (YP)", Var.YieldPointUnit);
+        i.WriteUnitColumn(ws, 4, 4, "Measured Depth", Var.Length);
+        i.WriteUnitColumn(ws, 4, 5, "True Vertical Depth", Var.Length);
+        i.WriteUnitColumn(ws, 4, 6, Var.DepthDrilled, Var.Length);
+        i.WriteUnitColumn(ws, 4, 9, "Mud Weight (MW)", Var.MudWeightUnit);
+        i.WriteUnitColumn(ws, 4, 10, "Plastic Viscosity (PV)", Var.ViscosityUnit);
+        i.WriteUnitColumn(ws, 4, 11, "Yield Point (YP)", Var.YieldPointUnit);
 
         ws.Columns().AdjustToContents();
         Excel.WorkbookDisplaySettings.Apply(xl);

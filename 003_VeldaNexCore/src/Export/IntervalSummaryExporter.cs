@@ -4,7 +4,7 @@ using System.Linq;
 using ClosedXML.Excel;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Services;
-using Inflection = A.e;
+using Inflection = VeldaNex.Core.Export.ExportFormatHelpers;
 
 namespace VeldaNex.Core.Export;
 
@@ -19,7 +19,7 @@ public static class IntervalSummaryExporter
     {
         // The interval grouping, filtering and averaging happen in RecapEngine; this exporter only
         // lays out what Build returns, one row per interval.
-        var summary = RecapEngine.Build(well, reports.Select(r => Inflection.A(r)), filter);
+        var summary = RecapEngine.Build(well, reports.Select(r => Inflection.Clone(r)), filter);
         Inflection i = new();
 
         var dir = Path.GetDirectoryName(filePath);
@@ -56,10 +56,10 @@ public static class IntervalSummaryExporter
 
         // Only the depth and mud weight columns take unit labels; report count and cost keep their
         // plain headers.
-        i.A(ws, 4, 3, Var.DepthDrilled, Var.Length);
-        i.A(ws, 4, 5, "Start MD", Var.Length);
-        i.A(ws, 4, 6, "End MD", Var.Length);
-        i.A(ws, 4, 7, "Avg Mud Weight", Var.MudWeightUnit);
+        i.WriteUnitColumn(ws, 4, 3, Var.DepthDrilled, Var.Length);
+        i.WriteUnitColumn(ws, 4, 5, "Start MD", Var.Length);
+        i.WriteUnitColumn(ws, 4, 6, "End MD", Var.Length);
+        i.WriteUnitColumn(ws, 4, 7, "Avg Mud Weight", Var.MudWeightUnit);
 
         ws.Columns().AdjustToContents();
         Excel.WorkbookDisplaySettings.Apply(xl);

@@ -3,7 +3,7 @@ using System.Linq;
 using ClosedXML.Excel;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Services;
-using Inflection = A.e;
+using Inflection = VeldaNex.Core.Export.ExportFormatHelpers;
 
 namespace VeldaNex.Core.Export;
 
@@ -17,7 +17,7 @@ public static class MudVolumeAccountingExporter
     {
         Inflection i = new();
         // A report with no volume data still exports, using an empty volume record.
-        VolumeReportData vol = report.Volume is null ? new VolumeReportData() : Inflection.A(report.Volume);
+        VolumeReportData vol = report.Volume is null ? new VolumeReportData() : Inflection.Clone(report.Volume);
         // Totals are recalculated before writing so the summary agrees with the pit and line
         // entries.
         VolumeBalanceEngine.Recalculate(vol);
@@ -38,8 +38,8 @@ public static class MudVolumeAccountingExporter
         // one row and the sections stay in sequence.
         void WriteRow(string label, decimal? v)
         {
-            ws.Cell(r, 1).Value = i.A(label, Var.VolumeUnit);
-            ws.Cell(r, 2).Value = i.A(v, Var.VolumeUnit);
+            ws.Cell(r, 1).Value = i.UnitHeader(label, Var.VolumeUnit);
+            ws.Cell(r, 2).Value = i.ToDisplay(v, Var.VolumeUnit);
             r++;
         }
         WriteRow(Var.Hole, vol.Summary.HoleBbl);
@@ -56,14 +56,14 @@ public static class MudVolumeAccountingExporter
         ws.Cell(r, 1).Value = "Mud inventory (active pit)";
         r++;
         ws.Cell(r, 1).Value = Var.Pit;
-        ws.Cell(r, 2).Value = i.A(Var.PitVolume, Var.VolumeUnit);
-        ws.Cell(r, 3).Value = i.A("Mud Weight (MW)", Var.MudWeightUnit);
+        ws.Cell(r, 2).Value = i.UnitHeader(Var.PitVolume, Var.VolumeUnit);
+        ws.Cell(r, 3).Value = i.UnitHeader("Mud Weight (MW)", Var.MudWeightUnit);
         r++;
         foreach (PitEntry pit in vol.ActivePits)
         {
             ws.Cell(r, 1).Value = pit.Name;
-            ws.Cell(r, 2).Value = i.A(pit.VolumeBbl, Var.VolumeUnit);
-            ws.Cell(r, 3).Value = i.A(pit.MudWeightPpg, Var.MudWeightUnit);
+            ws.Cell(r, 2).Value = i.ToDisplay(pit.VolumeBbl, Var.VolumeUnit);
+            ws.Cell(r, 3).Value = i.ToDisplay(pit.MudWeightPpg, Var.MudWeightUnit);
             r++;
         }
 

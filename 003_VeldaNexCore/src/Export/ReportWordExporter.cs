@@ -3,7 +3,6 @@ using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Excel;
-using VeldaNex.Core.Rheology;
 using VeldaNex.Core.Services;
 using ReportExport;
 using A = DocumentFormat.OpenXml.Drawing;

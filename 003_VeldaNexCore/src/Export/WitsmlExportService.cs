@@ -38,18 +38,18 @@ public static class WitsmlExportService
                 new XElement(
                     WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.Fluids,
                     new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.FluidType, mud.MudSystemType),
-                    WitsmlXmlHelpers.Measure("dens", sample.MudWeightPpg ?? mud.MudWeightPpg, "ppg"),
-                    WitsmlXmlHelpers.Measure("visib", sample.FunnelViscositySecQt, "s/qt"),
-                    WitsmlXmlHelpers.Measure("pv", sample.PlasticViscosityCp, "cP"),
-                    WitsmlXmlHelpers.Measure("yp", sample.YieldPointLbPer100ft2, "lbf/100ft2"),
+                    WitsmlXmlHelpers.Measure("mudWeight", sample.MudWeightPpg ?? mud.MudWeightPpg, "ppg"),
+                    WitsmlXmlHelpers.Measure("funnelVisc", sample.FunnelViscositySecQt, "s/qt"),
+                    WitsmlXmlHelpers.Measure("plasticVisc", sample.PlasticViscosityCp, "cP"),
+                    WitsmlXmlHelpers.Measure("yieldPoint", sample.YieldPointLbPer100ft2, "lbf/100ft2"),
                     new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.Gels10s, Num(sample.Gel10Sec)),
                     new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.Gels10m, Num(sample.Gel10Min)),
                     new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.Ph, Num(sample.Ph)),
-                    WitsmlXmlHelpers.Measure("cl", sample.ChloridesMgPerL, "mg/l"),
-                    WitsmlXmlHelpers.Measure("lgs", sample.LgsPercent, "%"),
-                    WitsmlXmlHelpers.Measure("hgs", sample.HgsPercent, "%"),
+                    WitsmlXmlHelpers.Measure("chloride", sample.ChloridesMgPerL, "mg/l"),
+                    WitsmlXmlHelpers.Measure("lowGravitySolids", sample.LgsPercent, "%"),
+                    WitsmlXmlHelpers.Measure("highGravitySolids", sample.HgsPercent, "%"),
                     WitsmlXmlHelpers.Measure("oil", sample.OilPercent, "%"),
-                    WitsmlXmlHelpers.Measure("wtr", sample.WaterPercent, "%"),
+                    WitsmlXmlHelpers.Measure("water", sample.WaterPercent, "%"),
                     new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.Comments, report.Remarks ?? ""))));
 
         Write(filePath, doc);
@@ -128,7 +128,7 @@ public static class WitsmlExportService
                 new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.NameWell, well.Name),
                 new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.NameBha, well.Rig ?? "VeldaNex"),
                 stations.Select(r => new XElement(
-                    WitsmlXmlHelpers.Ns + "trajStation",
+                    WitsmlXmlHelpers.Ns + "trajectoryStation",
                     WitsmlXmlHelpers.Measure("md", r.MdFt, "ft"),
                     WitsmlXmlHelpers.Measure("tvd", r.TvdFt, "ft"),
                     WitsmlXmlHelpers.Measure("incl", r.IncDeg, "deg"),
@@ -148,12 +148,12 @@ public static class WitsmlExportService
         {
             elements.Add(new XElement(
                 WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.WbGeom,
-                new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.SName, "cased_hole"),
+                new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.SName, "casing"),
                 new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.Desc, row.Description ?? "Casing"),
-                WitsmlXmlHelpers.Measure("idIn", row.IdIn, "in"),
-                WitsmlXmlHelpers.Measure("odIn", row.OdIn, "in"),
-                WitsmlXmlHelpers.Measure("top", row.TopFt, "ft"),
-                WitsmlXmlHelpers.Measure("bot", row.ShoeFt, "ft"),
+                WitsmlXmlHelpers.Measure("idTubular", row.IdIn, "in"),
+                WitsmlXmlHelpers.Measure("odTubular", row.OdIn, "in"),
+                WitsmlXmlHelpers.Measure("mdTop", row.TopFt, "ft"),
+                WitsmlXmlHelpers.Measure("mdBottom", row.ShoeFt, "ft"),
                 WitsmlXmlHelpers.Measure("length", row.LengthFt, "ft")));
         }
 
@@ -165,8 +165,8 @@ public static class WitsmlExportService
                 WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.WbGeom,
                 new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.SName, "open_hole"),
                 new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.Desc, row.Description ?? "Open Hole"),
-                WitsmlXmlHelpers.Measure("idIn", row.IdIn, "in"),
-                WitsmlXmlHelpers.Measure("bot", row.MdFt, "ft")));
+                WitsmlXmlHelpers.Measure("idTubular", row.IdIn, "in"),
+                WitsmlXmlHelpers.Measure("mdBottom", row.MdFt, "ft")));
         }
 
         var doc = new XDocument(
@@ -185,8 +185,8 @@ public static class WitsmlExportService
     {
         var markers = sheet.Formations.Select(f => new XElement(
             WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.MarkerElem,
-            WitsmlXmlHelpers.Measure("top", f.TopMdFt, "ft"),
-            WitsmlXmlHelpers.Measure("bot", f.BottomMdFt, "ft"),
+            WitsmlXmlHelpers.Measure("mdTop", f.TopMdFt, "ft"),
+            WitsmlXmlHelpers.Measure("mdBottom", f.BottomMdFt, "ft"),
             new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.SimpleName, f.LithologyCode ?? "SH"),
             new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.Desc, f.DisplayName),
             new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.MarkerDescription, f.Description ?? "")));
@@ -211,10 +211,10 @@ public static class WitsmlExportService
             (r.OdIn ?? 0) > 0 || (r.IdIn ?? 0) > 0).Select(r => new XElement(
             WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.TubularComp,
             new XElement(WitsmlXmlHelpers.Ns + WitsmlXmlHelpers.SName, r.Description ?? "Tubular"),
-            WitsmlXmlHelpers.Measure("od", r.OdIn, "in"),
-            WitsmlXmlHelpers.Measure("id", r.IdIn, "in"),
+            WitsmlXmlHelpers.Measure("odTubular", r.OdIn, "in"),
+            WitsmlXmlHelpers.Measure("idTubular", r.IdIn, "in"),
             WitsmlXmlHelpers.Measure("length", r.LengthFt, "ft"),
-            WitsmlXmlHelpers.Measure("wPerL", r.WeightLbPerFt, "lbf/ft")));
+            WitsmlXmlHelpers.Measure("weight", r.WeightLbPerFt, "lbf/ft")));
 
         var doc = new XDocument(
             new XDeclaration(WitsmlXmlHelpers.XmlVersion, WitsmlXmlHelpers.XmlEncoding, "yes"),

@@ -7,7 +7,7 @@ using VeldaNex.Core.Services;
 namespace VeldaNex.Core.Import;
 
 /// <summary>Maps spreadsheet import fields onto well and daily report destinations.</summary>
-public static class ExcelImportMapping
+public static partial class ExcelImportMapping
 {
     public const string WellGeometrySheetName = "Well geometry";
     public const string InventoryDetailSheetName = "Inventory detail";

@@ -63,7 +63,8 @@ public static class ExcelWorkbookReader
                 for (int c = 0; c < reader.FieldCount; c++)
                 {
                     object? raw = reader.GetValue(c);
-                    var cellError = reader.GetCellError(c);
+                    // ExcelDataReader 3.6.0 (the version served) has no cell-error API: error cells come back as empty values.
+                    int? cellError = null;
                     // An error cell's value becomes "#" followed by the error name, and the cell
                     // is flagged as an error.
                     if (cellError.HasValue) raw = "#" + cellError.Value;
@@ -98,11 +99,13 @@ public static class ExcelWorkbookReader
             using var xmlReader = XmlReader.Create(stream, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null, MaxCharactersInDocument = 120L * 1024L * 1024L });
             return XDocument.Load(xmlReader);
         }
-        var workbook = XmlPart("xl/workbook.xml");
+        // The workbook part is found through the package relationships: a workbook saved after a type change is "xl/workbook2.xml".
+        var workbookPath = XmlPart("_rels/.rels").Root!.Elements().First(e => ((string?)e.Attribute("Type"))?.EndsWith("/officeDocument", StringComparison.Ordinal) == true).Attribute("Target")!.Value.TrimStart('/');
+        var workbook = XmlPart(workbookPath);
         bool windowsBase = workbook.Root?.Element(ns + "workbookPr")?.Attribute("date1904")?.Value is "1" or "true";
         // External relationships are dropped, so a sheet whose id points to one fails at the
         // dictionary lookup below.
-        var rels = XmlPart("xl/_rels/workbook.xml.rels").Root!.Elements()
+        var rels = XmlPart("xl/_rels/" + Path.GetFileName(workbookPath) + ".rels").Root!.Elements()
             .Where(e => (string?)e.Attribute("TargetMode") != "External")
             .ToDictionary(e => (string)e.Attribute("Id")!, e => (string)e.Attribute("Target")!);
         var sharedStrings = zip.GetEntry("xl/sharedStrings.xml") is null ? Array.Empty<string>() : XmlPart("xl/sharedStrings.xml").Descendants(ns + "si")

@@ -47,23 +47,23 @@ public static class MudProTextImporter
         var normalized = key.ToLowerInvariant().Replace(" ", "").Replace("_", "").Replace("-", "").Replace("/", "");
         switch (normalized)
         {
-            case "activity": report.Activity = value; return true;
-            case "engineer": report.Engineer = value; return true;
+            case "activity": general.Activity = value; return true;
+            case "engineer": general.Engineer = value; return true;
             // Measured depth is written to both the report and the general sheet so the two stay
             // equal.
-            case "mdft": case "md": case "currentmd": report.MdFt = Number(value); general.MeasuredDepthFt = report.MdFt; return true;
-            case "tvdft": report.TvdFt = Number(value); return true;
-            case "inc": case "inclination": report.IncDeg = Number(value); return true;
-            case "azi": case "azimuth": report.AziDeg = Number(value); return true;
-            case "formation": report.Formation = value; return true;
-            case "drillinginterval": case "interval": report.DrillingInterval = value; return true;
-            case "depthdrilledft": report.DepthDrilledFt = Number(value); return true;
-            case "tfa": general.WellSheet ??= new WellReportData(); general.WellSheet.TfaIn2 = Number(value); return true;
-            case "remarks": general.Remarks = value; return true;
-            case "recapremarks": general.RecapRemarks = value; return true;
-            case "recommendedtourtreatments": general.RecommendedTourTreatments = value; return true;
-            case "internalnotes": general.InternalNotes = value; return true;
-            case "handovernotes": general.HandoverNotes = value; return true;
+            case "mdft": case "md": case "currentmd": general.MdFt = Number(value); report.MeasuredDepthFt = general.MdFt; return true;
+            case "tvdft": general.TvdFt = Number(value); return true;
+            case "inc": case "inclination": general.IncDeg = Number(value); return true;
+            case "azi": case "azimuth": general.AziDeg = Number(value); return true;
+            case "formation": general.Formation = value; return true;
+            case "drillinginterval": case "interval": general.DrillingInterval = value; return true;
+            case "depthdrilledft": general.DepthDrilledFt = Number(value); return true;
+            case "tfa": report.WellSheet ??= new WellReportData(); report.WellSheet.TfaIn2 = Number(value); return true;
+            case "remarks": report.Remarks = value; return true;
+            case "recapremarks": report.RecapRemarks = value; return true;
+            case "recommendedtourtreatments": report.RecommendedTourTreatments = value; return true;
+            case "internalnotes": report.InternalNotes = value; return true;
+            case "handovernotes": report.HandoverNotes = value; return true;
             // Without a well, operator and rig fall through and are reported as unmatched.
             case "operator" when well is not null: well.Operator = value; return true;
             case "rig" when well is not null: well.Rig = value; return true;
@@ -72,10 +72,10 @@ public static class MudProTextImporter
         // result.
         if (normalized.StartsWith("inj", StringComparison.Ordinal) && Int32.TryParse(normalized.AsSpan(6), out var nozzleNumber) && nozzleNumber >= 1 && nozzleNumber <= 10)
         {
-            general.WellSheet ??= new WellReportData();
-            WellReportDataNormalizer.EnsureStructure(general.WellSheet);
-            while (general.WellSheet.Nozzles32nd.Count < nozzleNumber) general.WellSheet.Nozzles32nd.Add(null);
-            general.WellSheet.Nozzles32nd[nozzleNumber - 1] = Number(value);
+            report.WellSheet ??= new WellReportData();
+            WellReportDataNormalizer.EnsureStructure(report.WellSheet);
+            while (report.WellSheet.Nozzles32nd.Count < nozzleNumber) report.WellSheet.Nozzles32nd.Add(null);
+            report.WellSheet.Nozzles32nd[nozzleNumber - 1] = Number(value);
             return true;
         }
         return false;

@@ -115,7 +115,8 @@ internal static class PackageCleaner
 	/// </summary>
 	private static string GetSourceDirectory(string partName)
 	{
-		if (partName.Equals("[Content_Types].xml", StringComparison.Ordinal))
+		// The package-level "_rels/.rels" belongs to the package root.
+		if (partName.Equals("[Content_Types].xml", StringComparison.Ordinal) || partName.StartsWith("_rels/", StringComparison.Ordinal))
 		{
 			return "";
 		}

@@ -84,7 +84,7 @@ internal static class WellReportExporter
 	/// string); otherwise nothing is added. The sheet repeats every row, including those already in
 	/// the template.
 	/// </summary>
-	public static void AddWellReportSheet(XLWorkbook workbook, DailyReport report, Well well, DisplayUnits units, ICellWriter cellWriter)
+	public static void AddWellReportSheet(XLWorkbook workbook, DailyReport report, Well well, DisplayUnits units, WorkbookDisplayUnits cellWriter)
 	{
 		ExportState initial = default(ExportState);
 		initial.Units = units;
@@ -213,7 +213,7 @@ internal static class WellReportExporter
 	private static void WriteValue(int column, decimal? value, string unit, string source, ref ExportState state)
 	{
 		CalvorixTemplateExporter.WriteNumber(state.Worksheet, state.RowIndex, column, value);
-		state.CellWriter.A(state.Worksheet, state.RowIndex, column, unit, source);
+		state.CellWriter.Number(state.Worksheet, state.RowIndex, column, unit, source);
 	}
 
 	private struct ExportState
@@ -224,6 +224,6 @@ internal static class WellReportExporter
 
 		public DisplayUnits Units;
 
-		public ICellWriter CellWriter;
+		public WorkbookDisplayUnits CellWriter;
 	}
 }

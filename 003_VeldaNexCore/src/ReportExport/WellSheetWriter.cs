@@ -88,7 +88,7 @@ internal static class WellSheetWriter
         for (var i = 0; i < PumpColumns.Length && i < pump.Pumps.Count; i++)
         {
             var p = pump.Pumps[i];
-            if (!CalvorixReportNumbers.IsPumpEntered(p))
+            if (!CalvorixExportResolver.PumpSlotHasData(p))
                 continue;
 
             var col = PumpColumns[i];

@@ -1,3 +1,4 @@
+using VeldaNex.Core.Localization;
 namespace VeldaNex.Core.Services;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using VeldaNex.Core.Localization;
 using VeldaNex.Core.Entities;
 
 namespace VeldaNex.Core.Services;

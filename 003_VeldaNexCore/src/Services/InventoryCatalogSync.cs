@@ -166,6 +166,14 @@ public static partial class InventoryCatalogSync
         && TextEquals(a.Unit, b.Unit);
 
     /// <summary>
+    /// A catalog row by id first (id &gt; 0), else by trimmed, case-insensitive name and unit.
+    /// </summary>
+    private static T? FindCatalogEntry<T>(IReadOnlyList<T> list, int id, string? name, string? unit,
+        Func<T, int> idOf, Func<T, string> nameOf, Func<T, string> unitOf) where T : class =>
+        list.FirstOrDefault(x => id > 0 && idOf(x) == id)
+        ?? list.FirstOrDefault(x => TextEquals(nameOf(x), name) && TextEquals(unitOf(x), unit));
+
+    /// <summary>
     /// Null, empty and whitespace-only text all compare equal.
     /// </summary>
     private static bool TextEquals(string? a, string? b) =>

@@ -1,8 +1,11 @@
 using VeldaNex.Core.Entities;
+#if RALLAVEX // other program's language handler; RecapFilter lives in amz.cs
 using rallavex.LanguageHander;
+#endif
 
 namespace VeldaNex.Core.Services;
 
+#if RALLAVEX // other version of RecapFilter (DateTime bounds, rallavex TextCatalog); the built one is in amz.cs
 /// <summary>
 /// Invoer voor de werkplaats-recap. Leeg = geen filter (volledige set rapporten).
 /// </summary>
@@ -41,6 +44,8 @@ public sealed class RecapFilter
         return string.Join(" | ", parts);
     }
 }
+
+#endif
 
 /// <summary>
 /// Bouwt de end-of-well productrecap uit de opgeslagen

@@ -386,7 +386,7 @@ public static class ReportOutputEngine
         var nozzleCount = wellSheet.Nozzles32nd.Count(v => v is > 0m);
         var bitDiameter = (double)(wellSheet.Bit.SizeIn ?? 0m);
         var pressure = (double)(pump.PumpPressurePsi ?? 0m);
-        var (velocity, discharge, jetVelocity, hsi, ie, totalHp) =
+        var (velocity, impact, pressureDrop, bitHhp, hsi, totalHp) =
             EngineeringToolKit.BitHydraulics(tfa, flowGpm, density, pressure, bitDiameter);
 
         var bit = string.IsNullOrWhiteSpace(wellSheet.Bit.Type) ? "⁄" : wellSheet.Bit.Type;
@@ -395,16 +395,16 @@ public static class ReportOutputEngine
 
         return new List<OutputMetricRow>
         {
-            Metric("", bit),
-            Metric("", nozzleCount > 0 ? (decimal)nozzleCount : null, decimals: 0),
-            Metric("", tfaValue, decimals: 4),
-            Metric("", flowGpm > 0d && tfa > 0d ? (decimal)velocity : null, 0),
-            Metric("", flowGpm > 0d && tfa > 0d ? (decimal)discharge : null, 0),
-            Metric("", flowGpm > 0d && tfa > 0d ? (decimal)jetVelocity : null, 0),
-            Metric("", flowGpm > 0d && tfa > 0d ? (decimal)hsi : null, 1),
-            Metric("", flowGpm > 0d && tfa > 0d && bitDiameter > 0d ? (decimal)ie : null, 2),
-            Metric("", pressure > 0d && flowGpm > 0d ? (decimal)totalHp : null, 1),
-            Metric("", ecdWithBit, 2)
+            Metric("Bit type", bit),
+            Metric("No. of nozzles", nozzleCount > 0 ? (decimal)nozzleCount : null, decimals: 0),
+            Metric("TFA (in²)", tfaValue, decimals: 4),
+            Metric("Nozzle vel. (ft/s)", flowGpm > 0d && tfa > 0d ? (decimal)velocity : null, 0),
+            Metric("Impact force (lbf)", flowGpm > 0d && tfa > 0d ? (decimal)impact : null, 0),
+            Metric("P. drop (psi)", flowGpm > 0d && tfa > 0d ? (decimal)pressureDrop : null, 0),
+            Metric("HHP bit (HP)", flowGpm > 0d && tfa > 0d ? (decimal)bitHhp : null, 1),
+            Metric("HSI", flowGpm > 0d && tfa > 0d && bitDiameter > 0d ? (decimal)hsi : null, 2),
+            Metric("Sys HHP (HP)", pressure > 0d && flowGpm > 0d ? (decimal)totalHp : null, 1),
+            Metric("BH ECD (ppg)", ecdWithBit, 2)
         };
     }
 
@@ -494,42 +494,42 @@ public static class ReportOutputEngine
         {
             new()
             {
-                Group = "",
+                Group = "Products",
                 DailyCost = totals.ProductCost,
                 CumulativeCost = prior.Products + totals.ProductCost,
                 PercentOfTotal = Math.Round(totals.ProductCost / grand * 100m, 1)
             },
             new()
             {
-                Group = "",
+                Group = "Packages",
                 DailyCost = totals.PackageCost,
                 CumulativeCost = prior.Packages + totals.PackageCost,
                 PercentOfTotal = Math.Round(totals.PackageCost / grand * 100m, 1)
             },
             new()
             {
-                Group = "",
+                Group = "Services",
                 DailyCost = totals.ServiceCost,
                 CumulativeCost = prior.Services + totals.ServiceCost,
                 PercentOfTotal = Math.Round(totals.ServiceCost / grand * 100m, 1)
             },
             new()
             {
-                Group = "",
+                Group = "Engineering",
                 DailyCost = totals.EngineeringCost,
                 CumulativeCost = prior.Engineering + totals.EngineeringCost,
                 PercentOfTotal = Math.Round(totals.EngineeringCost / grand * 100m, 1)
             },
             new()
             {
-                Group = "",
+                Group = "Tax",
                 DailyCost = totals.Tax,
                 CumulativeCost = prior.Taxes + totals.Tax,
                 PercentOfTotal = Math.Round(totals.Tax / grand * 100m, 1)
             },
             new()
             {
-                Group = "",
+                Group = "Total",
                 DailyCost = totals.DailyTotal,
                 CumulativeCost = totals.CumulativeTotal,
                 PercentOfTotal = CumulativeTotalPercent

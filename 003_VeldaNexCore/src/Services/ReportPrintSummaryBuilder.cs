@@ -29,7 +29,7 @@ public static class ReportPrintSummaryBuilder
 
         var lines = new List<string>
         {
-            well.ReportKind.HeaderTitle() + " — " + well.Name
+            WellReportKind.HeaderTitle(well.ReportKind) + " — " + well.Name
         };
 
         lines.Add(

@@ -17,6 +17,9 @@ namespace VeldaNex.Core.Services;
 /// </summary>
 public static class VolumeBalanceEngine
 {
+    /// <summary>Text of the formation-absorption loss row ("Formation / Solids Control").</summary>
+    public const string FormationAbsorptionLabel = "Formation";
+
     /// <summary>
     /// Mutates and returns the same instance. Null sections are created first so every later sum
     /// can assume non-null lists and rows. Null line volumes count as zero.

@@ -86,7 +86,7 @@ public static class VolumeChainService
         VolumeCalcEngine.SyncHoleVolume(report.Volume, report.WellSheet, mdForSync);
 
         if (overwriteStart)
-            VolumeActiveTrackingEngine.RecalculateWithStartRepair(report.Volume, repairEndMinus: true);
+            VolumeActiveTrackingEngine.RecalculateWithStartRepair(report.Volume, force: true);
         else
             VolumeActiveTrackingEngine.RecalculateWithRepairIfNeeded(report.Volume);
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using VeldaNex.Core.Entities;
 using VeldaNex.Reporting;
-using VeldaNex.Resources;
 
 namespace VeldaNex.Core.Services;
 

@@ -26,14 +26,14 @@ public static class VeldaNexExporter
         // One allocator spans the whole export. Ids written into a report row and the ids of the
         // catalog rows it points at therefore come from the same numbering, which keeps cross
         // references consistent inside one document.
-        var ids = new WediIdAllocator();
+        var ids = new VeldaNexIdAllocator();
         // A well with no stored template is exported against the default catalog, so a product can
         // still get a catalog id when the well itself has none saved.
         var inventoryTemplate = well.InventoryTemplate ?? WellInventoryData.CreateDefault();
         // Interval ids are allocated before the header id. With the default allocator numbering,
         // the Totreport rows therefore take the lowest ids of their logical file.
         var pitIdsByName = InventoryPitIds(reports, ids);
-        var totreportId = ids.Allocate(ExportLogicalFiles.Header);
+        var totreportId = ids.Next(ExportLogicalFiles.Header);
         // This is the highest report number, not the number of the last report in the list. An
         // empty report list gives 0, which the header then writes as "0".
         var lastInventoryReportId = reports.OrderByDescending(static r => r.ReportNumber).FirstOrDefault()?.ReportNumber ?? 0;
@@ -88,7 +88,7 @@ public static class VeldaNexExporter
             // from one export to the next. Only items without one take a fresh id. A stored id can
             // share a number with an allocated one, because the allocator is not told about stored
             // ids.
-            var id = item.Id > 0 ? item.Id : ids.Allocate(ExportLogicalFiles.Product);
+            var id = item.Id > 0 ? item.Id : ids.Next(ExportLogicalFiles.Product);
             productIdsByName[item.Product.Trim()] = id;
             document.Add(ExportLogicalFiles.Product, new Dictionary<string, string?>
             {
@@ -111,7 +111,7 @@ public static class VeldaNexExporter
         var serviceIdsByName = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         foreach (var item in inventoryTemplate.Services.Where(static item => !string.IsNullOrWhiteSpace(item.Name)))
         {
-            var id = ids.Allocate(ExportLogicalFiles.Service);
+            var id = ids.Next(ExportLogicalFiles.Service);
             serviceIdsByName[item.Name.Trim()] = id;
             document.Add(ExportLogicalFiles.Service, new Dictionary<string, string?>
             {
@@ -126,7 +126,7 @@ public static class VeldaNexExporter
         var engineeringIdsByName = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         foreach (var item in inventoryTemplate.Engineering.Where(static item => !string.IsNullOrWhiteSpace(item.Name)))
         {
-            var id = ids.Allocate(ExportLogicalFiles.Engineer);
+            var id = ids.Next(ExportLogicalFiles.Engineer);
             engineeringIdsByName[item.Name.Trim()] = id;
             document.Add(ExportLogicalFiles.Engineer, new Dictionary<string, string?>
             {
@@ -143,7 +143,7 @@ public static class VeldaNexExporter
         // Product field against this same map.
         foreach (var item in inventoryTemplate.Packages.Where(static item => !string.IsNullOrWhiteSpace(item.Package)))
         {
-            var id = ids.Allocate(ExportLogicalFiles.Package);
+            var id = ids.Next(ExportLogicalFiles.Package);
             packageIdsByName[item.Package.Trim()] = id;
             document.Add(ExportLogicalFiles.Package, new Dictionary<string, string?>
             {
@@ -181,11 +181,11 @@ public static class VeldaNexExporter
         IReadOnlyDictionary<string, int> serviceIdsByName,
         IReadOnlyDictionary<string, int> engineeringIdsByName,
         IReadOnlyDictionary<string, int> packageIdsByName,
-        WediIdAllocator ids)
+        VeldaNexIdAllocator ids)
     {
         // The program id is allocated before anything else in the report. Its number therefore
         // comes before every child row id of the same report.
-        var reportProgram = ids.Allocate(ExportLogicalFiles.ReportProgram);
+        var reportProgram = ids.Next(ExportLogicalFiles.ReportProgram);
         var sheet = report.WellSheet ?? new WellReportData();
         // The sheet is recalculated before export, so derived values such as TFA reflect the
         // current inputs and not what was last saved. When the report has a sheet, it is changed
@@ -228,7 +228,7 @@ public static class VeldaNexExporter
             [ExportColumns.UserNumber] = sheet.General.UserReportNumber,
             [ExportColumns.ReportDate] = report.ReportDate.ToDateTime(TimeOnly.MinValue).ToString(ExportColumns.DateFormat),
             [ExportColumns.Time] = sheet.General.ReportTime,
-            [ExportColumns.MudSyst] = mud.MudSystemType.StartsWith(ExportColumns.Oil, StringComparison.OrdinalIgnoreCase) ? ExportColumns.Yes : ExportColumns.False,
+            [ExportColumns.MudSyst] = mud.MudSystemType.StartsWith(ExportColumns.Oil, StringComparison.OrdinalIgnoreCase) ? ExportColumns.False : ExportColumns.Yes,
             [ExportColumns.Activity] = sheet.General.Activity,
             [ExportColumns.Engineer] = sheet.General.Engineer,
             [ExportColumns.Phone1] = sheet.General.CellPhone,
@@ -624,7 +624,7 @@ public static class VeldaNexExporter
             var premix = concentration.Premix ?? new PremixVolumes();
             document.Add(ExportLogicalFiles.Premix, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.Premix)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.Premix)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.LabelID] = ExportColumns.Mixture1,
                 [ExportColumns.Start] = ToText(premix.Start1),
@@ -634,7 +634,7 @@ public static class VeldaNexExporter
             }, 0);
             document.Add(ExportLogicalFiles.Premix, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.Premix)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.Premix)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.LabelID] = ExportColumns.Mixture2,
                 [ExportColumns.Start] = ToText(premix.Start2),
@@ -644,7 +644,7 @@ public static class VeldaNexExporter
             }, 0);
             document.Add(ExportLogicalFiles.Premix, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.Premix)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.Premix)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.LabelID] = ExportColumns.Mixture3,
                 [ExportColumns.Start] = ToText(premix.Start3),
@@ -661,7 +661,7 @@ public static class VeldaNexExporter
             var sample = mud.Samples[i];
             document.Add(ExportLogicalFiles.MudProp, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.MudProp)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.MudProp)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.Source] = sample.SampleFrom,
                 [ExportColumns.SampleTime] = sample.TimeSampleTaken,
@@ -709,7 +709,7 @@ public static class VeldaNexExporter
                 [ExportColumns.SandPer] = ToText(sample.SandPercent),
                 [ExportColumns.Mbt] = ToText(sample.MbtLbPerBbl),
                 [ExportColumns.Ph] = ToText(sample.Ph),
-                [ExportColumns.Pf] = ToText(sample.Ph),
+                [ExportColumns.Pf] = ToText(sample.FiltrateAlkalinityPf),
                 [ExportColumns.Pm] = ToText(sample.MudAlkalinityPm),
                 [ExportColumns.Pfil] = ToText(sample.FiltrateAlkalinityPf),
                 [ExportColumns.Calcium] = ToText(sample.CalciumMgPerL),
@@ -736,7 +736,7 @@ public static class VeldaNexExporter
             }, i);
             document.Add(ExportLogicalFiles.ReoMudProperty, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.ReoMudProperty)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.ReoMudProperty)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.Source] = sample.SampleFrom,
                 [ExportColumns.SampleTime] = sample.TimeSampleTaken,
@@ -751,7 +751,7 @@ public static class VeldaNexExporter
             }, i);
             document.Add(ExportLogicalFiles.CrsfcMudProperty, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.CrsfcMudProperty)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.CrsfcMudProperty)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.Source] = sample.SampleFrom,
                 [ExportColumns.SampleTime] = sample.TimeSampleTaken,
@@ -771,7 +771,7 @@ public static class VeldaNexExporter
         {
             document.Add(ExportLogicalFiles.CasedHole, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.CasedHole)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.CasedHole)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.Describe] = casedHole.Description,
                 [ExportColumns.Od] = ToText(casedHole.OdIn),
@@ -792,7 +792,7 @@ public static class VeldaNexExporter
         {
             document.Add(ExportLogicalFiles.OpenHole, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.OpenHole)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.OpenHole)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.Describe] = openHole.Description,
                 [ExportColumns.Id1] = ToText(openHole.IdIn),
@@ -805,7 +805,7 @@ public static class VeldaNexExporter
         {
             document.Add(ExportLogicalFiles.DrillString, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.DrillString)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.DrillString)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.Describe] = drillString.Description,
                 [ExportColumns.Od] = ToText(drillString.OdIn),
@@ -831,7 +831,7 @@ public static class VeldaNexExporter
 
             document.Add(ExportLogicalFiles.Noz32, new Dictionary<string, string?>
             {
-                [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.Noz32)),
+                [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.Noz32)),
                 [ExportColumns.ProgramId] = ToText(reportProgram),
                 [ExportColumns.Size32] = ToText(sheet.Nozzles32nd[i])
             }, i);
@@ -846,7 +846,7 @@ public static class VeldaNexExporter
                 var line = pump.Pumps[i];
                 document.Add(ExportLogicalFiles.Pump, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.Pump)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.Pump)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.Working] = line.InUse ? ExportColumns.Yes : ExportColumns.False,
                     [ExportColumns.Type] = line.Model,
@@ -906,7 +906,7 @@ public static class VeldaNexExporter
                 {
                     document.Add(ExportLogicalFiles.SolidsScreens, new Dictionary<string, string?>
                     {
-                        [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.SolidsScreens)),
+                        [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.SolidsScreens)),
                         [ExportColumns.ProgramId] = ToText(reportProgram),
                         [ExportColumns.Cyclone] = equipment.Equipment,
                         [ExportColumns.Screen] = equipment.Screen,
@@ -940,7 +940,7 @@ public static class VeldaNexExporter
 
                 document.Add(ExportLogicalFiles.Shaker, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.Shaker)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.Shaker)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.LabelID] = string.IsNullOrWhiteSpace(equipmentText) ? equipment.Equipment : equipmentText,
                     [ExportColumns.Describe] = string.IsNullOrWhiteSpace(equipmentText) ? equipment.Equipment : equipmentText,
@@ -967,7 +967,7 @@ public static class VeldaNexExporter
             {
                 document.Add(ExportLogicalFiles.Timemix, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.Timemix)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.Timemix)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.Operation] = time.Operation,
                     [ExportColumns.HourInUse] = ToText(time.Hours)
@@ -983,7 +983,7 @@ public static class VeldaNexExporter
             {
                 document.Add(ExportLogicalFiles.ActivePit, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.ActivePit)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.ActivePit)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.TankPits1] = pit.Name,
                     [ExportColumns.Volume] = ToText(pit.VolumeBbl),
@@ -998,7 +998,7 @@ public static class VeldaNexExporter
             {
                 document.Add(ExportLogicalFiles.VolumeAddition, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.VolumeAddition)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.VolumeAddition)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.LabelID] = line.Label,
                     [ExportColumns.Volume] = ToText(line.Bbl)
@@ -1009,7 +1009,7 @@ public static class VeldaNexExporter
             {
                 document.Add(ExportLogicalFiles.VolumeLoss, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.VolumeLoss)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.VolumeLoss)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.LabelID] = line.Label,
                     [ExportColumns.Volume] = ToText(line.Bbl)
@@ -1020,7 +1020,7 @@ public static class VeldaNexExporter
             {
                 document.Add(ExportLogicalFiles.VolumeTransfer, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.VolumeTransfer)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.VolumeTransfer)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.LabelID] = line.Label,
                     [ExportColumns.Volume] = ToText(line.Bbl)
@@ -1039,7 +1039,7 @@ public static class VeldaNexExporter
 
                 document.Add(ExportLogicalFiles.LeaseVolume, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.LeaseVolume)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.LeaseVolume)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.LabelID] = label,
                     [ExportColumns.Volume] = ToText(value)
@@ -1050,7 +1050,7 @@ public static class VeldaNexExporter
             {
                 document.Add(ExportLogicalFiles.VolumeStorage, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.VolumeStorage)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.VolumeStorage)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.TankTotStorage1] = pit.Name,
                     [ExportColumns.Volume] = ToText(pit.VolumeBbl),
@@ -1072,12 +1072,12 @@ public static class VeldaNexExporter
                     // An unmatched line keeps its own positive id or takes a fresh one, but no
                     // catalog row is written for it here. The usage row can then point at an id
                     // that has no product row.
-                    productId = item.Id > 0 ? item.Id : ids.Allocate(ExportLogicalFiles.Product);
+                    productId = item.Id > 0 ? item.Id : ids.Next(ExportLogicalFiles.Product);
                 }
 
                 document.Add(ExportLogicalFiles.ProductUage, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.ProductUage)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.ProductUage)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.ProductId] = ToText(productId),
                     [ExportColumns.Price] = ToText(item.Price),
@@ -1102,12 +1102,12 @@ public static class VeldaNexExporter
             {
                 if (!serviceIdsByName.TryGetValue(item.Name.Trim(), out var serviceId))
                 {
-                    serviceId = ids.Allocate(ExportLogicalFiles.Service);
+                    serviceId = ids.Next(ExportLogicalFiles.Service);
                 }
 
                 document.Add(ExportLogicalFiles.ServiceUage, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.ServiceUage)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.ServiceUage)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.ServiceId] = ToText(serviceId),
                     [ExportColumns.Price] = ToText(item.Price),
@@ -1125,12 +1125,12 @@ public static class VeldaNexExporter
             {
                 if (!engineeringIdsByName.TryGetValue(item.Name.Trim(), out var engineeringId))
                 {
-                    engineeringId = ids.Allocate(ExportLogicalFiles.Engineer);
+                    engineeringId = ids.Next(ExportLogicalFiles.Engineer);
                 }
 
                 document.Add(ExportLogicalFiles.EngineerUage, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.EngineerUage)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.EngineerUage)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.EngineerId] = ToText(engineeringId),
                     [ExportColumns.Price] = ToText(item.Price),
@@ -1150,12 +1150,12 @@ public static class VeldaNexExporter
                 {
                     // An unmatched package line prefers its ReferenceId, then its own Id, and only
                     // then allocates a new one.
-                    packageId = item.ReferenceId is > 0 ? item.ReferenceId.Value : item.Id > 0 ? item.Id : ids.Allocate(ExportLogicalFiles.Package);
+                    packageId = item.ReferenceId is > 0 ? item.ReferenceId.Value : item.Id > 0 ? item.Id : ids.Next(ExportLogicalFiles.Package);
                 }
 
                 document.Add(ExportLogicalFiles.PackageUage, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.PackageUage)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.PackageUage)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.PackageId] = ToText(packageId),
                     [ExportColumns.Price] = ToText(item.Price),
@@ -1196,7 +1196,7 @@ public static class VeldaNexExporter
                 // is not added to the name map.
                 if (id == 0 && !string.IsNullOrWhiteSpace(product.Product))
                 {
-                    id = ids.Allocate(ExportLogicalFiles.Product);
+                    id = ids.Next(ExportLogicalFiles.Product);
                     document.Add(ExportLogicalFiles.Product, new Dictionary<string, string?>
                     {
                         [ExportColumns.Id] = ToText(id),
@@ -1212,7 +1212,7 @@ public static class VeldaNexExporter
                 // as "0".
                 document.Add(ExportLogicalFiles.ProdUsage, new Dictionary<string, string?>
                 {
-                    [ExportColumns.Id] = ToText(ids.Allocate(ExportLogicalFiles.ProdUsage)),
+                    [ExportColumns.Id] = ToText(ids.Next(ExportLogicalFiles.ProdUsage)),
                     [ExportColumns.ProgramId] = ToText(reportProgram),
                     [ExportColumns.ProductId] = ToText(id),
                     [ExportColumns.ProductLabel] = product.Product,
@@ -1349,7 +1349,7 @@ public static class VeldaNexExporter
     /// handed out in the order intervals first appear in the list it is given, which is report
     /// order and not report number.
     /// </summary>
-    private static Dictionary<string, int> InventoryPitIds(IReadOnlyList<DailyReport> reports, WediIdAllocator ids)
+    private static Dictionary<string, int> InventoryPitIds(IReadOnlyList<DailyReport> reports, VeldaNexIdAllocator ids)
     {
         var result = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         // Null sheets and blank intervals are dropped before the lookup, so the non-null assertion
@@ -1360,7 +1360,7 @@ public static class VeldaNexExporter
             // is spent on them.
             if (!result.ContainsKey(totreport))
             {
-                result[totreport] = ids.Allocate(ExportLogicalFiles.Totreport);
+                result[totreport] = ids.Next(ExportLogicalFiles.Totreport);
             }
         }
 
@@ -1369,7 +1369,7 @@ public static class VeldaNexExporter
         // matches a real interval, so in that case every report's TotalCount is left null.
         if (result.Count == 0)
         {
-            result[ExportColumns.HoleData] = ids.Allocate(ExportLogicalFiles.Totreport);
+            result[ExportColumns.HoleData] = ids.Next(ExportLogicalFiles.Totreport);
         }
 
         return result;

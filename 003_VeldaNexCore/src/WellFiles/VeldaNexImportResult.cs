@@ -2,7 +2,7 @@ using VeldaNex.Core.Entities;
 
 namespace VeldaNex.Core.WellFiles;
 
-/// <summary>Result of reading a workbook written by <see cref="VeldaNexWorkbookWriter"/>.</summary>
+/// <summary>Result of reading a workbook written by VeldaNexExchangeService.</summary>
 public sealed class VeldaNexImportResult
 {
     /// <summary>
@@ -16,7 +16,7 @@ public sealed class VeldaNexImportResult
     public required IReadOnlyList<DailyReport> Reports { get; init; }
 
     /// <summary>Detected layout identifier.</summary>
-    public string SourceFormat { get; init; } = VeldaNexWorkbookWriter.FormatId;
+    public string SourceFormat { get; init; } = ".h5";
 
     /// <summary>Version of the source file.</summary>
     public string SourceVersion { get; init; }

@@ -275,7 +275,7 @@ public static class VeldaNexImporter
         // The sheet structure is normalized before the forced recalculation. Measured depth is
         // read from the sheet after both steps for the volume calculation and the report's depth.
         WellReportDataNormalizer.EnsureStructure(sheet);
-        WellSheetEngines.Recalculate(sheet, force: true);
+        WellSheetEngines.Recalculate(sheet, true);
 
         var mud = MapMud(
             row,
@@ -351,7 +351,7 @@ public static class VeldaNexImporter
             Specifications = new MudSpecificationData(),
         };
 
-        WellExportsWellProperties.ApplySpecifications(row, mud.Specifications);
+        MudProSpecificationMapper.Apply(row, mud.Specifications);
 
         // The number of mud samples is the largest row count among the property, Fann and solids
         // tables for this report, with a minimum of one. Example: counts of 2, 3 and 1 give three
@@ -371,19 +371,19 @@ public static class VeldaNexImporter
         if (propertyRows is { Count: > 0 })
         {
             for (var i = 0; i < propertyRows.Count && i < mud.Samples.Count; i++)
-                MudSampleImport.Apply(propertyRows[i], mud.Samples[i]);
+                MudProPropertyRowMapper.Apply(propertyRows[i], mud.Samples[i]);
         }
 
         if (fannRows is { Count: > 0 })
         {
             for (var i = 0; i < fannRows.Count && i < mud.Samples.Count; i++)
-                MudSampleImport.Apply(fannRows[i], mud.Samples[i]);
+                MudProPropertyRowMapper.Apply(fannRows[i], mud.Samples[i]);
         }
 
         if (solidsRows is { Count: > 0 })
         {
             for (var i = 0; i < solidsRows.Count && i < mud.Samples.Count; i++)
-                MudSampleImport.Apply(solidsRows[i], mud.Samples[i]);
+                MudProPropertyRowMapper.Apply(solidsRows[i], mud.Samples[i]);
         }
 
         mud.EnsureStructure();

@@ -2,7 +2,6 @@ using WitsmlClient = Witsml.WitsmlClient;
 using WitsmlClientOptions = Witsml.WitsmlClientOptions;
 using WitsmlCredentials = Witsml.WitsmlCredentials;
 using QueryResult = Witsml.QueryResult;
-using System.ServiceModel;
 using Witsml.ServiceReference;
 
 namespace VeldaNex.Core.Witsml;

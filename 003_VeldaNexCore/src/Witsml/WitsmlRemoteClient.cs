@@ -3,7 +3,6 @@ using WitsmlClientOptions = Witsml.WitsmlClientOptions;
 using WitsmlCredentials = Witsml.WitsmlCredentials;
 using QueryResult = Witsml.QueryResult;
 using System;
-using System.ServiceModel;
 using System.Threading;
 using System.Threading.Tasks;
 using Witsml.ServiceReference;

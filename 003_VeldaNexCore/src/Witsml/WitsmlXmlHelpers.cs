@@ -6,6 +6,14 @@ namespace VeldaNex.Core.Witsml;
 /// <summary>Shared XML helpers for WITSML documents (namespace-agnostic element names).</summary>
 public static class WitsmlXmlHelpers
 {
+	// Element names written by WitsmlExportService and read back by WitsmlImportService.
+	public const string XmlVersion = "1.0", XmlEncoding = "utf-8";
+	public const string FluidsReportRoot = "fluidsReport", NameWell = "wellName", NameBha = "rigName", DTim = "dTim", GeolSource = "reportNo";
+	public const string Fluids = "mudCheck", FluidType = "type", Gels10s = "gel10s", Gels10m = "gel10m", Ph = "ph", Comments = "remark";
+	public const string WellBores = "wbGeometry", WbGeom = "wbGeometrySection", SName = "type", Desc = "description";
+	public const string WellLogs = "mudLog", MarkerElem = "lithology", SimpleName = "code", MarkerDescription = "remark";
+	public const string TubularElem = "tubular", TubularComp = "tubularComponent";
+
 	public static readonly XNamespace Ns = XNamespace.Get("http://www.witsml.org/schemas/1series");
 
 	/// <summary>

@@ -60,8 +60,8 @@ public partial class SaltTableViewModel : ObservableObject
         var by = SelectedLookup switch
         {
             "Density (ppg)" => LookupBy.DensityPpg,
-            "Chlorides (mg/L)" => LookupBy.Chlorides,
-            _ => LookupBy.WeightPct,
+            "Chlorides (mg/L)" => LookupBy.ChloridesMgPerL,
+            _ => LookupBy.WeightPercent,
         };
         // Lookup returns null when the value falls outside the salt's table.
         var r = Lookup(Salt, by, (double)v);
