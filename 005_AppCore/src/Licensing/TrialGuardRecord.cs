@@ -1,4 +1,3 @@
-using App.Core.Abstractions;
 
 namespace App.Core.Licensing;
 

@@ -1,9 +1,13 @@
+using VeldaNex.Core.Entities;
+
 namespace App.Core.Sync;
 
 public interface ISyncService
 {
     bool IsOnline { get; }
     Task QueueOperationAsync(SyncOperation operation, CancellationToken cancellationToken = default);
+    Task QueueWellUpsertSyncAsync(Well well, CancellationToken cancellationToken = default);
+    Task QueueWellDeleteSyncAsync(Guid wellId, CancellationToken cancellationToken = default);
     /// <summary>
     /// Queues every local report for upload; returns a count.
     /// </summary>
