@@ -63,6 +63,9 @@ public static class NumberDisplay
             : null;
     }
 
+    /// <summary>Parse of an entry's text: blank or unreadable text gives null.</summary>
+    public static decimal? ParseText(string? text) => Parse(text);
+
     public static object? FormatCellValue(object? value, int maxDecimals = 10)
     {
         return value switch

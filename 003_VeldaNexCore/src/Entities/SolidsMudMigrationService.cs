@@ -245,6 +245,9 @@ public sealed class MudSampleData
 
     public decimal? Fann3 { get; set; }
 
+    /// <summary>Mud-sheet values that have no property of their own, by definition key (MudSheetEngines).</summary>
+    public Dictionary<string, string> ExtraValues { get; set; } = new();
+
     public bool IsEmpty()
     {
         // A sample counts as empty when these four fields are null, even if other readings such as

@@ -87,8 +87,8 @@ public static class VeldaNexpertyDefinitions
         "100rpm",
         "6rpm",
         "3rpm",
-        "PV",
-        "YP",
+        "PV (cP)",
+        "YP (lbf/100ft²)",
     ];
 
     /// <summary>

@@ -29,6 +29,24 @@ public static class SurveyCalculationEngine
         return stations.ToList();
     }
 
+    /// <summary>Largest dogleg severity (°/100 ft) between consecutive stations with MD, in MD order;
+    /// null with fewer than two such stations.</summary>
+    public static SurveyAnalysis Analyze(IReadOnlyList<SurveyStation> stations)
+    {
+        var pts = stations.Where(s => s.MdFt is not null).OrderBy(s => s.MdFt!.Value).ToList();
+        decimal? max = null;
+        for (int i = 1; i < pts.Count; i++)
+        {
+            var dMd = (double)(pts[i].MdFt!.Value - pts[i - 1].MdFt!.Value);
+            if (dMd <= 0d) continue;
+            double i1 = Rad(pts[i - 1].IncDeg), i2 = Rad(pts[i].IncDeg), da = Rad(pts[i].AziDeg) - Rad(pts[i - 1].AziDeg);
+            var dl = Math.Acos(Math.Clamp(Math.Cos(i2 - i1) - Math.Sin(i1) * Math.Sin(i2) * (1d - Math.Cos(da)), -1d, 1d));
+            var dls = Math.Round((decimal)(dl * 180d / Math.PI * 100d / dMd), 2);
+            if (max is null || dls > max) max = dls;
+        }
+        return new SurveyAnalysis(max);
+    }
+
     /// <summary>TVD at an MD, interpolated between stations; below the last station the last
     /// inclination is held. Null when no station has MD and TVD.</summary>
     public static decimal? TvdAtMd(IReadOnlyList<SurveyStation> stations, decimal md)
@@ -48,3 +66,5 @@ public static class SurveyCalculationEngine
         return prev.TvdFt + (md - prev.MdFt!.Value) * (decimal)Math.Cos(Rad(prev.IncDeg));
     }
 }
+
+public sealed record SurveyAnalysis(decimal? MaxDoglegDegPer100Ft);

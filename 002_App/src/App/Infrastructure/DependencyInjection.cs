@@ -24,7 +24,6 @@ using App.Infrastructure.Networking;
 using App.Infrastructure.Settings;
 using App.Infrastructure.Sync;
 using App.Infrastructure.Updates;
-using Records;
 
 namespace App.Infrastructure;
 
@@ -80,7 +79,8 @@ public static class DependencyInjection
             sp.GetRequiredService<IDbContextFactory<SoldeVanDbContext>>(),
             sp.GetRequiredService<IDataPathProvider>(),
             sp.GetService<IDatabaseHealthService>(),
-            sp.GetService<Microsoft.Extensions.Logging.ILogger<SoldeVanDatabaseInitializer>>()));
+            sp.GetService<Microsoft.Extensions.Logging.ILogger<SoldeVanDatabaseInitializer>>(),
+            sp.GetRequiredService<SyncQueueInitializer>()));
         services.AddSingleton<ICalvorixExcelService, CalvorixExcelService>();
         services.AddSingleton<ICalvorixImportService, CalvorixImportService>();
         services.AddSingleton<IWellExchangeService, WellExchangeService>();

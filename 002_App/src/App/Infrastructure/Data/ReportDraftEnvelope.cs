@@ -1,6 +1,5 @@
 using System;
 using System.Text.Json;
-using VeldaNex.Core.Enums;
 
 namespace App.Infrastructure.Data;
 

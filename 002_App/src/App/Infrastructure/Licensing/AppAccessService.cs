@@ -48,10 +48,10 @@ public sealed class AppAccessService : IAppAccessService
                 return new AppAccessStatus(
                     CanUse: true,
                     IsLicensed: false,
-                    IsInTrial: false,
-                    DaysRemaining: null,
-                    Message: $"Abonelik aktif — {subStatus.DaysRemaining} gün kaldı.",
-                    IsSubscriptionAccount: true,
+                    IsTrialActive: false,
+                    TrialDaysRemaining: null,
+                    Summary: $"Abonelik aktif — {subStatus.DaysRemaining} gün kaldı.",
+                    IsSubscriptionActive: true,
                     SubscriptionDaysRemaining: subStatus.DaysRemaining);
             }
 
@@ -60,12 +60,12 @@ public sealed class AppAccessService : IAppAccessService
             return new AppAccessStatus(
                 CanUse: false,
                 IsLicensed: false,
-                IsInTrial: false,
-                DaysRemaining: null,
-                Message: string.Equals(subStatus?.Status, "trial", StringComparison.OrdinalIgnoreCase)
+                IsTrialActive: false,
+                TrialDaysRemaining: null,
+                Summary: string.Equals(subStatus?.Status, "trial", StringComparison.OrdinalIgnoreCase)
                     ? "Cloud panel trial süresi doldu. Aboneliğinizi yönetin."
                     : "Aktif abonelik bulunamadı.",
-                IsSubscriptionAccount: false,
+                IsSubscriptionActive: false,
                 SubscriptionDaysRemaining: null);
         }
 
@@ -74,10 +74,10 @@ public sealed class AppAccessService : IAppAccessService
             return new AppAccessStatus(
                 CanUse: true,
                 IsLicensed: true,
-                IsInTrial: false,
-                DaysRemaining: null,
-                Message: "Lisanslı kullanım aktif.",
-                IsSubscriptionAccount: false,
+                IsTrialActive: false,
+                TrialDaysRemaining: null,
+                Summary: "Lisanslı kullanım aktif.",
+                IsSubscriptionActive: false,
                 SubscriptionDaysRemaining: null);
         }
 
@@ -86,10 +86,10 @@ public sealed class AppAccessService : IAppAccessService
         return new AppAccessStatus(
             CanUse: trial.IsActive,
             IsLicensed: false,
-            IsInTrial: trial.IsActive,
-            DaysRemaining: trial.IsActive ? trial.DaysRemaining : null,
-            Message: trial.Message,
-            IsSubscriptionAccount: false,
+            IsTrialActive: trial.IsActive,
+            TrialDaysRemaining: trial.IsActive ? trial.DaysRemaining : null,
+            Summary: trial.Message,
+            IsSubscriptionActive: false,
             SubscriptionDaysRemaining: null);
     }
 }
