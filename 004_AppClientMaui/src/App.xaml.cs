@@ -112,9 +112,9 @@ public partial class App : Application
                     SelectedIndex = c.SelectedIndex
                 })
                 .ToList();
-            // Only a named system runs the preset over the saved selections; Custom keeps each
+            // Only a named system runs the preset over the saved selections; Customized keeps each
             // category's saved SelectedIndex.
-            if (snap.MeasurementSystem != MeasurementSystem.Custom)
+            if (snap.MeasurementSystem != MeasurementSystem.Customized)
                 VeldaNexUnitCatalog.ApplyPreset(units, snap.MeasurementSystem);
             DisplayUnits.Configure(units);
             // Before any settings file exists, startup uses English rather than whatever Load

@@ -56,7 +56,7 @@ public partial class AppShell : Shell
         Loaded -= OnShellLoaded;
         try
         {
-            var access = Handler?.MauiContext?.Services.GetService<IAppAccessService>();
+            var access = (Handler?.MauiContext?.Services ?? IPlatformApplication.Current?.Services)?.GetService<IAppAccessService>();
             // Without an access service no navigation happens, and the shell stays on its first
             // item, the activation page.
             if (access is null)

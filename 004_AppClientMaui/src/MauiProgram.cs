@@ -85,6 +85,9 @@ public static class MauiProgram
 
     public static MauiApp CreateMauiApp()
     {
+        // Hands over to an update downloaded last session before anything loads.
+        TryApplyPendingUpdateAndExit();
+
         var builder = MauiApp.CreateBuilder();
         builder
             .UseMauiApp<App>()
@@ -118,10 +121,11 @@ public static class MauiProgram
         }
 
         builder.Services.AddSingleton<IConnectivityMonitor, MauiConnectivityMonitor>();
-        // Infrastructure gets the same resolved directory as diagnostics and the file logger.
+        // Infrastructure gets the same resolved directory as diagnostics and the file logger, and the
+        // API address from settings.json (ApiBaseUrl.Resolve falls back to the local default).
         builder.Services.AddSoldeVanInfrastructure(
             appDataDirectory,
-            "https://vendor-portal.example/",
+            new global::App.Infrastructure.Settings.MauiAppSettingsStore(new MauiDataPathProvider(appDataDirectory)).Load().ApiBaseUrl,
             false);
         builder.Services.AddSingleton<MauiSyncScheduler>();
 

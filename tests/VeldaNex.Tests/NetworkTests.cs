@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.IO.Compression;
 using System.Net;
+using System.Net.Http.Json;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using App.Core.Auth;
@@ -113,6 +114,43 @@ public class NetworkTests(StandInServer server) : IClassFixture<StandInServer>
         var refused = await Assert.ThrowsAsync<HttpRequestException>(() => auth.LoginAsync("nobody@company.example", "password1"));
         Assert.Equal("Email or password is incorrect.", refused.Message);
         Assert.Null(auth.GetStoredSession());
+    }
+
+    [Fact]
+    public async Task Account_signs_in_on_its_first_device_only()
+    {
+        (await server.Http.PostAsJsonAsync("test/accounts", new CreateSubscriberRequest("owner@rig.example", "password1"))).EnsureSuccessStatusCode();
+        using var first = Install("device-owner");
+        await first.GetRequiredService<ISubscriptionAuthService>().LoginAsync("owner@rig.example", "password1");
+        var status = await first.GetRequiredService<IAppAccessService>().GetStatusAsync();
+        Assert.True(status.CanUse && status.IsSubscriptionActive);
+
+        using var second = Install("device-other");
+        var refused = await Assert.ThrowsAsync<HttpRequestException>(
+            () => second.GetRequiredService<ISubscriptionAuthService>().LoginAsync("owner@rig.example", "password1"));
+        Assert.Equal(SubscriptionPricing.BoundElsewhereMessage, refused.Message);
+    }
+
+    [Fact]
+    public async Task Mid_trial_offer_unlocks_after_22_5_days_and_discounts_company_checkout()
+    {
+        using var app = Install();
+        var guard = app.GetRequiredService<ITrialGuardStore>();
+        var offers = app.GetRequiredService<ITrialOfferService>();
+        void TrialStarted(int daysAgo) => guard.Write(new TrialGuardRecord
+        {
+            DeviceHash = "device-a", StartedAtUtc = DateTime.UtcNow.AddDays(-daysAgo), ExpiresAtUtc = DateTime.UtcNow.AddDays(45 - daysAgo),
+        });
+        TrialStarted(20);
+        Assert.False((await offers.GetStateAsync()).ShouldPresent);
+
+        TrialStarted(23);
+        Assert.True((await offers.GetStateAsync()).ShouldPresent);
+        var offer = await offers.MarkPresentedAsync();
+        Assert.True(offer.IsActive && !offer.ShouldPresent);
+        var payment = await app.GetRequiredService<IAuthApiClient>().InitializePaymentAsync(new InitializePaymentRequest(
+            "buyer@company.example", SubscriptionPricing.TierCompany, null, 1, null, "password1", "device-a", offer.Token));
+        Assert.Equal(SubscriptionPricing.TrialOfferCompanyLicenseKobo, payment!.AmountKobo);
     }
 
     [Fact]

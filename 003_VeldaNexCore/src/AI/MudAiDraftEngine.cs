@@ -26,6 +26,7 @@ public static class MudAiDraftEngine
             MudAiDraftKind.HandoverNotes => DraftHandoverNotes(well, report, priorReports),
             MudAiDraftKind.CompanyManBriefing => DraftCompanyManBriefing(well, report, priorReports),
             MudAiDraftKind.CalvorixReadinessBrief => DraftCalvorixReadinessBrief(well, report),
+            MudAiDraftKind.MudProgram => MudProgramDraft.Draft(well, report),
             _ => new MudAiDraftResult(kind, string.Empty)
         };
     }

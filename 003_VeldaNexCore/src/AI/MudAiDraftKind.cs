@@ -26,4 +26,7 @@ public enum MudAiDraftKind
 
     /// <summary>Company-man briefing text (spec 33).</summary>
     CompanyManBriefing,
+
+    /// <summary>Mud program for the well: planned intervals with their mud type and weight.</summary>
+    MudProgram,
 }

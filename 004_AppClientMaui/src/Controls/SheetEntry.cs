@@ -46,7 +46,7 @@ public class SheetEntry : Entry
         // 2.50 shows as 2.5. Text that does not parse stays as typed.
         if (this is UnitEntry || Keyboard == Keyboard.Numeric)
         {
-            var parsed = VeldaNex.Core.NumberDisplay.ParseText(Text);
+            var parsed = VeldaNex.Core.NumberDisplay.Parse(Text);
             if (parsed is decimal d)
             {
                 var rounded = Math.Round(d, 2, MidpointRounding.AwayFromZero);

@@ -92,7 +92,7 @@ public sealed class UnitEntry : SheetEntry
             Text = IsMoney
                 ? ReportDisplaySettings.Current.Money(display, CultureInfo.CurrentCulture)
                 : DisplayDecimalPlaces >= 0
-                    ? ReportDisplaySettings.Current.Number(display, DisplayDecimalPlaces)
+                    ? (ReportDisplaySettings.Current with { DecimalPlaces = DisplayDecimalPlaces }).Number(display)
                     : ReportDisplaySettings.Current.Number(display);
         }
         finally { _refreshing = false; }

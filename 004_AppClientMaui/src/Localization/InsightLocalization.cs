@@ -1,4 +1,4 @@
-using VeldaNex.Core.Services.WellSheetEngines;
+using static VeldaNex.Core.Services.WellSheetEngines;
 
 namespace App.Client.Maui.Localization;
 

@@ -1,4 +1,3 @@
-using App.Client.Maui.Localization.Strings;
 using App.Core;
 
 namespace App.Client.Maui.Localization;

@@ -9,20 +9,20 @@ public static class MudTabLocalization
         loc.Get($"MudProp_{key}");
 
     /// <summary>
-    /// Maps a MudSpecifications property name to its label. Any other name is returned unchanged,
+    /// Maps a MudSpecificationData property name to its label. Any other name is returned unchanged,
     /// so an unmapped spec shows its raw property name instead of failing.
     /// </summary>
     public static string Spec(ILocalizationService loc, string mudKey) =>
         mudKey switch
         {
-            nameof(MudSpecifications.MudMwPpg) => loc.Get("MudSpec_Mw"),
-            nameof(MudSpecifications.MudFunnelViscSec) => loc.Get("MudSpec_Funnel"),
-            nameof(MudSpecifications.MudYieldPoint) => loc.Get("MudSpec_Yp"),
-            nameof(MudSpecifications.MudApiFiltrateMl) => loc.Get("MudSpec_ApiFl"),
-            nameof(MudSpecifications.MudPh) => loc.Get("MudSpec_Ph"),
-            nameof(MudSpecifications.MudHthpFiltrateMl) => loc.Get("MudSpec_HthpFl"),
-            nameof(MudSpecifications.MudLgsPercent) => loc.Get("MudSpec_Lgs"),
-            nameof(MudSpecifications.MudOwrOil) => loc.Get("MudSpec_OwrOil"),
+            nameof(MudSpecificationData.MudMwPpg) => loc.Get("MudSpec_Mw"),
+            nameof(MudSpecificationData.MudFunnelViscSec) => loc.Get("MudSpec_Funnel"),
+            nameof(MudSpecificationData.MudYieldPoint) => loc.Get("MudSpec_Yp"),
+            nameof(MudSpecificationData.MudApiFiltrateMl) => loc.Get("MudSpec_ApiFl"),
+            nameof(MudSpecificationData.MudPh) => loc.Get("MudSpec_Ph"),
+            nameof(MudSpecificationData.MudHthpFiltrateMl) => loc.Get("MudSpec_HthpFl"),
+            nameof(MudSpecificationData.MudLgsPercent) => loc.Get("MudSpec_Lgs"),
+            nameof(MudSpecificationData.MudOwrOil) => loc.Get("MudSpec_OwrOil"),
             _ => mudKey,
         };
 

@@ -147,12 +147,12 @@ public sealed class RecapTrendChartDrawable : IDrawable
         canvas.FontColor = ThemeColors.Get("MudTextSecondary", Colors.Gray);
         canvas.FontSize = 9;
         canvas.DrawString(
-            DisplayUnits.Current.FormatValue(NumberDisplay.Format(min, 2) ?? "", _series.Unit, withUnit: false),
+            DisplayUnits.Current.FormatValue(NumberDisplay.Format(min, 2) ?? "", _series.Unit),
             new RectF(dirtyRect.Left + 4, plot.Bottom - 8, 40, 16),
             HorizontalAlignment.Right,
             VerticalAlignment.Center);
         canvas.DrawString(
-            DisplayUnits.Current.FormatValue(NumberDisplay.Format(max, 2) ?? "", _series.Unit, withUnit: false),
+            DisplayUnits.Current.FormatValue(NumberDisplay.Format(max, 2) ?? "", _series.Unit),
             new RectF(dirtyRect.Left + 4, plot.Top - 4, 40, 16),
             HorizontalAlignment.Right,
             VerticalAlignment.Center);

@@ -1,6 +1,6 @@
 using Microsoft.Maui.Graphics;
 using VeldaNex.Core.Engineering;
-using VeldaNex.Core.Services.WellboreSimulator;
+using static VeldaNex.Core.Services.WellboreSimulator;
 using System.Globalization;
 
 namespace App.Client.Maui.Output;

@@ -44,10 +44,10 @@ public sealed class ExcelImportWorkflow
         try
         {
             // Any mode other than "report" is treated as a full-workbook import.
-            var importMode = mode == "report" ? ExcelImportMode.IntoCurrentReport : ExcelImportMode.FullWorkbook;
+            var importMode = mode == "report" ? ExcelImportMode.Reports : ExcelImportMode.Well;
             var targetWell = _session.Well;
 
-            if (importMode == ExcelImportMode.IntoCurrentReport && targetWell is null)
+            if (importMode == ExcelImportMode.Reports && targetWell is null)
                 throw new System.IO.InvalidDataException(_loc.Get("Hub_SelectWell"));
 
             var picked = await Microsoft.Maui.Storage.FilePicker.Default.PickAsync(new Microsoft.Maui.Storage.PickOptions
@@ -97,7 +97,7 @@ public sealed class ExcelImportWorkflow
                 WellId = targetWell?.Id,
                 AddCatalogProducts = true,
                 ReportDateOverride = useSourceDates ? null : today,
-                CreateNewReports = importMode == ExcelImportMode.IntoCurrentReport,
+                CreateNewReports = importMode == ExcelImportMode.Reports,
             });
             // Set right after the commit, because later steps can fail without undoing the saved
             // data.

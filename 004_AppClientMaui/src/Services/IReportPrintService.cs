@@ -1,5 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
+using App.Core.Printing;
 using VeldaNex.Core.Entities;
 
 namespace App.Client.Maui.Services;

@@ -95,7 +95,7 @@ public partial class CalculatorViewModel : ObservableObject
         }
 
         // Empty or unparseable text counts as 0. Duplicate field keys make ToDictionary throw.
-        var values = Fields.ToDictionary(f => f.Key, f => NumberDisplay.ParseText(f.Value) ?? 0);
+        var values = Fields.ToDictionary(f => f.Key, f => (double)(NumberDisplay.ParseText(f.Value) ?? 0));
         IReadOnlyList<string?> outputs = _spec.Calculate(values);
 
         // Bounded by the shorter list, so any result row beyond the returned outputs keeps its

@@ -9,11 +9,11 @@ using VeldaNex.Core.Services;
 
 namespace App.Client.Maui.ViewModels;
 
-public partial class ConcentrationTabViewModel : ObservableObject, App.Core.Data.IReportTab
+public partial class ConcentrationTabViewModel : ObservableObject, global::App.Core.Data.IReportTab
 {
     private readonly ILocalizationService _loc;
-    private readonly InventoryTabViewModel _inventoryTab;
-    private readonly VolumeTabViewModel _volumeTab;
+    private InventoryTabViewModel _inventoryTab;
+    private VolumeTabViewModel _volumeTab;
     private ConcentrationReportData _concentration = default!;
     private VolumeReportData _volume = default!;
     private InventoryReportData _inventory = default!;
@@ -212,6 +212,14 @@ public partial class ConcentrationTabViewModel : ObservableObject, App.Core.Data
         }
 
         BindSummary(_concentration);
+    }
+
+    /// <summary>The shell hands over its own Inventory and Volume tabs, so the snapshots below read what
+    /// the user edits there (the constructor's instances are separate, never loaded ones).</summary>
+    public void ConnectReportTabs(InventoryTabViewModel inventoryTab, VolumeTabViewModel volumeTab)
+    {
+        _inventoryTab = inventoryTab;
+        _volumeTab = volumeTab;
     }
 
     private void RefreshInventorySnapshot()

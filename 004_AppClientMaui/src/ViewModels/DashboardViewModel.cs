@@ -198,13 +198,13 @@ public partial class DashboardViewModel : ObservableObject
     }
 
     [RelayCommand]
-    private async Task SignOutAsync() => await _signOut.SignOutToActivationAsync(preserveTrialSession: false);
+    private async Task SignOutAsync() => await _signOut.SignOutToActivationAsync(openRegistrationPortal: false);
 
     /// <summary>
-    /// Subscribe also leads to activation but keeps the trial session. Plain sign-out discards it.
+    /// Subscribe also leads to activation, opening its registration portal; plain sign-out does not.
     /// </summary>
     [RelayCommand]
-    private async Task OpenSubscribeAsync() => await _signOut.SignOutToActivationAsync(preserveTrialSession: true);
+    private async Task OpenSubscribeAsync() => await _signOut.SignOutToActivationAsync(openRegistrationPortal: true);
 
     [RelayCommand]
     private async Task OpenHydraulicsAsync() => await NavigateAndCloseAsync("tools.hydraulics");

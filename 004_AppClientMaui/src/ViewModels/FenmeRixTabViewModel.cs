@@ -13,7 +13,7 @@ using VeldaNex.Core.Services;
 
 namespace App.Client.Maui.ViewModels;
 
-public partial class FenmeRixTabViewModel : ObservableObject, App.Core.Data.IReportTab
+public partial class FenmeRixTabViewModel : ObservableObject, global::App.Core.Data.IReportTab
 {
     /// <summary>
     /// Each key also forms the localization key FenmeRix_Section_{key}. The default SelectedSection
@@ -209,7 +209,7 @@ public partial class FenmeRixTabViewModel : ObservableObject, App.Core.Data.IRep
         // committed first so the field being typed in is included.
         if (_loading) return;
         _report = report;
-        App.Client.Maui.Controls.SheetEditHelper.CommitFocusedEntries();
+        global::App.Client.Maui.Controls.SheetEditHelper.CommitFocusedEntries();
         ReadTo(FenmeRixEngine.Ensure(report));
     }
 
@@ -232,7 +232,7 @@ public partial class FenmeRixTabViewModel : ObservableObject, App.Core.Data.IRep
     {
         if (_report is null || _loading) return;
         // Commit the focused entry first so text still being typed takes part in this pass.
-        App.Client.Maui.Controls.SheetEditHelper.CommitFocusedEntries();
+        global::App.Client.Maui.Controls.SheetEditHelper.CommitFocusedEntries();
         _live.Run(null, null);
     }
 

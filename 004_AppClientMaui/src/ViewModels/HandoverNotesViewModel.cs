@@ -92,7 +92,7 @@ public partial class HandoverNotesViewModel(
             _fullHandoverRecap = draft.Content;
 
             var briefing = await _ai.DraftAsync(
-                MudAiDraftKind.HandoverBriefing,
+                MudAiDraftKind.CompanyManBriefing,
                 well,
                 report,
                 default,

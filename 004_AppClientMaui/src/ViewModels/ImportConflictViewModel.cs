@@ -35,7 +35,7 @@ public partial class ImportConflictViewModel(
     private async Task ReplaceAsync() => await CompleteAsync(WellImportConflictAction.Replace);
 
     [RelayCommand]
-    private async Task RenameAsync() => await CompleteAsync(WellImportConflictAction.AutoRename);
+    private async Task RenameAsync() => await CompleteAsync(WellImportConflictAction.Rename);
 
     [RelayCommand]
     private async Task CancelAsync() => await CompleteAsync(WellImportConflictAction.Cancel);

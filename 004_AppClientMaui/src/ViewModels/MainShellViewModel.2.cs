@@ -4,7 +4,7 @@ using CommunityToolkit.Mvvm.Input;
 using Microsoft.Maui.ApplicationModel;
 using VeldaNex.Core.Engineering;
 using VeldaNex.Core.Entities;
-using VeldaNex.Core.Services.WellboreSimulator;
+using static VeldaNex.Core.Services.WellboreSimulator;
 using App.Core.AI;
 using App.Core.Data;
 using App.Infrastructure.Data;
@@ -154,10 +154,9 @@ public partial class MainShellViewModel : ObservableObject
         _drafts = drafts;
         _autosaveHost = autosaveHost;
         _leaveGuard = leaveGuard;
-        // Autosave and navigation ask this shell to flush and confirm. Navigation prompts even for
-        // a clean report, while import preparation (below) does not.
+        // Autosave and navigation ask this shell to flush and confirm.
         _autosaveHost.Register(FlushAutosaveAsync);
-        _leaveGuard.Register(() => ConfirmLeaveActiveReportAsync(promptWhenClean: true));
+        _leaveGuard.Register(() => ConfirmLeaveActiveReportAsync());
 
         // The search filter is reapplied on every add, remove or clear of the report list.
         ReportItems.CollectionChanged += (_, _) => ApplyReportSearch();
@@ -172,8 +171,8 @@ public partial class MainShellViewModel : ObservableObject
         _reportSession.ReloadReportTabsAsync = ReloadReportTabsAsync;
         _reportSession.RefreshAfterWellCatalogChangeAsync = RefreshWellCatalogAsync;
         _reportSession.RefreshShellAfterImportAsync = RefreshShellAfterImportAsync;
-        _reportSession.PrepareForImportAsync = () => ConfirmLeaveActiveReportAsync(promptWhenClean: false);
-        _reportSession.RefreshAfterExcelImportAsync = (well, report) => RefreshImportedSelectionAsync(well, report, preferWellTab: true);
+        _reportSession.PrepareForImportAsync = () => ConfirmLeaveActiveReportAsync();
+        _reportSession.RefreshAfterExcelImportAsync = (well, report) => RefreshImportedSelectionAsync(well, report, openForEditing: true);
         WellTab = wellTab;
         SurveyTab = surveyTab;
         MudTab = mudTab;
@@ -195,6 +194,7 @@ public partial class MainShellViewModel : ObservableObject
         VolumeTab = volumeTab;
         volumeTab.ConnectReportTabs(wellTab, mudTab, inventoryTab);
         ConcentrationTab = concentrationTab;
+        concentrationTab.ConnectReportTabs(inventoryTab, volumeTab);
         FenmeRixTab = fenmeRixTab;
         RemarksTab = remarksTab;
         _tabs = [WellTab, SurveyTab, MudTab, InventoryTab, PumpTab, VolumeTab, ConcentrationTab, FenmeRixTab, RemarksTab];
@@ -354,7 +354,7 @@ public partial class MainShellViewModel : ObservableObject
         _openReportChangedRemotely = false;
         await RefreshAfterRemoteSyncAsync();
         if (_settings.Load().EnableCloudSync && !_openReportChangedRemotely)
-            SyncStatus = FormatCycleStatus(e.Cycle, 0, silent: true);
+            SyncStatus = FormatCycleStatus(e.Cycle, 0);
     }
 
     private async Task OnRemoteWellsChangedAsync(RemoteWellsChangedEventArgs e)
@@ -483,9 +483,8 @@ public partial class MainShellViewModel : ObservableObject
             await LoadReportListAsync();
             var item = ReportItems.FirstOrDefault(r => r.Id == reportId);
             // The report is reloaded only when its well changed or the stored copy differs.
-            // markEditing is false, so a background refresh does not count as an edit.
             if (item is not null && (wellChanged || await StoredReportDiffersAsync(reportId)))
-                await SelectReportCoreAsync(item, persist: true, markEditing: false);
+                await SelectReportCoreAsync(item, forceReload: true);
         }
     }
 
@@ -521,7 +520,7 @@ public partial class MainShellViewModel : ObservableObject
 
         // The leave prompt runs only when switching to a different well. Picking the active well
         // again reloads without asking.
-        if (_activeWell?.Id != item.Id && !await ConfirmLeaveActiveReportAsync(promptWhenClean: false))
+        if (_activeWell?.Id != item.Id && !await ConfirmLeaveActiveReportAsync())
             return;
 
         // Each well selection takes a new version number. After every await, a lower version means
@@ -581,7 +580,7 @@ public partial class MainShellViewModel : ObservableObject
             if (cycle.Pulled > 0 || cycle.Deleted > 0)
                 await RefreshAfterRemoteSyncAsync();
 
-            SyncStatus = FormatCycleStatus(cycle, 0, silent: true);
+            SyncStatus = FormatCycleStatus(cycle, 0);
             StatusBarText = BuildStatusBarText();
 
             // Skipped means the remote change was older than the local copy and was not applied.

@@ -756,7 +756,7 @@ public partial class MainShellViewModel
             {
                 EntityType = "DailyReport",
                 EntityId = report.Id.ToString(),
-                Action = SyncAction.Upsert,
+                Action = SyncAction.Update,
                 PayloadJson = payload,
             });
         // The sync cycle is started without awaiting, so saving never waits on the network.

@@ -2,20 +2,14 @@ using App.Client.Maui.Services;
 using App.Client.Maui.Ui;
 using App.Client.Maui.Views;
 using App.Core.Export;
-using App.Infrastructure.Persistence;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.EntityFrameworkCore;
 using VeldaNex.Core.AI;
-using App.Core.Excel;
 using App.Core.Settings;
-using VeldaNex.Core.Can;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Excel;
-using VeldaNex.Core.Inventory;
 using VeldaNex.Core.Services;
-using VeldaNex.Core.Hydraulics;
-using VeldaNex.Core.Trajectory;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace App.Client.Maui.ViewModels;
@@ -312,22 +306,22 @@ public partial class MainShellViewModel : ObservableObject
                 {
                     return;
                 }
-                await _signOut.SignOutToActivationAsync(subscribe: false);
+                await _signOut.SignOutToActivationAsync(openRegistrationPortal: false);
                 break;
             case "home.subscribe":
                 if (!await ConfirmLeaveActiveReportAsync())
                 {
                     return;
                 }
-                // Same sign-out as above. The subscribe flag is true here, so the user lands in
+                // Same sign-out as above. The registration-portal flag is true here, so the user lands in
                 // the subscription path of activation.
-                await _signOut.SignOutToActivationAsync(subscribe: true);
+                await _signOut.SignOutToActivationAsync(openRegistrationPortal: true);
                 break;
             case "output.import.calvorix":
                 await ImportCalvorixAsync();
                 break;
             case "tools.hub":
-                await OpenToolsAsync();
+                await OpenToolsAsync(null);
                 break;
             case "tools.units":
                 await OpenToolsAsync("units");
@@ -365,15 +359,15 @@ public partial class MainShellViewModel : ObservableObject
                 await ShowAiAnalysisAsync();
                 break;
             case "ai.draft.treatments":
-                await ApplyAiDraftAsync(MudAiDraftKind.TreatmentPlan);
+                await ApplyAiDraftAsync(MudAiDraftKind.TourTreatments);
                 break;
             case "ai.draft.remarks":
-                await ApplyAiDraftAsync(MudAiDraftKind.Remarks);
+                await ApplyAiDraftAsync(MudAiDraftKind.DailyRemarks);
                 break;
             // CALVORIX summary and output summary drafts are only shown. The treatment and remarks
             // drafts above are applied to the report.
             case "ai.draft.calvorix":
-                await ShowAiDraftAsync(MudAiDraftKind.CalvorixExecutiveSummary);
+                await ShowAiDraftAsync(MudAiDraftKind.CalvorixReadinessBrief);
                 break;
             case "ai.draft.handover":
                 await OpenHandoverNotesAsync();

@@ -336,7 +336,7 @@ public partial class MainShellViewModel : ObservableObject
         var title = kind switch
         {
             VeldaNex.Core.AI.MudAiDraftKind.OutputSummary => "Output summary",
-            VeldaNex.Core.AI.MudAiDraftKind.CalvorixPressRelease => "CALVORIX readiness brief",
+            VeldaNex.Core.AI.MudAiDraftKind.CalvorixReadinessBrief => "CALVORIX readiness brief",
             _ => kind.ToString()
         };
         await ShellUi.AlertAsync($"Mud AI — {title}", result.Content, "OK");

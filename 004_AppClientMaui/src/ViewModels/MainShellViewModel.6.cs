@@ -43,7 +43,7 @@ public partial class MainShellViewModel : ObservableObject
         await Ui.BindingCommitHelper.CommitAsync(_overlay);
         // A failed apply (shown to the user) keeps the user on the report rather than leaving with
         // partial data.
-        if (!await ApplyAllTabsToReportAsync(showAlerts: true))
+        if (!await ApplyAllTabsToReportAsync(notifyInvalid: true))
             return false;
 
         ApplyOpenReportFields();
@@ -66,10 +66,10 @@ public partial class MainShellViewModel : ObservableObject
             return false;
 
         if (choice == Services.UnsavedChangesChoice.Save)
-            return await PersistActiveReportAsync(showAlerts: false);
+            return await PersistActiveReportAsync(refreshList: false);
 
         if (isNewReport)
-            return await DiscardNewReportAsync(_activeReport.Id, isExiting);
+            return await DiscardUnsavedChangesAsync(_activeReport.Id, isExiting);
 
         // Discarding an existing report drops its draft, so the edits are not restored later.
         await _drafts.ClearDraftAsync();
@@ -97,7 +97,7 @@ public partial class MainShellViewModel : ObservableObject
                     // Re-applies the freshly loaded tabs so the report holds what the tabs write
                     // back. The fingerprint captured below then matches the state the next leave
                     // check compares against.
-                    if (await ApplyAllTabsToReportAsync(showAlerts: false))
+                    if (await ApplyAllTabsToReportAsync(notifyInvalid: false))
                         ApplyOpenReportFields();
                 }
             }
@@ -144,7 +144,7 @@ public partial class MainShellViewModel : ObservableObject
         if (_activeWell is null || _activeReport is null) return;
 
         // Flush in-progress edits so the chain recalculation sees current values.
-        if (!IsReportLocked && !await ApplyAllTabsToReportAsync(showAlerts: true))
+        if (!IsReportLocked && !await ApplyAllTabsToReportAsync(notifyInvalid: true))
             return;
 
         var refreshedWell = await _wells.GetAsync(_activeWell.Id);
@@ -255,7 +255,7 @@ public partial class MainShellViewModel : ObservableObject
         if (_activeReport is null || _activeWell is null || IsReportLocked)
             return true;
 
-        return await PersistActiveReportAsync(showAlerts: false);
+        return await PersistActiveReportAsync(refreshList: false);
     }
 
     [RelayCommand]
@@ -334,7 +334,7 @@ public partial class MainShellViewModel : ObservableObject
             return;
         }
 
-        if (!await ApplyAllTabsToReportAsync(showAlerts: true))
+        if (!await ApplyAllTabsToReportAsync(notifyInvalid: true))
             return;
 
         await _overlay.PushAsync<Views.RecapPage>(WellQuery(_activeWell.Id));
@@ -454,8 +454,8 @@ public partial class MainShellViewModel : ObservableObject
         var safeName = imported.Well.Name.Trim();
         var existing = (await _wells.ListAsync()).FirstOrDefault(w =>
             string.Equals(w.Name, safeName, StringComparison.OrdinalIgnoreCase));
-        // With no name clash, the import goes ahead as NewVersion without asking.
-        var conflictAction = WellImportConflictAction.NewVersion;
+        // With no name clash, the import goes ahead as Rename without asking.
+        var conflictAction = WellImportConflictAction.Rename;
         if (existing is not null)
         {
             var reportCount = await _wells.ReportCountAsync(existing.Id);
@@ -519,7 +519,7 @@ public partial class MainShellViewModel : ObservableObject
         var safeName = imported.Well.Name.Trim();
         var existing = (await _wells.ListAsync()).FirstOrDefault(w =>
             string.Equals(w.Name, safeName, StringComparison.OrdinalIgnoreCase));
-        var conflictAction = WellImportConflictAction.NewVersion;
+        var conflictAction = WellImportConflictAction.Rename;
         if (existing is not null)
         {
             var reportCount = await _wells.ReportCountAsync(existing.Id);

@@ -257,7 +257,7 @@ public partial class MainShellViewModel : ObservableObject
 
         // Inputs must pass validation before the output view opens; on failure the input view
         // stays.
-        if (!await ApplyAllTabsToReportAsync(validateInputs: true))
+        if (!await ApplyAllTabsToReportAsync(notifyInvalid: true))
             return;
 
         // Missing wellbore geometry is filled from an earlier report before the output is
@@ -288,7 +288,7 @@ public partial class MainShellViewModel : ObservableObject
         }
 
         // A validation failure returns early and leaves the previous snapshot on screen.
-        if (!await ApplyAllTabsToReportAsync(validateInputs: true))
+        if (!await ApplyAllTabsToReportAsync(notifyInvalid: true))
             return;
         await EnsureOutputWellboreGeometryAsync();
 
@@ -532,7 +532,7 @@ public partial class MainShellViewModel : ObservableObject
 
             // Current tab edits are written into the report first; if validation fails nothing is
             // copied.
-            if (!await ApplyAllTabsToReportAsync(validateInputs: true))
+            if (!await ApplyAllTabsToReportAsync(notifyInvalid: true))
                 return;
 
             ReportCarryOverService.ApplyFromPrevious(previous, _activeReport);
@@ -756,7 +756,7 @@ public partial class MainShellViewModel : ObservableObject
             {
                 // On cancellation the delay throws and ends the discarded task; the check below
                 // covers a cancel that lands just after the delay completes.
-                await Task.Delay(TimeSpan.FromSeconds(AutosaveIntervalSeconds), token);
+                await Task.Delay(TimeSpan.FromSeconds(_settings.Load().AutosaveIntervalSeconds), token);
                 if (token.IsCancellationRequested)
                     break;
                 // The tick runs on the main thread because it touches view-model state.
@@ -780,7 +780,7 @@ public partial class MainShellViewModel : ObservableObject
         if (_activeReport is null || _activeWell is null || IsReportLocked)
             return;
 
-        var flushed = await MainThread.InvokeOnMainThreadAsync(() => AutosaveTickAsync(force: true));
+        var flushed = await MainThread.InvokeOnMainThreadAsync(() => AutosaveTickAsync(forcePersist: true));
         if (!flushed)
         {
             // Throws so the shutdown path learns that unsaved edits could not be written.

@@ -2,21 +2,14 @@ using System.Diagnostics.CodeAnalysis;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using App.Client.Maui.Localization;
-using App.Client.Maui.Resources.Localization;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Services;
 using App.Client.Maui.Ui;
 using App.Client.Maui.Views;
-using App.Client.Maui.Services.Edition;
 using App.Core.Data;
-using App.Core.Services.Edition;
-using App.Core.Services.Export;
-using App.Core.Services.Onboarding;
 using App.Core.Settings;
-using App.Infrastructure.Audit;
 using App.Infrastructure.Data;
 using App.Infrastructure.Diagnostics;
-using App.Infrastructure.Network;
 using App.Infrastructure.Sync;
 
 namespace App.Client.Maui.ViewModels;
@@ -278,6 +271,7 @@ public partial class MainShellViewModel
         }
     }
 
+#if MAINSHELL_REPEATED_FIELDS // Repeat of fields declared in MainShellViewModel.cs/.2.cs; kept for reference, not compiled.
     [ObservableProperty]
     private string _wellTitle;
 
@@ -353,4 +347,5 @@ public partial class MainShellViewModel
 
     [ObservableProperty]
     private bool _isOutputCalculating;
+#endif
 }

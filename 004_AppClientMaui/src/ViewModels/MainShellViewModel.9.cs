@@ -5,32 +5,36 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Media;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Storage;
-using App.Core.Calculations;
 using App.Core.Data;
 using App.Infrastructure.Data;
 using App.Infrastructure.Diagnostics;
 using App.Client.Maui.Views;
 using System.Text.Json;
 using VeldaNex.Core;
-using VeldaNex.Core.Services.WellboreSimulator;
+using static VeldaNex.Core.Services.WellboreSimulator;
 
 namespace App.Client.Maui.ViewModels;
 
 public partial class MainShellViewModel : ObservableObject
 {
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
     [ObservableProperty] private IReadOnlyList<Segment> _schematicSegments = [];
     [ObservableProperty] private decimal _outputMaxMdFt;
     [ObservableProperty] private decimal _outputCurrentMdFt;
     [ObservableProperty] private string _reportSearchText = string.Empty;
     [ObservableProperty] private bool _hasNoReportMatches;
+#endif
 
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
     [ObservableProperty] private WellListItem? _selectedWellItem;
+#endif
     partial void OnHasReportSelectedChanged(bool value)
     {
         OnPropertyChanged(nameof(IsReportEditable));
         RefreshMenuGroups();
     }
 
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
     [ObservableProperty]
     private string _exportStatus = "Ready";
 
@@ -39,8 +43,11 @@ public partial class MainShellViewModel : ObservableObject
 
     [ObservableProperty]
     private bool _showOutputAiInsight = true;
+#endif
 
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
     [ObservableProperty] private ReportListItemVm? _selectedReportItem;
+#endif
 
     partial void OnReportSearchTextChanged(string value)
     {
@@ -82,7 +89,9 @@ public partial class MainShellViewModel : ObservableObject
         }
     }
 
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
     [ObservableProperty] private bool _mudAiEnabled;
+#endif
 
     partial void OnMetaDateChanged(string? value)
     {

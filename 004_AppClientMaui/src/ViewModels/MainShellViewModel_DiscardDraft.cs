@@ -1,6 +1,4 @@
-using App.Client.Maui.Navigation;
 using App.Client.Maui.Services;
-using App.Core.Standards;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Maui.ApplicationModel;

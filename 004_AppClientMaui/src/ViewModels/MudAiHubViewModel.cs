@@ -7,7 +7,6 @@ using App.Client.Maui.Ui;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using VeldaNex.Core.AI;
-using VeldaNex.Core.Calculations;
 using VeldaNex.Core.Entities;
 
 namespace App.Client.Maui.ViewModels;
@@ -177,7 +176,7 @@ public partial class MudAiHubViewModel : ObservableObject, IOverlayClosingAware
                 ? await _reports.ListFullByWellAsync(_session.Well.Id)
                 : null;
 
-            var result = await _ai.DraftAsync(kind, _session.Well, _session.Report, auxiliaryReports: thread);
+            var result = await _ai.DraftAsync(kind, _session.Well, _session.Report, priorReports: thread);
             DraftContent = result.Content;
             CloudEnhanced = result.CloudEnhanced;
             StatusText = $"Draft generated — {kind}";

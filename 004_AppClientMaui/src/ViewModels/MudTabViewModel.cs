@@ -9,9 +9,9 @@ using VeldaNex.Core.Services;
 
 namespace App.Client.Maui.ViewModels;
 
-public partial class MudTabViewModel : ObservableObject, App.Core.Data.IReportTab
+public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.IReportTab
 {
-    private readonly App.Client.Maui.Localization.ILocalizationService _loc;
+    private readonly global::App.Client.Maui.Localization.ILocalizationService _loc;
     private bool _hasLoadedReport;
     private bool _loading;
     [ObservableProperty]
@@ -69,7 +69,7 @@ public partial class MudTabViewModel : ObservableObject, App.Core.Data.IReportTa
     public ObservableCollection<string> CalculationSampleOptions { get; } = new();
     private static readonly HashSet<string> RetortKeys = ["mw", "solids", "oil", "water", "chlorides", "brineMw"];
 
-    public MudTabViewModel(App.Client.Maui.Localization.ILocalizationService loc)
+    public MudTabViewModel(global::App.Client.Maui.Localization.ILocalizationService loc)
     {
         _loc = loc;
         _loc.LanguageChanged += (_, _) => RefreshLocalization();
@@ -492,5 +492,5 @@ public partial class MudTabViewModel : ObservableObject, App.Core.Data.IReportTa
 
     private static string F(decimal? v) => NumberDisplay.Format(v);
 
-    private static decimal? P(string? t) => App.Core.Data.DecimalText.Parse(t);
+    private static decimal? P(string? t) => global::App.Core.Data.DecimalText.Parse(t);
 }

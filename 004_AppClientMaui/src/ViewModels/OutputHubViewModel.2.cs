@@ -663,7 +663,7 @@ public partial class OutputHubViewModel : ObservableObject
     }
 
     [RelayCommand]
-    private Task ExportMultiDailyCalvorixAsync() => ExportMultiDailyAsync(MultiDailyExportFormat.Calvorix);
+    private Task ExportMultiDailyCalvorixAsync() => ExportMultiDailyAsync(MultiDailyExportFormat.CalvorixExcel);
 
     [RelayCommand]
     private Task ExportMultiDailyPdfAsync() => ExportMultiDailyAsync(MultiDailyExportFormat.Pdf);
@@ -866,7 +866,7 @@ public partial class OutputHubViewModel : ObservableObject
         // The fallback covers any format added later, with generic confirmation wording.
         var (confirmTitle, confirmKind) = format switch
         {
-            MultiDailyExportFormat.Calvorix => (_localization.Get("Hub_ExportCalvorixBatch"), "CALVORIX batch"),
+            MultiDailyExportFormat.CalvorixExcel => (_localization.Get("Hub_ExportCalvorixBatch"), "CALVORIX batch"),
             MultiDailyExportFormat.Pdf => (_localization.Get("Hub_ExportPdfBatch"), "PDF batch"),
             _ => ("Export batch", "batch")
         };
@@ -920,7 +920,7 @@ public partial class OutputHubViewModel : ObservableObject
     }
 
     /// <summary>
-    /// Matches existing wells by name, ignoring case. With no match, RenameIncoming is returned
+    /// Matches existing wells by name, ignoring case. With no match, Rename is returned
     /// without asking the user. Otherwise the user chooses, and the prompt shows the existing
     /// report count.
     /// </summary>
@@ -930,7 +930,7 @@ public partial class OutputHubViewModel : ObservableObject
         var existing = wells.FirstOrDefault(w =>
             string.Equals(w.Name, safeName, StringComparison.OrdinalIgnoreCase));
         if (existing is null)
-            return WellImportConflictAction.RenameIncoming;
+            return WellImportConflictAction.Rename;
 
         var count = await _wells.ReportCountAsync(existing.Id);
         return await _picker.PickImportConflictAsync("Well \"" + safeName + "\" already exists (" + count + " reports).");

@@ -40,7 +40,7 @@ public partial class PumpTabViewModel : ObservableObject, global::App.Core.Data.
         // Typed grid values go into the model first, so the recalc sees what is on screen rather
         // than the last saved values.
         ReadTo(_pump);
-        PumpTotalsEngine.Recalculate(_pump, compact: true);
+        PumpTotalsEngine.Recalculate(_pump, preserveReportedTotalWhenNoPumps: true);
         foreach (var row in PumpMatrixRows.Where(r => r.IsCalcRow))
             for (var i = 0; i < 4 && i < _pump.Pumps.Count; i++)
                 SetMatrixCell(row, i, GetPumpDisplayValue(_pump.Pumps[i], row.RowKey));
@@ -70,7 +70,7 @@ public partial class PumpTabViewModel : ObservableObject, global::App.Core.Data.
         report.Pump ??= new PumpReportData();
         _pump = report.Pump;
         PumpReportDataNormalizer.EnsureStructure(_pump);
-        PumpTotalsEngine.Recalculate(report.Pump, compact: true);
+        PumpTotalsEngine.Recalculate(report.Pump, preserveReportedTotalWhenNoPumps: true);
         // Rebuilding the collections would otherwise fire a live edit for every cell set. The
         // suppression lasts until the method returns.
         using var _ = _live.Suppress();
@@ -85,7 +85,7 @@ public partial class PumpTabViewModel : ObservableObject, global::App.Core.Data.
         // Load, which normalizes before binding.
         ReadTo(report.Pump);
         PumpReportDataNormalizer.EnsureStructure(report.Pump);
-        PumpTotalsEngine.Recalculate(report.Pump, compact: true);
+        PumpTotalsEngine.Recalculate(report.Pump, preserveReportedTotalWhenNoPumps: true);
         UpdateCalculatedFields(report.Pump);
     }
 
@@ -100,9 +100,9 @@ public partial class PumpTabViewModel : ObservableObject, global::App.Core.Data.
         await Task.Yield();
 
         ReadTo(_pump);
-        // Only this explicit command recalculates with compact: false. Load, ApplyTo and live
+        // Only this explicit command recalculates with preserveReportedTotalWhenNoPumps: false. Load, ApplyTo and live
         // edits all pass true.
-        PumpTotalsEngine.Recalculate(_pump, compact: false);
+        PumpTotalsEngine.Recalculate(_pump, preserveReportedTotalWhenNoPumps: false);
         UpdateCalculatedFields(_pump);
     }
 

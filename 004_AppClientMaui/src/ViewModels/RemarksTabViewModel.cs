@@ -2,7 +2,6 @@ using System.Threading;
 using App.Core.AI;
 using App.Core.Data;
 using App.Client.Maui.Localization;
-using App.Core.Session;
 using App.Core.Settings;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
@@ -78,13 +77,13 @@ public partial class RemarksTabViewModel : ObservableObject, IReportTab
     [RelayCommand]
     private async Task DraftRemarksAsync()
     {
-        await ApplyDraftAsync(MudAiDraftKind.Remarks, content => Remarks = content);
+        await ApplyDraftAsync(MudAiDraftKind.DailyRemarks, content => Remarks = content);
     }
 
     [RelayCommand]
     private async Task DraftRecapAsync()
     {
-        await ApplyDraftAsync(MudAiDraftKind.RecapRemarks, content => RecapRemarks = content);
+        await ApplyDraftAsync(MudAiDraftKind.RecapNarrative, content => RecapRemarks = content);
     }
 
     private async Task ApplyDraftAsync(MudAiDraftKind kind, Action<string> apply)

@@ -1,5 +1,4 @@
 using App.Core.Data;
-using App.Core.Engineering;
 using App.Client.Maui.Localization;
 using CommunityToolkit.Mvvm.ComponentModel;
 using VeldaNex.Core.Engineering;

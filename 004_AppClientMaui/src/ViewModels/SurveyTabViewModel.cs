@@ -4,7 +4,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using VeldaNex.Core.Entities;
 
-using App.Bootstrap;
+using App.Client.Maui.Ui;
 using App.Client.Maui.Localization;
 using App.Core.Data;
 
@@ -24,17 +24,17 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
     {
         _loc = loc;
         _loc.LanguageChanged += OnLanguageChanged;
-        // Row edits reach OnOuterPropertyChanged through the recalculator; Suspend() mutes that
+        // Row edits reach OnOuterPropertyChanged through the recalculator; Suppress() mutes that
         // while rows are filled or updated programmatically.
-        _suppress = new Recalculator(OnOuterPropertyChanged);
-        _suppress.AttachCollection(_rows);
+        _suppress = new LiveRecalc(OnOuterPropertyChanged);
+        _suppress.WatchCollection(_rows);
     }
 
     public void RefreshLocalization() => Refresh();
 
     private VeldaNex.Core.Entities.DailyReport? _report;
 
-    private readonly Recalculator _suppress;
+    private readonly LiveRecalc _suppress;
 
     public ObservableCollection<SurveyRowVm> Rows => _rows;
 
@@ -51,7 +51,7 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
         report.WellSheet.Survey = VeldaNex.Core.Survey.SurveyCalculationEngine.Recalculate(report.WellSheet.Survey);
 
         // Filling rows under suspension keeps the loaded TVDs from being recorded as manual edits.
-        using (_suppress.Suspend())
+        using (_suppress.Suppress())
         {
             PopulateRows(report.WellSheet.Survey);
         }
@@ -145,7 +145,7 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
             TvdFt = ParseNullableDecimal(row.Tvd)
         }).Where(a => a.MdFt != null).ToList();
         report.WellSheet.Survey = VeldaNex.Core.Survey.SurveyCalculationEngine.Recalculate(stations);
-        VeldaNex.Core.Services.WellSheetEngines.Recalculate(report.WellSheet, preserveMudProperties: true);
+        VeldaNex.Core.Services.WellSheetEngines.Recalculate(report.WellSheet);
     }
 
     public void SetReadOnly(bool readOnly) => IsReadOnly = readOnly;
@@ -168,7 +168,7 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
         {
             return;
         }
-        var row = ContextResolver.ResolveContext<SurveyRowVm>(parameter);
+        var row = CommandArg.Of<SurveyRowVm>(parameter);
         if (row is null || !Rows.Contains(row))
         {
             return;
@@ -214,7 +214,7 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
         var stations = VeldaNex.Core.Survey.SurveyCalculationEngine.Recalculate(ordered.Select(x => x.Station).ToList());
 
         // Apply results back to rows immediately
-        using (_suppress.Suspend())
+        using (_suppress.Suppress())
         {
             for (int i = 0; i < stations.Count && i < ordered.Count; i++)
             {
@@ -231,7 +231,7 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
         if (_report?.WellSheet != null)
         {
             _report.WellSheet.Survey = stations;
-            VeldaNex.Core.Services.WellSheetEngines.Recalculate(_report.WellSheet, preserveMudProperties: true);
+            VeldaNex.Core.Services.WellSheetEngines.Recalculate(_report.WellSheet);
         }
 
         Refresh();
@@ -313,11 +313,11 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
         // An empty import leaves the existing rows untouched.
         if (stations.Count == 0)
         {
-            await ShellDialogs.ShowAlert("Import Results", "No valid survey stations found in the selected file.", "OK");
+            await ShellUi.AlertAsync("Import Results", "No valid survey stations found in the selected file.", "OK");
             return;
         }
 
-        using (_suppress.Suspend())
+        using (_suppress.Suppress())
         {
             PopulateRows(stations);
         }
@@ -331,7 +331,7 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
 
         if (Rows.Count == 0)
         {
-            await ShellDialogs.ShowAlert("Survey Export", "There are no survey rows to export.", "OK");
+            await ShellUi.AlertAsync("Survey Export", "There are no survey rows to export.", "OK");
             return;
         }
 
@@ -342,7 +342,7 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
 
         if (validStations.Count == 0)
         {
-            await ShellDialogs.ShowAlert("Survey Export", "No valid survey stations to export.", "OK");
+            await ShellUi.AlertAsync("Survey Export", "No valid survey stations to export.", "OK");
             return;
         }
 
@@ -358,6 +358,6 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
         }
 
         await System.IO.File.WriteAllTextAsync(path, VeldaNex.Core.Survey.SurveyCsvExporter.ToCsv(validStations));
-        await ShellDialogs.ShowAlert("Survey Export", $"Exported {validStations.Count} stations to:\n{path}", "OK");
+        await ShellUi.AlertAsync("Survey Export", $"Exported {validStations.Count} stations to:\n{path}", "OK");
     }
 }

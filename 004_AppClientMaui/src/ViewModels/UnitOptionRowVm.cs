@@ -24,7 +24,7 @@ public sealed partial class UnitOptionRowVm : ObservableObject
 
     public static UnitOptionRowVm From(VeldaNex.Core.WellFiles.VeldaNexUnitCategory cat, bool editable)
     {
-        return FromSnapshot(new App.Core.Settings.UnitCategorySnapshot
+        return FromSnapshot(new global::App.Core.Settings.UnitCategorySnapshot
         {
             Key = cat.Key,
             Name = cat.Name,
@@ -33,7 +33,7 @@ public sealed partial class UnitOptionRowVm : ObservableObject
         }, editable);
     }
 
-    public static UnitOptionRowVm FromSnapshot(App.Core.Settings.UnitCategorySnapshot cat, bool editable)
+    public static UnitOptionRowVm FromSnapshot(global::App.Core.Settings.UnitCategorySnapshot cat, bool editable)
     {
         UnitOptionRowVm row = new()
         {
@@ -57,7 +57,7 @@ public sealed partial class UnitOptionRowVm : ObservableObject
         return row;
     }
 
-    public App.Core.Settings.UnitCategorySnapshot ToSnapshot()
+    public global::App.Core.Settings.UnitCategorySnapshot ToSnapshot()
     {
         int selectedIndex = 0;
         if (!string.IsNullOrWhiteSpace(SelectedUnit))
@@ -70,7 +70,7 @@ public sealed partial class UnitOptionRowVm : ObservableObject
                 string.Equals($"({u})", SelectedUnit, StringComparison.OrdinalIgnoreCase));
         }
 
-        return new App.Core.Settings.UnitCategorySnapshot
+        return new global::App.Core.Settings.UnitCategorySnapshot
         {
             Key = _key,
             Name = Name,

@@ -179,7 +179,7 @@ public partial class WellTabViewModel : ObservableObject, IReportTab
         _data = report.WellSheet;
         WellReportDataNormalizer.EnsureStructure(_data);
         ReportContextSync.SyncMeasuredDepth(report);
-        WellSheetEngines.Recalculate(_data, syncSurveyToWellSheet: true);
+        WellSheetEngines.Recalculate(_data);
         var g = _data.General;
         ReportNo = report.ReportNumber.ToString();
         UserReportNo = g.UserReportNumber ?? "";
@@ -239,7 +239,7 @@ public partial class WellTabViewModel : ObservableObject, IReportTab
         ReadWellPlan();
         // Recalculated after all reads, so TFA, the status and the report columns below use the
         // values just entered.
-        WellSheetEngines.Recalculate(_data, syncSurveyToWellSheet: true);
+        WellSheetEngines.Recalculate(_data);
         Tfa = F(_data.TfaIn2);
         UpdateDrillStringStatus();
         report.MeasuredDepthFt = _data.General.MdFt;
@@ -275,7 +275,7 @@ public partial class WellTabViewModel : ObservableObject, IReportTab
         // tables must be rebuilt from data rather than patched.
         var rowCounts = (_data.CasedHole.Count, _data.OpenHole.Count, _data.DrillString.Count);
         WellReportDataNormalizer.EnsureStructure(_data);
-        WellSheetEngines.Recalculate(_data, syncSurveyToWellSheet: true);
+        WellSheetEngines.Recalculate(_data);
 
         // Suppressed so the writes below do not re-enter OnLiveEdit.
         using (_live.Suppress())

@@ -1,11 +1,12 @@
 namespace App.Client.Maui.Views;
 
-using App.Client.Maui.ViewModels;
+using global::App.Client.Maui.ViewModels;
+using global::App.Client.Maui.Views.Tabs;
 using Microsoft.Maui.Controls;
 
 /// <summary>
 /// Code-behind for the main shell page. Hosts the dashboard button and the
-/// report tabs (Well, Survey, Mud, Inventory, Pump, Volume, Concentration),
+/// report tabs (Well, Survey, Mud, Inventory, Pump, Volume, Concentration, FenmeRix, Remarks),
 /// each shown only while it is the selected tab.
 /// </summary>
 public partial class MainShellPage : ContentPage
@@ -34,13 +35,15 @@ public partial class MainShellPage : ContentPage
         BindTabVisibility(dashboardView, "Dashboard", tabVisibilityConverter);
         reportTabs.Add(dashboardView);
 
-        reportTabs.Add(CreateTabView(nameof(MainShellViewModel.WellTab), "Well", tabVisibilityConverter));
-        reportTabs.Add(CreateTabView(nameof(MainShellViewModel.SurveyTab), "Survey", tabVisibilityConverter));
-        reportTabs.Add(CreateTabView(nameof(MainShellViewModel.MudTab), "Mud", tabVisibilityConverter));
-        reportTabs.Add(CreateTabView(nameof(MainShellViewModel.InventoryTab), "Inventory", tabVisibilityConverter));
-        reportTabs.Add(CreateTabView(nameof(MainShellViewModel.PumpTab), "Pump", tabVisibilityConverter));
-        reportTabs.Add(CreateTabView(nameof(MainShellViewModel.VolumeTab), "Volume", tabVisibilityConverter));
-        reportTabs.Add(CreateTabView(nameof(MainShellViewModel.ConcentrationTab), "Concentration", tabVisibilityConverter));
+        reportTabs.Add(CreateTabView(new WellTabView(), nameof(MainShellViewModel.WellTab), "Well", tabVisibilityConverter));
+        reportTabs.Add(CreateTabView(new SurveyTabView(), nameof(MainShellViewModel.SurveyTab), "Survey", tabVisibilityConverter));
+        reportTabs.Add(CreateTabView(new MudTabView(), nameof(MainShellViewModel.MudTab), "Mud", tabVisibilityConverter));
+        reportTabs.Add(CreateTabView(new InventoryTabView(), nameof(MainShellViewModel.InventoryTab), "Inventory", tabVisibilityConverter));
+        reportTabs.Add(CreateTabView(new PumpTabView(), nameof(MainShellViewModel.PumpTab), "Pump", tabVisibilityConverter));
+        reportTabs.Add(CreateTabView(new VolumeTabView(), nameof(MainShellViewModel.VolumeTab), "Volume", tabVisibilityConverter));
+        reportTabs.Add(CreateTabView(new ConcentrationTabView(), nameof(MainShellViewModel.ConcentrationTab), "Concentration", tabVisibilityConverter));
+        reportTabs.Add(CreateTabView(new FenmeRixTabView(), nameof(MainShellViewModel.FenmeRixTab), "FenmeRix", tabVisibilityConverter));
+        reportTabs.Add(CreateTabView(new RemarksTabView(), nameof(MainShellViewModel.RemarksTab), "Remarks", tabVisibilityConverter));
 
         var layout = new VerticalStackLayout();
         layout.Add(dashboardButton);
@@ -48,10 +51,11 @@ public partial class MainShellPage : ContentPage
         return layout;
     }
 
-    private static View CreateTabView(string tabViewModelPath, string tabKey, IValueConverter tabVisibilityConverter)
+    private static View CreateTabView(View content, string tabViewModelPath, string tabKey, IValueConverter tabVisibilityConverter)
     {
-        var tabView = new ContentView();
-        tabView.SetBinding(BindingContextProperty, tabViewModelPath);
+        // The tab view takes its tab view model; the wrapper keeps the shell's context for the visibility binding.
+        var tabView = new ContentView { Content = content };
+        content.SetBinding(BindingContextProperty, tabViewModelPath);
         BindTabVisibility(tabView, tabKey, tabVisibilityConverter);
         return tabView;
     }

@@ -39,6 +39,10 @@ public partial class MainShellPage : ContentPage
 
         ShellMenu.MenuOpenRequested += OnMenuOpenRequested;
         ShellMenu.MenuCloseRequested += (_, _) => CloseMenuDropdown();
+
+        // The report list rows and the tab workspace are built in code.
+        ReportList.ItemTemplate = new DataTemplate(CreateReportListItem);
+        MudTabHost.Content = BuildWorkspaceArea((IValueConverter)FindStaticResource("TabEqualsConverter")!);
     }
 
     private void WorkspaceScroll_SizeChanged(object? sender, EventArgs e)
@@ -177,9 +181,9 @@ public partial class MainShellPage : ContentPage
                 };
                 var buttonPointer = new PointerGestureRecognizer();
                 // Submenus open both on pointer hover and on click, for input without hover.
-                buttonPointer.PointerEntered += (_, _) => ShowSubmenu(button, parent);
+                buttonPointer.PointerEntered += (_, _) => ShowMenuSubmenu(e, parent, button);
                 button.GestureRecognizers.Add(buttonPointer);
-                button.Clicked += (_, _) => ShowSubmenu(button, parent);
+                button.Clicked += (_, _) => ShowMenuSubmenu(e, parent, button);
                 MenuDropdownItems.Children.Add(button);
             }
             else
@@ -205,7 +209,7 @@ public partial class MainShellPage : ContentPage
                 MenuDropdownItems.Children.Add(row);
 
                 var rowPointer = new PointerGestureRecognizer();
-                rowPointer.PointerEntered += OnMenuDropdownRowEntered;
+                rowPointer.PointerEntered += HideMenuSubmenu;
                 row.GestureRecognizers.Add(rowPointer);
             }
         }

@@ -11,9 +11,17 @@ public partial class OutputHubPage : ContentPage, IOverlayContentPage
     public OutputHubPage(OutputHubViewModel vm)
     {
         InitializeComponent();
-        // The explicit source ties tab bar visibility to the view model, independent of
-        // BindingContext.
-        this.SetBinding(Shell.TabBarIsVisibleProperty, new Binding(nameof(OutputHubViewModel.IsShellChromeVisible), source: vm));
         BindingContext = vm;
+        RecapTransferHost.Content = BuildRecapAndTransferSection();
     }
+
+    public Task OnOverlayShownAsync(IDictionary<string, object>? query = null)
+    {
+        (BindingContext as OutputHubViewModel)?.Refresh();
+        return Task.CompletedTask;
+    }
+
+    private void OnRefreshClicked(object? sender, EventArgs e) => (BindingContext as OutputHubViewModel)?.Refresh();
+
+    private void OnClose(object? sender, EventArgs e) => (BindingContext as OutputHubViewModel)?.CloseCommand.Execute(null);
 }

@@ -1,7 +1,5 @@
 using App.Client.Maui.Services;
-using App.Core.Entities;
 using App.Infrastructure.Data;
-using App.Infrastructure.Services;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Maui.Storage;
 

@@ -1,6 +1,5 @@
 using App.Client.Maui.ViewModels;
 using App.Client.Maui.Services;
-using App.Client.Shared;
 using App.Client.Maui;
 
 namespace App.Client.Maui.Views;
@@ -8,11 +7,21 @@ namespace App.Client.Maui.Views;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class RecapPage : ContentPage, IOverlayContentPage
 {
-    public RecapPage()
+    public RecapPage(RecapViewModel vm)
     {
         // BuildRecapLayout stacks its sections top to bottom in the order they are added: header,
         // filter bar, tabs, then rows.
         InitializeComponent();
+        BindingContext = vm;
+        Content = BuildRecapLayout();
+    }
+
+    /// <summary>The overlay hands over the wellId that RecapViewModel's QueryProperty names.</summary>
+    public Task OnOverlayShownAsync(IDictionary<string, object>? query = null)
+    {
+        if (BindingContext is RecapViewModel vm && query is not null && query.TryGetValue("wellId", out var wellId))
+            vm.WellIdText = wellId?.ToString() ?? "";
+        return Task.CompletedTask;
     }
 
     private View BuildRecapLayout()
@@ -51,10 +60,10 @@ public partial class RecapPage : ContentPage, IOverlayContentPage
         intervalPicker.SetBinding(Picker.SelectedItemProperty, static (RecapViewModel vm) => vm.SelectedInterval);
 
         var applyButton = new Button { Text = "Apply" };
-        applyButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => vm.ApplyFilterCommand);
+        applyButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => (System.Windows.Input.ICommand)vm.ApplyFilterCommand);
 
         var clearButton = new Button { Text = "Clear" };
-        clearButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => vm.ClearFilterCommand);
+        clearButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => (System.Windows.Input.ICommand)vm.ClearFilterCommand);
 
         var fromReportEntry = new Entry { Placeholder = "From report" };
         fromReportEntry.SetBinding(Entry.TextProperty, static (RecapViewModel vm) => vm.FromReportText);

@@ -38,7 +38,7 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
         outputFolderEntry.SetBinding(SemanticProperties.DescriptionProperty, static (SettingsViewModel vm) => vm.LblOutputFolder);
         var browseButton = new Button();
         browseButton.SetBinding(Button.TextProperty, static (SettingsViewModel vm) => vm.BtnBrowse);
-        browseButton.SetBinding(Button.CommandProperty, static (SettingsViewModel vm) => vm.PickOutputFolderCommand);
+        browseButton.SetBinding(Button.CommandProperty, static (SettingsViewModel vm) => (System.Windows.Input.ICommand)vm.PickOutputFolderCommand);
         browseButton.SetBinding(SemanticProperties.DescriptionProperty, static (SettingsViewModel vm) => vm.BtnBrowse);
 
         // The star column gives the path entry all the leftover width, while the Auto column keeps

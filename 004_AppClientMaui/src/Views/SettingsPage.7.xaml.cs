@@ -10,5 +10,8 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
         InitializeComponent();
         // Bindings declared in this page's XAML resolve against this view model.
         BindingContext = vm;
+        Content = BuildContent();
     }
+
+    public Task OnOverlayShownAsync(IDictionary<string, object>? query = null) => Task.CompletedTask;
 }

@@ -16,7 +16,7 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 
 	private View BuildContent()
 	{
-		this.SetBinding(TitleProperty, static (SettingsViewModel vm) => vm.DialogTitle, BindingMode.TwoWay);
+		this.SetBinding(TitleProperty, static (SettingsViewModel vm) => vm.DialogTitle);
 
 		var root = new Grid
 		{
@@ -35,6 +35,8 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 
 		var section = BuildMeasurementSection();
 		root.Add(section, 1, 0);
+		root.Add(BuildGeneralSettingsSection(new SectionKeyEqualsConverter(), "other"), 1, 0);
+		root.Add(BuildLanguageAndWitsmlSection(new SectionKeyEqualsConverter(), "witsml"), 1, 0);
 
 		return root;
 	}
@@ -82,15 +84,18 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 			converterParameter: "units");
 
 		section.Add(BuildOption(
-			static (SettingsViewModel vm) => vm.LblUsOilField,
+			nameof(SettingsViewModel.LblUsOilField),
+			nameof(SettingsViewModel.MeasurementUs),
 			static (SettingsViewModel vm) => vm.MeasurementUs,
 			static (vm, value) => vm.MeasurementUs = value));
 		section.Add(BuildOption(
-			static (SettingsViewModel vm) => vm.LblSi,
+			nameof(SettingsViewModel.LblSi),
+			nameof(SettingsViewModel.MeasurementSi),
 			static (SettingsViewModel vm) => vm.MeasurementSi,
 			static (vm, value) => vm.MeasurementSi = value));
 		section.Add(BuildOption(
-			static (SettingsViewModel vm) => vm.LblCustomized,
+			nameof(SettingsViewModel.LblCustomized),
+			nameof(SettingsViewModel.MeasurementCustom),
 			static (SettingsViewModel vm) => vm.MeasurementCustom,
 			static (vm, value) => vm.MeasurementCustom = value));
 
@@ -103,10 +108,10 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 			}
 		};
 		var parametersLabel = new Label { FontAttributes = FontAttributes.Bold };
-		parametersLabel.SetBinding(Label.TextProperty, static (SettingsViewModel vm) => vm.LblParameters, BindingMode.TwoWay);
+		parametersLabel.SetBinding(Label.TextProperty, static (SettingsViewModel vm) => vm.LblParameters);
 		header.Add(parametersLabel, 0, 0);
 		var unitLabel = new Label { FontAttributes = FontAttributes.Bold };
-		unitLabel.SetBinding(Label.TextProperty, static (SettingsViewModel vm) => vm.LblUnit, BindingMode.TwoWay);
+		unitLabel.SetBinding(Label.TextProperty, static (SettingsViewModel vm) => vm.LblUnit);
 		header.Add(unitLabel, 1, 0);
 		section.Add(header);
 
@@ -127,7 +132,8 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 	}
 
 	private static View BuildOption(
-		Func<SettingsViewModel, string> caption,
+		string caption,
+		string checkedPath,
 		Func<SettingsViewModel, bool> isChecked,
 		Action<SettingsViewModel, bool> setChecked)
 	{
@@ -135,8 +141,8 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 
 		// The shared group name makes the three measurement options mutually exclusive.
 		var radio = new RadioButton { GroupName = "measurement" };
-		radio.SetBinding(SemanticProperties.DescriptionProperty, caption, BindingMode.TwoWay);
-		radio.SetBinding(RadioButton.IsCheckedProperty, isChecked, BindingMode.TwoWay);
+		radio.SetBinding(SemanticProperties.DescriptionProperty, new Binding(caption));
+		radio.SetBinding(RadioButton.IsCheckedProperty, new Binding(checkedPath, BindingMode.TwoWay));
 		radio.CheckedChanged += (sender, e) =>
 		{
 			// IsChecked is already bound two-way, so the setter runs only when the view model's
@@ -148,7 +154,7 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 		row.Add(radio);
 
 		var label = new Label { VerticalOptions = LayoutOptions.Center };
-		label.SetBinding(Label.TextProperty, caption, BindingMode.TwoWay);
+		label.SetBinding(Label.TextProperty, new Binding(caption));
 		row.Add(label);
 
 		return row;

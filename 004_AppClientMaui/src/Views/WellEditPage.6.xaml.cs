@@ -16,11 +16,11 @@ public partial class WellEditPage : ContentPage, IOverlayContentPage
     private View BuildMudCompanySection()
     {
         var layout = new VerticalStackLayout();
-        layout.Children.Add(CreateTextEntry(static (WellEditViewModel vm) => vm.MudCompanyName));
-        layout.Children.Add(CreateTextEntry(static (WellEditViewModel vm) => vm.MudCompanyAddress));
-        layout.Children.Add(CreateTextEntry(static (WellEditViewModel vm) => vm.MudCompanyPhone));
-        layout.Children.Add(CreateTextEntry(static (WellEditViewModel vm) => vm.MudCompanyEmail));
-        layout.Children.Add(CreateTextEntry(static (WellEditViewModel vm) => vm.MudCompanyStockPoint));
+        layout.Children.Add(CreateTextEntry(nameof(WellEditViewModel.MudCompanyName)));
+        layout.Children.Add(CreateTextEntry(nameof(WellEditViewModel.MudCompanyAddress)));
+        layout.Children.Add(CreateTextEntry(nameof(WellEditViewModel.MudCompanyPhone)));
+        layout.Children.Add(CreateTextEntry(nameof(WellEditViewModel.MudCompanyEmail)));
+        layout.Children.Add(CreateTextEntry(nameof(WellEditViewModel.MudCompanyStockPoint)));
         return layout;
     }
 
@@ -37,18 +37,18 @@ public partial class WellEditPage : ContentPage, IOverlayContentPage
             converterParameter: "Logos");
 
         layout.Children.Add(CreateLogoEditor(
-            static (WellEditViewModel vm) => vm.UseMudCompanyLogoOnExport,
-            static (WellEditViewModel vm) => vm.MudLogoImage,
-            static (WellEditViewModel vm) => vm.MudLogoLabel,
-            static (WellEditViewModel vm) => vm.PickMudLogoCommand,
-            static (WellEditViewModel vm) => vm.ClearMudLogoCommand));
+            nameof(WellEditViewModel.UseMudCompanyLogoOnExport),
+            nameof(WellEditViewModel.MudLogoImage),
+            nameof(WellEditViewModel.MudLogoLabel),
+            nameof(WellEditViewModel.PickMudLogoCommand),
+            nameof(WellEditViewModel.ClearMudLogoCommand)));
 
         layout.Children.Add(CreateLogoEditor(
-            static (WellEditViewModel vm) => vm.UseOperatorLogoOnExport,
-            static (WellEditViewModel vm) => vm.OperatorLogoImage,
-            static (WellEditViewModel vm) => vm.OperatorLogoLabel,
-            static (WellEditViewModel vm) => vm.PickOperatorLogoCommand,
-            static (WellEditViewModel vm) => vm.ClearOperatorLogoCommand));
+            nameof(WellEditViewModel.UseOperatorLogoOnExport),
+            nameof(WellEditViewModel.OperatorLogoImage),
+            nameof(WellEditViewModel.OperatorLogoLabel),
+            nameof(WellEditViewModel.PickOperatorLogoCommand),
+            nameof(WellEditViewModel.ClearOperatorLogoCommand)));
 
         return layout;
     }
@@ -59,13 +59,13 @@ public partial class WellEditPage : ContentPage, IOverlayContentPage
         status.SetBinding(Label.TextProperty, static (WellEditViewModel vm) => vm.StatusMessage);
 
         var cancel = new Button { Text = "Cancel" };
-        cancel.SetBinding(Button.CommandProperty, static (WellEditViewModel vm) => vm.CancelCommand);
+        cancel.SetBinding(Button.CommandProperty, static (WellEditViewModel vm) => (System.Windows.Input.ICommand)vm.CancelCommand);
 
         var apply = new Button { Text = "Apply" };
-        apply.SetBinding(Button.CommandProperty, static (WellEditViewModel vm) => vm.ApplyCommand);
+        apply.SetBinding(Button.CommandProperty, static (WellEditViewModel vm) => (System.Windows.Input.ICommand)vm.ApplyCommand);
 
         var save = new Button { Text = "Save" };
-        save.SetBinding(Button.CommandProperty, static (WellEditViewModel vm) => vm.SaveCommand);
+        save.SetBinding(Button.CommandProperty, static (WellEditViewModel vm) => (System.Windows.Input.ICommand)vm.SaveCommand);
 
         // Buttons appear left to right as cancel, apply, save.
         var buttons = new HorizontalStackLayout { cancel, apply, save };
@@ -76,41 +76,41 @@ public partial class WellEditPage : ContentPage, IOverlayContentPage
     /// All bindings here resolve against the inherited BindingContext, which must be a
     /// WellEditViewModel.
     /// </summary>
-    private static Entry CreateTextEntry(Func<WellEditViewModel, string> getter)
+    private static Entry CreateTextEntry(string path)
     {
         var entry = new Entry();
         // TwoWay, so typed text updates the view model property as the user edits.
-        entry.SetBinding(Entry.TextProperty, getter, BindingMode.TwoWay);
+        entry.SetBinding(Entry.TextProperty, new Binding(path, BindingMode.TwoWay));
         return entry;
     }
 
     /// <summary>
-    /// Builds one logo block from view-model selectors: the export checkbox, a preview image, a
+    /// Builds one logo block from view-model property paths: the export checkbox, a preview image, a
     /// caption, then a Pick/Clear row. Both logos share this layout.
     /// </summary>
     private static View CreateLogoEditor(
-        Func<WellEditViewModel, bool> useOnExport,
-        Func<WellEditViewModel, ImageSource> image,
-        Func<WellEditViewModel, string> label,
-        Func<WellEditViewModel, ICommand> pickCommand,
-        Func<WellEditViewModel, ICommand> clearCommand)
+        string useOnExport,
+        string image,
+        string label,
+        string pickCommand,
+        string clearCommand)
     {
         var useCheckBox = new CheckBox();
         // TwoWay, so ticking the box writes the export flag back to the view model.
-        useCheckBox.SetBinding(CheckBox.IsCheckedProperty, useOnExport, BindingMode.TwoWay);
+        useCheckBox.SetBinding(CheckBox.IsCheckedProperty, new Binding(useOnExport, BindingMode.TwoWay));
 
         var logo = new Image();
         // Default one-way binding, so the preview follows the view model after a pick or clear.
-        logo.SetBinding(Image.SourceProperty, image);
+        logo.SetBinding(Image.SourceProperty, new Binding(image));
 
         var logoLabel = new Label();
-        logoLabel.SetBinding(Label.TextProperty, label);
+        logoLabel.SetBinding(Label.TextProperty, new Binding(label));
 
         var pick = new Button { Text = "Pick" };
-        pick.SetBinding(Button.CommandProperty, pickCommand);
+        pick.SetBinding(Button.CommandProperty, new Binding(pickCommand));
 
         var clear = new Button { Text = "Clear" };
-        clear.SetBinding(Button.CommandProperty, clearCommand);
+        clear.SetBinding(Button.CommandProperty, new Binding(clearCommand));
 
         return new VerticalStackLayout
         {

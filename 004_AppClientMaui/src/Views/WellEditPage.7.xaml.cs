@@ -2,7 +2,7 @@ using Microsoft.Maui.Controls;
 
 namespace App.Client.Maui.Views;
 
-public partial class WellEditPage : ContentPage, App.Client.Maui.Services.IOverlayContentPage
+public partial class WellEditPage : ContentPage, global::App.Client.Maui.Services.IOverlayContentPage
 {
     private object CreateTabStripItem()
     {

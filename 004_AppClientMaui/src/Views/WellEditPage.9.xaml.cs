@@ -89,10 +89,4 @@ public partial class WellEditPage : ContentPage, IOverlayContentPage
 		}
 		return null;
 	}
-
-	/// <summary>
-	/// Called outside XAML, so no service provider is passed.
-	/// </summary>
-	private static BindingBase Localized(string key) =>
-		((IMarkupExtension<BindingBase>)new LocExtension { Key = key }).ProvideValue(null!);
 }

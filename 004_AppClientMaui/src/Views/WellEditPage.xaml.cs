@@ -10,6 +10,14 @@ public partial class WellEditPage : ContentPage, IOverlayContentPage
         InitializeComponent();
         BindingContext = vm;
 
+        // Tab tiles, inventory and package rows and three sections are built in code.
+        BindableLayout.SetItemTemplate(TabStrip, new DataTemplate(CreateTabStripItem));
+        InventoryProductsView.ItemTemplate = new DataTemplate(CreateInventoryProductRow);
+        BindableLayout.SetItemTemplate(PackageRows, new DataTemplate(CreatePackageRow));
+        MudCompanyHost.Content = BuildMudCompanySection();
+        LogoHost.Content = BuildLogoSection();
+        FooterHost.Content = BuildFooter();
+
         vm.InventoryProductAdded += ScrollToInventoryProduct;
     }
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Maui.Controls;
 using VeldaNex.Core.Engineering;
-using VeldaNex.Core.Services.WellboreSimulator;
+using static VeldaNex.Core.Services.WellboreSimulator;
 using App.Client.Maui.Output;
 
 namespace App.Client.Maui.Views.Controls;

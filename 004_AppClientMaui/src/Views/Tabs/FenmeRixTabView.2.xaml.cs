@@ -4,7 +4,6 @@ using Microsoft.Maui.Controls;
 namespace App.Client.Maui.Views.Tabs;
 
 [Microsoft.Maui.Controls.Xaml.XamlCompilation(Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
-[Microsoft.Maui.Controls.Xaml.XamlFilePath("Views/Tabs/FenmeRixTabView.xaml")]
 public partial class FenmeRixTabView : global::Microsoft.Maui.Controls.ContentView
 {
     /// <summary>
@@ -79,7 +78,7 @@ public partial class FenmeRixTabView : global::Microsoft.Maui.Controls.ContentVi
             converter: sectionVisibilityConverter, converterParameter: sectionParameter);
 
         var addRow = new Button { Text = "Add Row", HorizontalOptions = LayoutOptions.Start };
-        addRow.SetBinding(Button.CommandProperty, static (FenmeRixTabViewModel vm) => vm.AddScreenRowCommand);
+        addRow.SetBinding(Button.CommandProperty, static (FenmeRixTabViewModel vm) => (System.Windows.Input.ICommand)vm.AddScreenRowCommand);
         // In read-only mode only adding rows is blocked here; the row entries keep their own
         // bindings.
         addRow.SetBinding(VisualElement.IsEnabledProperty, static (FenmeRixTabViewModel vm) => vm.IsReadOnly,

@@ -8,6 +8,17 @@ public partial class FenmeRixTabView : ContentView
     public FenmeRixTabView()
     {
         InitializeComponent();
+
+        // The solids rows and totals and the screens, cuttings-retention and waste sections are built in code.
+        var sectionEquals = (IValueConverter)Application.Current!.Resources["TabEqualsConverter"];
+        var inverseBool = (IValueConverter)Application.Current.Resources["InvertedBoolConverter"];
+        SolidsList.ItemTemplate = CreateSolidsRowTemplate();
+        SolidsTotalsHost.Content = CreateSolidsTotalsLabel();
+        RetentionHost.Content = CreateRetentionSection();
+        SectionHost.Add(CreateScreensSection(sectionEquals, "Screens", inverseBool));
+        var waste = (Layout)CreateWasteSection(sectionEquals, "Waste", inverseBool);
+        waste.Add(CreateWasteTotalsLabel());
+        SectionHost.Add(waste);
     }
 
     private View CreateRetentionSection()

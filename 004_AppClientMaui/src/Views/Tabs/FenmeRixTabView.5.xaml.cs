@@ -4,11 +4,6 @@ namespace App.Client.Maui.Views.Tabs;
 
 public partial class FenmeRixTabView : ContentView
 {
- public FenmeRixTabView()
- {
- InitializeComponent();
- }
-
  /// <summary>
  /// Each item gets its own grid whose bindings resolve against that item's FenmeRixWasteRowVm. The
  /// ten entries sit at columns 0 to 9 in display order.
@@ -94,7 +89,7 @@ public partial class FenmeRixTabView : ContentView
   section.Add(totals);
 
   var addRow = new Button();
-  addRow.SetBinding(Button.CommandProperty, static (FenmeRixTabViewModel vm) => vm.AddDisplacementRowCommand);
+  addRow.SetBinding(Button.CommandProperty, static (FenmeRixTabViewModel vm) => (System.Windows.Input.ICommand)vm.AddDisplacementRowCommand);
   // readOnlyConverter must turn IsReadOnly true into disabled, so rows cannot be added to a
   // read-only submission.
   addRow.SetBinding(VisualElement.IsEnabledProperty, static (FenmeRixTabViewModel vm) => vm.IsReadOnly, converter: readOnlyConverter);

@@ -1,5 +1,5 @@
 using App.Client.Maui.ViewModels;
-using App.Client.Maui.Helpers;
+using App.Client.Maui.Converters;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace App.Client.Maui.Views.Tabs;
@@ -7,11 +7,6 @@ namespace App.Client.Maui.Views.Tabs;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class PumpTabView : ContentView
 {
-	public PumpTabView()
-	{
-		InitializeComponent();
-	}
-
 	internal static View CreateSolidsAndTimeSection()
 	{
 		var section = new VerticalStackLayout { Spacing = 8 };
@@ -19,7 +14,7 @@ public partial class PumpTabView : ContentView
 		// binding. This resolves against the inherited BindingContext, which must be the
 		// PumpTabViewModel.
 		section.SetBinding(VisualElement.IsEnabledProperty,
-			new Binding(nameof(PumpTabViewModel.IsReadOnly), converter: new InverseBoolConverter()));
+			new Binding(nameof(PumpTabViewModel.IsReadOnly), converter: new InvertedBoolConverter()));
 
 		var solidsList = new CollectionView
 		{

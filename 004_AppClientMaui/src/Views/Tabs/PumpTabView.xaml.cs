@@ -10,6 +10,7 @@ public partial class PumpTabView : ContentView
         InitializeComponent();
         // PumpCalc is only assigned inside InitializeComponent, so the icon must be set after it.
         PumpCalc.Source = MauiIconLibrary.Get("CalcBolt");
+        SolidsAndTimeHost.Content = CreateSolidsAndTimeSection();
     }
 
     private void OnAddEquipmentClicked(object? sender, EventArgs e)
@@ -30,7 +31,7 @@ public partial class PumpTabView : ContentView
                 Text: choice.Label,
                 Action: (Action)(() =>
                 {
-                    vm.AddEquipmentOfType(choice.Kind);
+                    vm.AddEquipmentOfType(choice.Canonical);
                 })))
             .ToList();
 

@@ -1,5 +1,4 @@
 using App.Client.Maui.ViewModels;
-using App.Shared.Domain;
 namespace App.Client.Maui.Views.Tabs;
 public partial class WellTabView : ContentView
 {

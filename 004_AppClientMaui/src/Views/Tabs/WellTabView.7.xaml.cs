@@ -9,7 +9,6 @@ namespace App.Client.Maui.Views.Tabs;
 
 #pragma warning disable CS1591
 
-[global::Microsoft.Maui.Controls.Xaml.XamlFilePathAttribute("Views/Tabs/WellTabView.xaml")]
 [global::Microsoft.Maui.Controls.Xaml.XamlCompilationAttribute(global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
 public partial class WellTabView : global::Microsoft.Maui.Controls.ContentView
 {
@@ -75,41 +74,29 @@ public partial class WellTabView : global::Microsoft.Maui.Controls.ContentView
         return row;
     }
 
-    private Controls.UnitEntry CreateDrillStringUnitEntry(int column, string path, string automationIdFormat, string descriptionKey, string quantity)
+    private global::App.Client.Maui.Controls.UnitEntry CreateDrillStringUnitEntry(int column, string path, string automationIdFormat, string descriptionKey, string quantity)
     {
-        var entry = new Controls.UnitEntry
+        var entry = new global::App.Client.Maui.Controls.UnitEntry
         {
             Keyboard = Keyboard.Numeric,
             FontSize = 11,
             Style = FindStaticResource("MudSheetEntry") as Style,
         };
-        entry.SetValue(Controls.UnitEntry.DisplayDecimalPlacesProperty, 2);
+        entry.SetValue(global::App.Client.Maui.Controls.UnitEntry.DisplayDecimalPlacesProperty, 2);
         Grid.SetColumn(entry, column);
-        entry.SetBinding(Controls.UnitEntry.BaseTextProperty, new Binding(path));
+        entry.SetBinding(global::App.Client.Maui.Controls.UnitEntry.BaseTextProperty, new Binding(path));
         entry.SetBinding(InputView.IsReadOnlyProperty, new Binding("BindingContext.IsReadOnly", source: this));
         // The row number fills the format, so row 3 gives "TabWellDrillStringOd3" and each field's
         // id differs per row.
         entry.SetBinding(Element.AutomationIdProperty, new Binding("RowNumber", stringFormat: automationIdFormat));
         entry.SetBinding(SemanticProperties.DescriptionProperty, Localized(descriptionKey));
-        entry.SetValue(Controls.UnitEntry.QuantityProperty, quantity);
+        entry.SetValue(global::App.Client.Maui.Controls.UnitEntry.QuantityProperty, quantity);
         return entry;
     }
 
     private static BindingBase Localized(string key) =>
         ((IMarkupExtension<BindingBase>)new LocExtension { Key = key }).ProvideValue(null!);
 
-    /// <summary>
-    /// The view's own resources take precedence over the application's. A missing key yields null,
-    /// which leaves the style unset.
-    /// </summary>
-    private object? FindStaticResource(string key)
-    {
-        if (Resources.TryGetValue(key, out var local))
-            return local;
-        if (Application.Current is { } app && app.Resources.TryGetValue(key, out var shared))
-            return shared;
-        return null;
-    }
 }
 
 #pragma warning restore CS1591

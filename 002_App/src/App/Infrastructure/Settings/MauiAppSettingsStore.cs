@@ -1,6 +1,7 @@
 using System.Text.Json;
 using App.Core.Data;
 using App.Core.Settings;
+using VeldaNex.Core;
 
 namespace App.Infrastructure.Settings;
 
@@ -26,7 +27,10 @@ public sealed class MauiAppSettingsStore(IDataPathProvider paths) : IAppSettings
             catch (Exception ex) when (ex is JsonException or IOException)
             {
             }
-            return new AppSettingsSnapshot();
+            // The snapshot's own currency defaults are hidden strings the display settings refuse, so
+            // a first run starts from the display presets in force.
+            var display = ReportDisplaySettings.Current;
+            return new AppSettingsSnapshot { CurrencySymbol = display.CurrencySymbol, CurrencyFormat = display.CurrencyFormat };
         }
     }
 
