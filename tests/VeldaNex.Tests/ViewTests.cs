@@ -135,4 +135,28 @@ public sealed class ViewTests(ClientHost host)
         });
         Assert.Empty(host.BindingErrors);
     }
+
+    [Fact]
+    public async Task SettingsPageShowsThePickedSectionAndOkSavesSettings()
+    {
+        await host.Run(async () =>
+        {
+            var overlay = host.Services.GetRequiredService<App.Client.Maui.Services.IShellOverlayService>();
+            await overlay.PushAsync<SettingsPage>();
+            var body = overlay.BodyContent!;
+            var vm = (SettingsViewModel)body.BindingContext;
+            var buttons = body.GetVisualTreeDescendants().OfType<Button>().ToList();
+            var backupSection = (VisualElement)buttons.Single(b => b.Command == vm.BackupNowCommand).Parent;
+            Assert.False(backupSection.IsVisible);
+            body.GetVisualTreeDescendants().OfType<CollectionView>().First().SelectedItem = vm.NavSections.Single(s => s.Key == "backup");
+            Assert.True(backupSection.IsVisible);
+
+            vm.DecimalPlacesText = "4";
+            ((IButtonController)buttons.Single(b => b.Command == vm.OkCommand)).SendClicked();
+            for (var i = 0; i < 200 && overlay.IsOpen; i++) await Task.Delay(25);
+            Assert.False(overlay.IsOpen);
+            Assert.Equal(4, host.Services.GetRequiredService<App.Core.Settings.IAppSettingsStore>().Load().DecimalPlaces);
+        });
+        Assert.Empty(host.BindingErrors);
+    }
 }

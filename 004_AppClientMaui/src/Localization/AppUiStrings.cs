@@ -297,6 +297,8 @@ internal static class AppUiStrings
         ["Pump_Eq_Shaker4"] = "Shaker 4",
         ["Pump_Insight"] = "Total pump rate {0} gpm · shaker run hours {1} hr today.",
         ["Pump_Of"] = "O/F",
+        ["Pump_Off"] = "Off",
+        ["Pump_On"] = "On",
         ["Pump_Op_Cementing"] = "Cementing",
         ["Pump_Op_Circulating"] = "Circulating",
         ["Pump_Op_CoringReaming"] = "Coring/Reaming",

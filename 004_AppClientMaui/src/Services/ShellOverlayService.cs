@@ -126,6 +126,10 @@ public partial class ShellOverlayService : CommunityToolkit.Mvvm.ComponentModel.
         var content = page.Content
             ?? throw new InvalidOperationException($"{typeof(TPage).Name} has no content.");
 
+        // The detached content no longer inherits the page's binding context, so it is assigned
+        // explicitly, before detaching, so its bindings never see a null context (a picker would
+        // write its cleared selection back to the view model).
+        content.BindingContext = page.BindingContext;
         // The content moves into the overlay panel because a view can have only one parent. The
         // page keeps an invisible, zero-size placeholder.
         page.Content = new BoxView
@@ -146,9 +150,6 @@ public partial class ShellOverlayService : CommunityToolkit.Mvvm.ComponentModel.
             Query = query,
         });
 
-        // The detached content no longer inherits the page's binding context, so it is assigned
-        // explicitly.
-        content.BindingContext = page.BindingContext;
         ShowTop();
         await PreparePageAsync(_stack.Peek());
         RefreshTopTitle();

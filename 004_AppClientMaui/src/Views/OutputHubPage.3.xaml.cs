@@ -51,6 +51,23 @@ public partial class OutputHubPage : ContentPage, IOverlayContentPage
         layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportExcelReportCommand), false));
         layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.FetchWitsmlFromServerCommand), true));
 
+        // Report exports (as the code-built twin OutputHubPage.xaml.cs lays them out); they need an active report.
+        foreach (var (text, command) in new[]
+        {
+            ("Export CALVORIX", nameof(OutputHubViewModel.ExportCalvorixCommand)), ("Export PDF", nameof(OutputHubViewModel.ExportPdfCommand)),
+            ("Export Word", nameof(OutputHubViewModel.ExportWordCommand)), ("Export PowerPoint", nameof(OutputHubViewModel.ExportPptCommand)),
+            ("Export WITSML", nameof(OutputHubViewModel.ExportWitsmlCommand)), ("Export WITSML package", nameof(OutputHubViewModel.ExportWitsmlPackageCommand))
+        })
+        {
+            var button = new Button { Text = text };
+            button.SetBinding(VisualElement.IsEnabledProperty, nameof(OutputHubViewModel.HasActiveReport));
+            button.SetBinding(Button.CommandProperty, command);
+            layout.Children.Add(button);
+        }
+        var importCalvorix = CreateCommandButton(nameof(OutputHubViewModel.ImportCalvorixCommand), true);
+        importCalvorix.Text = "Import CALVORIX";
+        layout.Children.Add(importCalvorix);
+
         return layout;
     }
 

@@ -31,7 +31,24 @@ public partial class RecapPage : ContentPage, IOverlayContentPage
         layout.Children.Add(BuildFilterBar());
         layout.Children.Add(BuildTabStrip());
         layout.Children.Add(BuildRowsView());
+        layout.Children.Add(BuildButtonsBar());
         return layout;
+    }
+
+    /// <summary>Status line and the buttons bar: the exports and OK, which closes the page.</summary>
+    private static View BuildButtonsBar()
+    {
+        var statusLabel = new Label();
+        statusLabel.SetBinding(Label.TextProperty, static (RecapViewModel vm) => vm.StatusMessage);
+        var excelButton = new Button { Text = "Excel" };
+        excelButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => (System.Windows.Input.ICommand)vm.ExportExcelCommand);
+        var pdfButton = new Button { Text = "PDF" };
+        pdfButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => (System.Windows.Input.ICommand)vm.ExportPdfCommand);
+        var wordButton = new Button { Text = "Word" };
+        wordButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => (System.Windows.Input.ICommand)vm.ExportWordCommand);
+        var okButton = new Button { Text = "OK" };
+        okButton.SetBinding(Button.CommandProperty, static (RecapViewModel vm) => (System.Windows.Input.ICommand)vm.CloseCommand);
+        return new VerticalStackLayout { statusLabel, new HorizontalStackLayout { Spacing = 8, Children = { excelButton, pdfButton, wordButton, okButton } } };
     }
 
     private static View BuildHeader()

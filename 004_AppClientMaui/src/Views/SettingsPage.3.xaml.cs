@@ -60,6 +60,7 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 
         var testWitsmlButton = new Button();
         testWitsmlButton.SetBinding(Button.TextProperty, static (SettingsViewModel vm) => vm.BtnTestWitsml);
+        testWitsmlButton.SetBinding(Button.CommandProperty, static (SettingsViewModel vm) => (System.Windows.Input.ICommand)vm.TestWitsmlCommand);
 
         var witsmlSection = new VerticalStackLayout
         {

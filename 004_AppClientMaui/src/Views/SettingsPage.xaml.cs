@@ -24,7 +24,8 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 			{
 				new ColumnDefinition(GridLength.Auto),
 				new ColumnDefinition(GridLength.Star)
-			}
+			},
+			RowDefinitions = { new RowDefinition(GridLength.Star), new RowDefinition(GridLength.Auto) }
 		};
 		// Flow direction is set on the root grid, so in right-to-left languages the navigation
 		// column moves to the right.
@@ -34,9 +35,25 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 		root.Add(navigation, 0, 0);
 
 		var section = BuildMeasurementSection();
-		root.Add(section, 1, 0);
-		root.Add(BuildGeneralSettingsSection(new SectionKeyEqualsConverter(), "other"), 1, 0);
-		root.Add(BuildLanguageAndWitsmlSection(new SectionKeyEqualsConverter(), "witsml"), 1, 0);
+		root.Add(new ScrollView
+		{
+			Content = new VerticalStackLayout
+			{
+				section,
+				BuildGeneralSettingsSection(new SectionKeyEqualsConverter(), "language"),
+				BuildLanguageAndWitsmlSection(new SectionKeyEqualsConverter(), "witsml"),
+				BuildBackupSection()
+			}
+		}, 1, 0);
+
+		var status = new Label();
+		status.SetBinding(Label.TextProperty, static (SettingsViewModel vm) => vm.StatusMessage);
+		root.Add(new HorizontalStackLayout
+		{
+			Spacing = 8,
+			Padding = new Thickness(16, 8),
+			Children = { status, BuildCommandButton(nameof(SettingsViewModel.BtnCancel), nameof(SettingsViewModel.CancelCommand)), BuildCommandButton(nameof(SettingsViewModel.BtnOk), nameof(SettingsViewModel.OkCommand)) }
+		}, 1, 1);
 
 		return root;
 	}
@@ -45,7 +62,7 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 	{
 		var navigation = new CollectionView
 		{
-			SelectionMode = SelectionMode.None,
+			SelectionMode = SelectionMode.Single,
 			ItemTemplate = new DataTemplate(() =>
 			{
 				var item = new Grid { Padding = new Thickness(12, 8) };
@@ -68,18 +85,23 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 			})
 		};
 		navigation.SetBinding(ItemsView.ItemsSourceProperty, static (SettingsViewModel vm) => vm.NavSections);
+		// Picking a section shows it.
+		navigation.SelectionChanged += (_, e) =>
+		{
+			if (navigation.BindingContext is SettingsViewModel vm && e.CurrentSelection.FirstOrDefault() is NavSectionVm picked)
+				vm.SelectedSection = picked.Key;
+		};
 		return navigation;
 	}
 
 	private static View BuildMeasurementSection()
 	{
 		var section = new VerticalStackLayout { Spacing = 8, Padding = new Thickness(16) };
-		// The section is visible only when SelectedSection matches "units". Because of the two-way
-		// mode, making it visible also selects "units".
+		// The section is visible only when SelectedSection matches "units". One-way: only this binding
+		// sets IsVisible, and a two-way one reports the converter's DoNothing as a failed binding.
 		section.SetBinding(
 			IsVisibleProperty,
 			static (SettingsViewModel vm) => vm.SelectedSection,
-			BindingMode.TwoWay,
 			converter: new SectionKeyEqualsConverter(),
 			converterParameter: "units");
 
@@ -128,7 +150,60 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 		units.SetBinding(ItemsView.ItemsSourceProperty, static (SettingsViewModel vm) => vm.UnitRows);
 		section.Add(units);
 
+		var currencySymbol = new Picker();
+		currencySymbol.SetBinding(Picker.TitleProperty, static (SettingsViewModel vm) => vm.LblCurrencySymbol);
+		currencySymbol.SetBinding(Picker.ItemsSourceProperty, static (SettingsViewModel vm) => vm.CurrencySymbols);
+		currencySymbol.SetBinding(Picker.SelectedItemProperty, static (SettingsViewModel vm) => vm.CurrencySymbol, BindingMode.TwoWay);
+		section.Add(currencySymbol);
+		var currencyFormat = new Picker();
+		currencyFormat.SetBinding(Picker.TitleProperty, static (SettingsViewModel vm) => vm.LblCurrencyFormat);
+		currencyFormat.SetBinding(Picker.ItemsSourceProperty, static (SettingsViewModel vm) => vm.CurrencyFormats);
+		currencyFormat.SetBinding(Picker.SelectedItemProperty, static (SettingsViewModel vm) => vm.CurrencyFormat, BindingMode.TwoWay);
+		section.Add(currencyFormat);
+
 		return section;
+	}
+
+	/// <summary>Periodic backup, backup now, restore and cloud sync; shown for the "backup" section.</summary>
+	private static View BuildBackupSection()
+	{
+		var periodicBackup = new Switch();
+		periodicBackup.SetBinding(Switch.IsToggledProperty, static (SettingsViewModel vm) => vm.EnablePeriodicBackup);
+		periodicBackup.SetBinding(SemanticProperties.DescriptionProperty, static (SettingsViewModel vm) => vm.LblPeriodicBackup);
+		var periodicBackupLabel = new Label { VerticalOptions = LayoutOptions.Center };
+		periodicBackupLabel.SetBinding(Label.TextProperty, static (SettingsViewModel vm) => vm.LblPeriodicBackup);
+		var cloudSync = new Switch();
+		cloudSync.SetBinding(Switch.IsToggledProperty, static (SettingsViewModel vm) => vm.EnableCloudSync);
+		cloudSync.SetBinding(SemanticProperties.DescriptionProperty, static (SettingsViewModel vm) => vm.LblEnableCloudSync);
+		var cloudSyncLabel = new Label { VerticalOptions = LayoutOptions.Center };
+		cloudSyncLabel.SetBinding(Label.TextProperty, static (SettingsViewModel vm) => vm.LblEnableCloudSync);
+		var cloudSyncHint = new Label();
+		cloudSyncHint.SetBinding(Label.TextProperty, static (SettingsViewModel vm) => vm.LblCloudSyncHint);
+
+		var section = new VerticalStackLayout
+		{
+			Spacing = 8,
+			Padding = new Thickness(16),
+			Children =
+			{
+				new HorizontalStackLayout { Spacing = 8, Children = { periodicBackup, periodicBackupLabel } },
+				BuildCommandButton(nameof(SettingsViewModel.LblBackupNow), nameof(SettingsViewModel.BackupNowCommand)),
+				BuildCommandButton(nameof(SettingsViewModel.LblRestore), nameof(SettingsViewModel.RestoreBackupCommand)),
+				new HorizontalStackLayout { Spacing = 8, Children = { cloudSync, cloudSyncLabel } },
+				cloudSyncHint
+			}
+		};
+		section.SetBinding(IsVisibleProperty, static (SettingsViewModel vm) => vm.SelectedSection,
+			converter: new SectionKeyEqualsConverter(), converterParameter: "backup");
+		return section;
+	}
+
+	private static Button BuildCommandButton(string textPath, string commandPath)
+	{
+		var button = new Button();
+		button.SetBinding(Button.TextProperty, new Binding(textPath));
+		button.SetBinding(Button.CommandProperty, new Binding(commandPath));
+		return button;
 	}
 
 	private static View BuildOption(
