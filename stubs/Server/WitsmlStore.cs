@@ -5,7 +5,8 @@
 //   WMLS_GetFromStore(WMLtypeIn, QueryIn, OptionsIn, CapabilitiesIn) -> Result, XMLout, SuppMsgOut
 // XMLin/QueryIn are the escaped XML text of a container (e.g. <fluidsReports>) holding data objects; a stored object matches
 // a query object of the same element name (case ignored) when every non-empty attribute and leaf value of the query is equal
-// in it. XMLout is the query's container holding whole copies of the matching objects. Credentials are not checked.
+// in it. XMLout is the WITSML plural container of WMLtypeIn (e.g. <fluidsReports>, whatever the query's root is called) holding
+// whole copies of the matching objects. Credentials are not checked.
 using System.Xml.Linq;
 
 namespace Server;
@@ -78,7 +79,7 @@ sealed class WitsmlStore
         if (string.IsNullOrWhiteSpace(type)) return (-407, "", "WMLtypeIn must not be empty.");
         if (string.IsNullOrWhiteSpace(queryIn)) return (-408, "", "QueryIn must not be empty.");
         if (!TryParse(queryIn, out var root, out var error)) return (-409, "", error);
-        var result = new XElement(root.Name, root.Attributes());
+        var result = new XElement(root.Name.Namespace + (type + "s"), root.Attributes());
         foreach (var query in root.Elements())
             result.Add(_objects.Where(o => Matches(o, query)).Select(o => new XElement(o)));
         return (1, result.ToString(SaveOptions.DisableFormatting), "");

@@ -67,6 +67,8 @@ namespace Witsml
                 request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(c.Username + ":" + c.Password)));
             using var response = await Http.SendAsync(request, cancellationToken).ConfigureAwait(false);
             var text = await response.Content.ReadAsStringAsync(cancellationToken).ConfigureAwait(false);
+            if (!response.IsSuccessStatusCode && !text.TrimStart().StartsWith('<'))
+                throw new InvalidOperationException($"HTTP {(int)response.StatusCode}");
             var envelope = XDocument.Parse(text);
             var fault = envelope.Descendants().FirstOrDefault(e => e.Name.LocalName == "Fault");
             if (fault is not null || !response.IsSuccessStatusCode)

@@ -3,10 +3,13 @@ using System.IO.Compression;
 using System.Net;
 using System.Net.Http.Json;
 using System.Net.Sockets;
+using System.Security;
 using System.Security.Cryptography;
+using System.Text;
 using App.Core.Auth;
 using App.Core.Data;
 using App.Core.Licensing;
+using App.Core.Settings;
 using App.Core.Sync;
 using App.Core.Updates;
 using App.Infrastructure;
@@ -16,6 +19,7 @@ using App.Infrastructure.Sync;
 using App.Shared.Subscriptions;
 using Microsoft.Extensions.DependencyInjection;
 using VeldaNex.Core.Entities;
+using VeldaNex.Core.Witsml;
 
 namespace VeldaNex.Tests;
 
@@ -230,5 +234,28 @@ public class NetworkTests(StandInServer server) : IClassFixture<StandInServer>
         {
             PendingUpdateStore.UpdatesDirectoryOverride = null;
         }
+    }
+
+    [Fact]
+    public async Task Witsml_server_set_in_options_passes_the_test_and_its_fluids_report_is_fetched()
+    {
+        using var app = Install();
+        var store = app.GetRequiredService<IAppSettingsStore>();
+        var saved = store.Load();
+        (saved.WitsmlServerUrl, saved.WitsmlUsername, saved.WitsmlPassword, saved.WitsmlAllowHttp) = (server.Url + "witsml/store", "engineer", "", true);
+        store.Save(saved);
+        var settings = store.Load().WitsmlServer;
+        Assert.True((await WitsmlRemoteClient.TestConnectionAsync(settings.ToConnection())).Success);
+
+        // Another well's report first, then the one asked for, put in by a WMLS_AddToStore call.
+        static string Report(string uid, string well, string mw) => $"""<fluidsReport uidWell="{uid}" uidWellbore="b" uid="r"><nameWell>{well}</nameWell><nameWellbore>Rig 9</nameWellbore><reportNo>7</reportNo><md uom="ft">8200</md><mudCheck><mudWeight uom="lbm/galUS">{mw}</mudWeight><plasticVisc uom="cP">18</plasticVisc></mudCheck></fluidsReport>""";
+        var xmlIn = $"""<fluidsReports xmlns="{WitsmlXmlHelpers.Ns.NamespaceName}" version="1.4.1.1">{Report("w0", "Other well", "9.1")}{Report("w1", "Net well", "10.4")}</fluidsReports>""";
+        var add = await server.Http.PostAsync("witsml/store", new StringContent($"""<soap:Envelope xmlns:soap="http://schemas.xmlsoap.org/soap/envelope/"><soap:Body><WMLS_AddToStore xmlns="http://www.witsml.org/message/120"><WMLtypeIn>fluidsReport</WMLtypeIn><XMLin>{SecurityElement.Escape(xmlIn)}</XMLin></WMLS_AddToStore></soap:Body></soap:Envelope>""", Encoding.UTF8, "text/xml"));
+        Assert.Contains("<Result>1</Result>", await add.Content.ReadAsStringAsync());
+
+        var (ok, imported, error) = await WitsmlRemoteFetchService.FetchFluidsReportAsync(settings, "Net well", "Rig 9");
+        Assert.True(ok, error);
+        var report = imported!.Reports.Single();
+        Assert.Equal((7, 8200m, 10.4m, 18m), (report.ReportNumber, report.MeasuredDepthFt, report.Mud.Samples[0].MudWeightPpg, report.Mud.Samples[0].PlasticViscosityCp));
     }
 }
