@@ -33,7 +33,7 @@
 //  GET    api/releases/{tag}                                     -> same                         prerelease, assets[{name, browser_download_url,
 //  GET    api/releases/{tag}/download                            -> application/zip              digest "sha256:<hex>"}]}
 //  POST   witsml/store                   SOAP 1.1 WMLS_GetVersion / WMLS_GetFromStore / WMLS_AddToStore (WitsmlStore.cs)
-// Test-only calls (nothing in the program makes them):
+// Test-only calls (nothing in the program makes them; mapped only with `--test-routes on`):
 //  POST   test/accounts?days=            CreateSubscriberRequest   -> SubscriberRecord          account valid `days` (default 365)
 //  POST   test/payments/{reference}/paid                         -> payment + invites           company: account; child: invites (tokens)
 //  POST   test/releases?tag=&notes=      zip bytes                 -> GitHub-shaped release
@@ -347,43 +347,46 @@ app.MapPost("witsml/store", async (HttpRequest http) =>
     return Results.Text(xml, "text/xml; charset=utf-8", Encoding.UTF8, status);
 });
 
-// Test-only calls.
-app.MapPost("test/accounts", (CreateSubscriberRequest r, int? days) =>
+// Test-only calls, mapped only when the server is started with `--test-routes on` (the tests do).
+if (app.Configuration["test-routes"] == "on")
 {
-    if (string.IsNullOrWhiteSpace(r.Email) || string.IsNullOrEmpty(r.Password)) return Problem(400, "Email and Password are required.");
-    lock (gate)
-        return Results.Ok(AddAccount(r.Email, r.Password, r.LicenseTier ?? SubscriptionPricing.TierCompany, r.ParentCompanyEmail,
-            DateTime.UtcNow.AddDays(days ?? SubscriptionPricing.TermDays)));
-});
-app.MapPost("test/payments/{reference}/paid", (string reference) =>
-{
-    lock (gate)
+    app.MapPost("test/accounts", (CreateSubscriberRequest r, int? days) =>
     {
-        if (!payments.TryGetValue(reference, out var p)) return Results.NotFound();
-        var r = p.Request;
-        if (!p.Paid && r.ProductType == SubscriptionPricing.TierChild)
-            foreach (var email in r.InvitedEmails ?? [])
-                p.Invites.Add(new WorkstationInviteRecord(email.Trim(), NewToken()[..12], r.ParentCompanyEmail ?? r.Email, p.Reference,
-                    DateTime.UtcNow, DateTime.UtcNow.AddDays(14), false));
-        else if (!p.Paid)
+        if (string.IsNullOrWhiteSpace(r.Email) || string.IsNullOrEmpty(r.Password)) return Problem(400, "Email and Password are required.");
+        lock (gate)
+            return Results.Ok(AddAccount(r.Email, r.Password, r.LicenseTier ?? SubscriptionPricing.TierCompany, r.ParentCompanyEmail,
+                DateTime.UtcNow.AddDays(days ?? SubscriptionPricing.TermDays)));
+    });
+    app.MapPost("test/payments/{reference}/paid", (string reference) =>
+    {
+        lock (gate)
         {
-            var start = accounts.TryGetValue(r.Email.Trim(), out var a) && a.Record.ExpiresAtUtc > DateTime.UtcNow ? a.Record.ExpiresAtUtc : DateTime.UtcNow;
-            AddAccount(r.Email, r.CompanyPassword ?? "", SubscriptionPricing.TierCompany, null, start.AddDays(SubscriptionPricing.TermDays));
+            if (!payments.TryGetValue(reference, out var p)) return Results.NotFound();
+            var r = p.Request;
+            if (!p.Paid && r.ProductType == SubscriptionPricing.TierChild)
+                foreach (var email in r.InvitedEmails ?? [])
+                    p.Invites.Add(new WorkstationInviteRecord(email.Trim(), NewToken()[..12], r.ParentCompanyEmail ?? r.Email, p.Reference,
+                        DateTime.UtcNow, DateTime.UtcNow.AddDays(14), false));
+            else if (!p.Paid)
+            {
+                var start = accounts.TryGetValue(r.Email.Trim(), out var a) && a.Record.ExpiresAtUtc > DateTime.UtcNow ? a.Record.ExpiresAtUtc : DateTime.UtcNow;
+                AddAccount(r.Email, r.CompanyPassword ?? "", SubscriptionPricing.TierCompany, null, start.AddDays(SubscriptionPricing.TermDays));
+            }
+            p.Paid = true;
+            return Results.Ok(new { p.Reference, p.Paid, r.Email, r.ProductType, p.AmountKobo, p.Invites });
         }
-        p.Paid = true;
-        return Results.Ok(new { p.Reference, p.Paid, r.Email, r.ProductType, p.AmountKobo, p.Invites });
-    }
-});
-app.MapPost("test/releases", async (string tag, string? notes, HttpRequest http) =>
-{
-    using var buffer = new MemoryStream();
-    await http.Body.CopyToAsync(buffer);
-    if (buffer.Length == 0) return Problem(400, "The request body must be the release zip.");
-    var release = new Release(tag, notes ?? "", buffer.ToArray(), Convert.ToHexString(SHA256.HashData(buffer.ToArray())).ToLowerInvariant(),
-        DateTime.UtcNow);
-    lock (gate) releases.Add(release);
-    return Results.Ok(ReleaseJson(release, http));
-});
+    });
+    app.MapPost("test/releases", async (string tag, string? notes, HttpRequest http) =>
+    {
+        using var buffer = new MemoryStream();
+        await http.Body.CopyToAsync(buffer);
+        if (buffer.Length == 0) return Problem(400, "The request body must be the release zip.");
+        var release = new Release(tag, notes ?? "", buffer.ToArray(), Convert.ToHexString(SHA256.HashData(buffer.ToArray())).ToLowerInvariant(),
+            DateTime.UtcNow);
+        lock (gate) releases.Add(release);
+        return Results.Ok(ReleaseJson(release, http));
+    });
+}
 
 app.Run();
 

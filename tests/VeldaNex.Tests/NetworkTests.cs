@@ -37,7 +37,7 @@ public sealed class StandInServer : IDisposable
         listener.Start();
         Url = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/";
         listener.Stop();
-        var start = new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", Url }, RedirectStandardOutput = true };
+        var start = new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", Url, "--test-routes", "on" }, RedirectStandardOutput = true };
         _process = Process.Start(start)!;
         _process.OutputDataReceived += (_, _) => { };
         _process.BeginOutputReadLine();

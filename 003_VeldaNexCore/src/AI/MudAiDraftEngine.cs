@@ -176,7 +176,7 @@ public static class MudAiDraftEngine
         parts.AddRange(sessionBullets);
 
         var chainInsights = new List<string>();
-        // Alert and Critical sort ahead of Watch. Compliance, hydraulics and safety insights come
+        // Critical and Important sort ahead of Review. Compliance, hydraulics and safety insights come
         // next. Only the first sentence of 30 words or fewer is used.
         var risk = MudAiInsightEngine.Analyze(well, report).Insights
             .Where(i => i.Severity is MudAiSeverity.Critical or MudAiSeverity.Important or MudAiSeverity.Review)
