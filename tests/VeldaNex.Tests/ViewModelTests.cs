@@ -12,7 +12,7 @@ namespace VeldaNex.Tests;
 /// <summary>The screens' jobs, each through its view model as MauiProgram registers it, in the client that ClientHost
 /// runs headless; past the licence check through the program's own local trial.</summary>
 [Collection(nameof(ClientHost))]
-public sealed class ViewModelTests(ClientHost host)
+public sealed partial class ViewModelTests(ClientHost host)
 {
     /// <summary>Answers for the client's next console dialogs (stubs/MacCatalyst); with none queued, the cancel choice.</summary>
     static readonly ConcurrentQueue<string> Answers = new();

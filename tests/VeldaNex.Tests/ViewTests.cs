@@ -74,7 +74,7 @@ public sealed class ClientHost
 public sealed class ClientCollection : ICollectionFixture<ClientHost>;
 
 [Collection(nameof(ClientHost))]
-public sealed class ViewTests(ClientHost host)
+public sealed partial class ViewTests(ClientHost host)
 {
     [Fact]
     public async Task EveryRegisteredPageLoadsItsLayoutAndBindings()
