@@ -4,10 +4,11 @@ using VeldaNex.Core.Services;
 
 namespace VeldaNex.Core.Export;
 
-// The exporters call the one display-unit/format helper (ExportFormatHelpers) under several names;
-// each name below hands on to it. Report data is held in base units, so a canonical or localized
-// copy of a report is a deep copy that the export may change freely.
-
+/// <summary>
+/// One of the names under which the exporters call the one display-unit/format helper (ExportFormatHelpers);
+/// each class in this file hands on to it. Report data is held in base units, so a canonical or localized
+/// copy of a report is a deep copy that the export may change freely.
+/// </summary>
 internal sealed class ValueFormatter(DisplayUnits? units)
 {
     private readonly ExportFormatHelpers h = new(units);

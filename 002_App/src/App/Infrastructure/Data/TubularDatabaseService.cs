@@ -9,11 +9,22 @@ namespace App.Infrastructure.Data;
 /// The tubular catalog as a JSON file in the data folder, seeded with the default catalog when missing,
 /// empty or unreadable (like FluidDatabaseStore does for fluids).
 /// </summary>
-public sealed class TubularDatabaseService(IDataPathProvider paths) : ITubularDatabaseService
+public sealed class TubularDatabaseService : ITubularDatabaseService
 {
-    private static readonly JsonSerializerOptions Options = new() { WriteIndented = true, PropertyNamingPolicy = JsonNamingPolicy.CamelCase };
+    private static readonly JsonSerializerOptions Options = new()
+    {
+        WriteIndented = true,
+        PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
+    };
 
-    private string FilePath => Path.Combine(paths.DataDirectory, "tubulars.json");
+    private readonly IDataPathProvider _paths;
+
+    public TubularDatabaseService(IDataPathProvider paths)
+    {
+        _paths = paths;
+    }
+
+    private string FilePath => Path.Combine(_paths.DataDirectory, "tubulars.json");
 
     public async Task<TubularCatalog> LoadAsync(CancellationToken cancellationToken = default)
     {
@@ -23,7 +34,7 @@ public sealed class TubularDatabaseService(IDataPathProvider paths) : ITubularDa
 
     public async Task SaveAsync(TubularCatalog catalog, CancellationToken cancellationToken = default)
     {
-        Directory.CreateDirectory(paths.DataDirectory);
+        Directory.CreateDirectory(_paths.DataDirectory);
         await File.WriteAllTextAsync(FilePath, JsonSerializer.Serialize(catalog, Options), cancellationToken);
     }
 
@@ -35,9 +46,12 @@ public sealed class TubularDatabaseService(IDataPathProvider paths) : ITubularDa
 
     private async Task<TubularCatalog?> ReadAsync(CancellationToken cancellationToken)
     {
+        if (!File.Exists(FilePath))
+            return null;
+
         try
         {
-            return File.Exists(FilePath) ? JsonSerializer.Deserialize<TubularCatalog>(await File.ReadAllTextAsync(FilePath, cancellationToken), Options) : null;
+            return JsonSerializer.Deserialize<TubularCatalog>(await File.ReadAllTextAsync(FilePath, cancellationToken), Options);
         }
         catch (JsonException)
         {

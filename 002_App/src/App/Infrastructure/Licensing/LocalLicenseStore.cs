@@ -4,20 +4,35 @@ using App.Core.Licensing;
 namespace App.Infrastructure.Licensing;
 
 /// <summary>The activated licence, as license.json in the given folder.</summary>
-public sealed class LocalLicenseStore(string directory) : ILocalLicenseStore
+public sealed class LocalLicenseStore : ILocalLicenseStore
 {
-    private readonly string _path = Path.Combine(directory, "license.json");
+    private readonly string _directory;
+    private readonly string _path;
+
+    public LocalLicenseStore(string directory)
+    {
+        _directory = directory;
+        _path = Path.Combine(directory, "license.json");
+    }
 
     public async Task<LocalLicense?> LoadAsync(CancellationToken cancellationToken = default)
     {
-        if (!File.Exists(_path)) return null;
-        try { return JsonSerializer.Deserialize<LocalLicense>(await File.ReadAllTextAsync(_path, cancellationToken)); }
-        catch (JsonException) { return null; }
+        if (!File.Exists(_path))
+            return null;
+
+        try
+        {
+            return JsonSerializer.Deserialize<LocalLicense>(await File.ReadAllTextAsync(_path, cancellationToken));
+        }
+        catch (JsonException)
+        {
+            return null;
+        }
     }
 
     public Task SaveAsync(LocalLicense license, CancellationToken cancellationToken = default)
     {
-        Directory.CreateDirectory(directory);
+        Directory.CreateDirectory(_directory);
         return File.WriteAllTextAsync(_path, JsonSerializer.Serialize(license), cancellationToken);
     }
 
