@@ -287,7 +287,7 @@ public static class MauiProgram
         try
         {
             var baseDir = AppContext.BaseDirectory;
-            var exePath = Path.Combine(baseDir, "App.Client.Maui.exe");
+            var exePath = Path.Combine(baseDir, global::App.Core.Updates.PendingUpdateStore.ClientExeName);
             if (!File.Exists(exePath) && !string.IsNullOrWhiteSpace(Environment.ProcessPath))
             {
                 exePath = Environment.ProcessPath;

@@ -8,7 +8,7 @@ public static class AppReleaseInfo
     /// <summary>Named HttpClient for package downloads (no base address, absolute URLs).</summary>
     public const string DownloadClientName = "VeldaNex.UpdateDownload";
 
-    public const string UpdaterExecutableName = PendingUpdateStore.UpdaterExeName;
+    public static string UpdaterExecutableName => PendingUpdateStore.UpdaterExeName;
 
     /// <summary>
     /// The entry assembly's informational version with the "+sha" build metadata dropped

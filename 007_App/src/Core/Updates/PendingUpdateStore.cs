@@ -164,7 +164,7 @@ public static class PendingUpdateStore
         {
             return false;
         }
-        var hasClient = File.Exists(Path.Combine(appDirectory, "App.Client.Maui.exe"));
+        var hasClient = File.Exists(Path.Combine(appDirectory, ClientExeName));
         var hasUpdater = File.Exists(Path.Combine(appDirectory, UpdaterExeName));
         if (!hasClient && !hasUpdater && !IsOtaInstall(appDirectory))
         {
@@ -371,6 +371,23 @@ public static class PendingUpdateStore
             {
                 try { File.Delete(stale); } catch { /* a concurrent runner may hold it */ }
             }
+            if (!OperatingSystem.IsWindows())
+            {
+                // Off Windows the updater runs its VeldaNex.Updater.dll from beside it, so it is staged
+                // with its files in a folder of its own.
+                foreach (var stale in Directory.EnumerateDirectories(runnerDir))
+                {
+                    try { Directory.Delete(stale, true); } catch { /* a concurrent runner may use it */ }
+                }
+                var folder = Directory.CreateDirectory(Path.Combine(runnerDir, Guid.NewGuid().ToString("N"))).FullName;
+                foreach (var file in Directory.EnumerateFiles(Path.GetDirectoryName(source)!, "VeldaNex.Updater.*"))
+                {
+                    File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+                }
+                var staged = Path.Combine(folder, Path.GetFileName(source));
+                File.Copy(source, staged, overwrite: true);
+                return staged;
+            }
             var runner = Path.Combine(runnerDir, $"{UpdaterExeName.Replace(".exe", "")}-{Guid.NewGuid():N}.exe");
             File.Copy(source, runner, overwrite: true);
             return runner;
@@ -407,7 +424,12 @@ public static class PendingUpdateStore
         return Process.Start(startInfo) != null;
     }
 
-    public const string UpdaterExeName = "VeldaNex.Updater.exe";
+    /// <summary>The client's and the updater's program files, named as on this platform (".exe" only on Windows).</summary>
+    public static string ClientExeName => ExecutableName("App.Client.Maui");
+
+    public static string UpdaterExeName => ExecutableName("VeldaNex.Updater");
+
+    private static string ExecutableName(string name) => OperatingSystem.IsWindows() ? name + ".exe" : name;
 
     /// <summary>Handoffs allowed per pending update before it is recorded as failed.</summary>
     public const int MaxHandoffAttempts = 1;
@@ -416,7 +438,7 @@ public static class PendingUpdateStore
     /// An updater build shipped into an existing install. Among the updater candidates,
     /// the one written most recently is run.
     /// </summary>
-    public const string NextUpdaterExeName = "VeldaNex.Updater.next.exe";
+    public static string NextUpdaterExeName => ExecutableName("VeldaNex.Updater.next");
 
     /// <summary>
     /// Fallback updater. Waits up to two minutes for the client process to exit, checks the

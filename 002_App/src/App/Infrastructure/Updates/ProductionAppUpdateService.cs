@@ -76,7 +76,7 @@ public sealed class ProductionAppUpdateService(
     public bool TryBeginApply(string zipPath, string version, string sha256)
     {
         if (!File.Exists(zipPath)) return false;
-        var launch = Path.Combine(applicationDirectory, "App.Client.Maui.exe");
+        var launch = Path.Combine(applicationDirectory, PendingUpdateStore.ClientExeName);
         if (!File.Exists(launch) && !string.IsNullOrWhiteSpace(Environment.ProcessPath)) launch = Environment.ProcessPath;
         try
         {
