@@ -140,7 +140,7 @@ public sealed class InfrastructureExportImportTests : IDisposable
         var fresh = await calvorix.ImportAsync(other.Id, excel.FilePath!);
         Assert.True(fresh.Success && !fresh.WasMerge, fresh.Error);
         var imported = (await reports.GetAsync(fresh.ReportId!.Value))!;
-        Assert.Equal((first.Remarks, 10.1m), (imported.Remarks, imported.Mud!.MudWeightPpg));
+        Assert.Equal((first.Remarks, 10.1m), (imported.Remarks, imported.Mud!.Samples[0].MudWeightPpg));
     }
 
     [Fact]

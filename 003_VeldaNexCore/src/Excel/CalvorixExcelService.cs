@@ -55,7 +55,8 @@ public sealed class CalvorixExcelService : ICalvorixExcelService
                 WellId = wellId,
                 ReportDate = date,
                 ReportNumber = reportNum,
-                MeasuredDepthFt = ReadNum(ws, 33, 15),
+                // The exporter writes the report MD to AW1.
+                MeasuredDepthFt = ReadNum(ws, 1, 49),
                 Mud = ReadMud(ws),
                 Drilling = ReadDrilling(ws),
                 CalvorixMeta = ReadMeta(ws),
@@ -197,7 +198,7 @@ public sealed class CalvorixExcelService : ICalvorixExcelService
             row.WashoutPercent = wo;
         }
 
-        data.General.MdFt = ReadNum(ws, 33, 15);
+        data.General.MdFt = ReadNum(ws, 1, 49);
         return data;
     }
 
@@ -218,7 +219,8 @@ public sealed class CalvorixExcelService : ICalvorixExcelService
             var unit       = ReadNum(ws, r, 42);
             var received   = ReadNum(ws, r, 45);
             var used       = ReadNum(ws, r, 48);
-            var cumulative = ReadNum(ws, r, 54);
+            // The exporter writes the cumulative including today's usage.
+            var cumulative = ReadNum(ws, r, 54) - (usage ?? 0);
 
             // Any of columns 42/45/48 makes the row a product. Otherwise a named row becomes a
             // service, and an unnamed row with only usage or cost is dropped.

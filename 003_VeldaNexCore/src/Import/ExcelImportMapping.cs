@@ -299,6 +299,7 @@ public static partial class ExcelImportMapping
         // "report." fields are merged.
         var well = EmptyWell();
         var inventoryLinks = new Dictionary<int, int>();
+        var serviceLinks = new Dictionary<int, string>();
         if (source.Inventory is not null)
         {
             target.Inventory ??= new InventoryReportData { Products = [], Packages = [], Services = [], Engineering = [] };
@@ -306,17 +307,38 @@ public static partial class ExcelImportMapping
             {
                 var imported = source.Inventory.Products[i];
                 if (string.IsNullOrWhiteSpace(imported.Product)) continue;
-                // Imported rows match existing rows by trimmed product and unit, ignoring case.
+                // Imported rows match existing rows by trimmed product and unit, ignoring case; a row
+                // whose sheet gives no unit (the CALVORIX sheet) matches by product alone.
                 // Unmatched rows get a blank row appended, which the field loop below then fills.
                 var index = target.Inventory.Products.FindIndex(row =>
                     string.Equals(row.Product.Trim(), imported.Product.Trim(), StringComparison.OrdinalIgnoreCase) &&
-                    string.Equals(row.Unit.Trim(), imported.Unit.Trim(), StringComparison.OrdinalIgnoreCase));
+                    (imported.Unit.Trim().Length == 0 || string.Equals(row.Unit.Trim(), imported.Unit.Trim(), StringComparison.OrdinalIgnoreCase)));
                 if (index < 0)
                 {
                     index = target.Inventory.Products.Count;
                     target.Inventory.Products.Add(new ProductInventoryRow());
                 }
                 inventoryLinks.Add(i, index);
+            }
+            // Service rows go to the service or engineering row of the same name, otherwise to a new
+            // service row.
+            for (var i = 0; i < source.Inventory.Services.Count; i++)
+            {
+                var name = source.Inventory.Services[i].Name.Trim();
+                if (name.Length == 0) continue;
+                var index = target.Inventory.Services.FindIndex(row => string.Equals(row.Name.Trim(), name, StringComparison.OrdinalIgnoreCase));
+                var engineering = index < 0 ? target.Inventory.Engineering.FindIndex(row => string.Equals(row.Name.Trim(), name, StringComparison.OrdinalIgnoreCase)) : -1;
+                if (engineering >= 0)
+                {
+                    serviceLinks.Add(i, $"report.Inventory.Engineering[{engineering}]");
+                    continue;
+                }
+                if (index < 0)
+                {
+                    index = target.Inventory.Services.Count;
+                    target.Inventory.Services.Add(new ServiceRow());
+                }
+                serviceLinks.Add(i, $"report.Inventory.Services[{index}]");
             }
         }
         foreach (var field in preview.Fields.Where(field => field.Include && field.Value.Trim().Length > 0 && field.Destination.StartsWith("report.")))
@@ -328,6 +350,8 @@ public static partial class ExcelImportMapping
                 var originalIndex = int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
                 return inventoryLinks.TryGetValue(originalIndex, out var mergedIndex) ? $"report.Inventory.Products[{mergedIndex}]" : match.Value;
             });
+            sourceDestination = Regex.Replace(sourceDestination, @"report\.Inventory\.Services\[(\d+)\]", match =>
+                serviceLinks.TryGetValue(int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture), out var merged) ? merged : match.Value);
             var (sourceOwner, sourceProperty, sourceIndex) = Resolve(well, source, field.Destination);
             var (targetOwner, targetProperty, targetIndex) = Resolve(well, target, sourceDestination);
             var value = sourceIndex.HasValue

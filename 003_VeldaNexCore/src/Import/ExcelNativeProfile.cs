@@ -31,7 +31,7 @@ internal static class ExcelNativeProfile
             ("AM1","Report.ReportNumber"),("A10","Well.Name"),("E7","Well.Operator"),("X7","Well.Contractor"),
             ("AM5","Well.Rig"),("P10","Well.FieldBlock"),("AL10","Well.CountyArea"),("AW10","Well.StateProvince"),
             ("BC10","Well.Country"),("AA10","Well.SectionTownship"),("E8","Well.ReportFor"),("X8","Well.ContractorReportFor"),
-            ("AM3","Report.CalvorixMeta.ReportTime"),("AQ7","Report.WellSheet.General.Engineer"),("AQ8","Report.WellSheet.General.Email"),
+            ("AM3","Report.WellSheet.General.ReportTime"),("AQ7","Report.WellSheet.General.Engineer"),("AQ8","Report.WellSheet.General.Email"),
             ("AM6","Report.WellSheet.General.Activity"),("AW1","Report.WellSheet.General.MdFt"),("AW2","Report.WellSheet.General.TvdFt"),
             ("AW3","Report.WellSheet.General.IncDeg"),("AW4","Report.WellSheet.General.AziDeg"),("G22","Report.WellSheet.General.WobLbf"),
             ("G23","Report.Drilling.RotatingWeightLbf"),("G24","Report.Drilling.SlackOffWeightLbf"),("G25","Report.Drilling.PickUpWeightLbf"),
@@ -100,11 +100,23 @@ internal static class ExcelNativeProfile
         }
         // Product indexes count only non-empty rows, so a blank row between products leaves no gap
         // in the list.
-        int product = 0;
+        int product = 0, service = 0;
         for (int r = 30; r <= 49; r++)
         {
             if (p.Source.Text("AE" + r).Length == 0) continue;
-            string path = $"Report.Inventory.Products[{product++}]";
+            string path;
+            // A row with no stock columns is a service or engineering row, which the exporter writes
+            // after the products with only usage, cumulative and cost.
+            if (p.Source.Text("AP" + r).Length == 0 && p.Source.Text("AS" + r).Length == 0 && p.Source.Text("AV" + r).Length == 0)
+            {
+                path = $"Report.Inventory.Services[{service++}]";
+                foreach (var (col, field) in new[] { ("AE","Name"),("AY","Usage"),("BE","Cost") })
+                    Label(col + r, path + "." + field);
+                Derived("BB" + r, path + ".Cumulative", ExcelValueTransform.PriorUsage, "AY" + r);
+                if (p.Source.Text("AY" + r).Length > 0) Derived("BE" + r, path + ".Price", ExcelValueTransform.Divide, "AY" + r);
+                continue;
+            }
+            path = $"Report.Inventory.Products[{product++}]";
             foreach (var (col, field) in new[] { ("AE","Product"),("AP","Initial"),("AS","Received"),("AV","Final"),("AY","Used"),("BE","Cost") })
                 Label(col + r, path + "." + field);
             // Cumulative is derived from the source cumulative and the daily usage in AY.

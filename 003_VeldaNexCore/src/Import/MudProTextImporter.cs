@@ -70,7 +70,7 @@ public static class MudProTextImporter
         }
         // Only nozzle numbers 1 to 10 are accepted. Any other key falls through to the unmatched
         // result.
-        if (normalized.StartsWith("inj", StringComparison.Ordinal) && Int32.TryParse(normalized.AsSpan(6), out var nozzleNumber) && nozzleNumber >= 1 && nozzleNumber <= 10)
+        if (normalized.StartsWith("nozzle", StringComparison.Ordinal) && Int32.TryParse(normalized.AsSpan(6), out var nozzleNumber) && nozzleNumber >= 1 && nozzleNumber <= 10)
         {
             report.WellSheet ??= new WellReportData();
             WellReportDataNormalizer.EnsureStructure(report.WellSheet);

@@ -257,7 +257,9 @@ public static class WitsmlImportService
 
     private static void ImportMudLog(XElement root, WellReportData wellSheet)
     {
-        var geologyInterval = WitsmlXmlHelpers.FirstDescendantNamed(root, "geologyInterval");
+        // The program's own mud log holds its lithology rows directly under mudLog.
+        var geologyInterval = WitsmlXmlHelpers.FirstDescendantNamed(root, "geologyInterval")
+            ?? WitsmlXmlHelpers.FirstDescendantNamed(root, WitsmlXmlHelpers.WellLogs);
         if (geologyInterval is null) return;
 
         var intervals = new List<FormationInterval>();
@@ -265,7 +267,9 @@ public static class WitsmlImportService
         {
             var top = WitsmlXmlHelpers.MeasureValue(section, "mdTop");
             var bottom = WitsmlXmlHelpers.MeasureValue(section, "mdBottom");
-            var description = WitsmlXmlHelpers.TextValue(section, "lithologyName") ?? WitsmlXmlHelpers.TextValue(section, "description");
+            var description = WitsmlXmlHelpers.TextValue(section, "lithologyName")
+                ?? WitsmlXmlHelpers.TextValue(section, WitsmlXmlHelpers.SimpleName)
+                ?? WitsmlXmlHelpers.TextValue(section, "description");
             intervals.Add(new FormationInterval
             {
                 TopMdFt = top,
@@ -292,7 +296,7 @@ public static class WitsmlImportService
 
     private static void ImportTubularAssembly(XElement root, WellReportData wellSheet)
     {
-        var assembly = WitsmlXmlHelpers.FirstDescendantNamed(root, "tubularAssembly");
+        var assembly = WitsmlXmlHelpers.FirstDescendantNamed(root, WitsmlXmlHelpers.TubularElem);
         if (assembly is null) return;
 
         var rows = new List<DrillStringRow>();

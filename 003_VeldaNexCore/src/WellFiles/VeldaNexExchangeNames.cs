@@ -746,7 +746,7 @@ internal static class ParameterNames
     public const string Engineer = ExportColumns.Engineer;
     public const string EngineerCellPhone = ExportColumns.Phone1;
     public const string EngineerEmail = ExportColumns.Email;
-    public const string EngineeringID = "EngineeringID";
+    public const string EngineeringID = ExportColumns.EngineerId;
     public const string Equipment = "Equipment";
     public const string FieldBlock = ExportColumns.SettingsWell;
     public const string Final = ExportColumns.Final;

@@ -29,11 +29,15 @@ public partial class ImportTextViewModel(ActiveReportSession session, IShellOver
             return;
         }
 
-        var result = MudProTextImporter.Apply(_session.Report, _session.Well, PastedText);
-        // With no save callback the result is still reported. A failed save returns before
-        // StatusMessage is set, so the earlier message stays on screen.
+        // The tabs' edits are committed before the text is applied, so they don't write their old
+        // values over it. A failed commit returns before StatusMessage is set, so the earlier
+        // message stays on screen.
         if (_session.ApplyReportChangesAsync is not null && !await _session.ApplyReportChangesAsync())
             return;
+        var result = MudProTextImporter.Apply(_session.Report, _session.Well, PastedText);
+        // The tabs then show what the text changed.
+        if (_session.ReloadReportTabsAsync is not null)
+            await _session.ReloadReportTabsAsync();
 
         StatusMessage = result.FieldsUpdated > 0
             ? $"Updated {result.FieldsUpdated} field(s)."

@@ -1,13 +1,18 @@
+using System.Globalization;
 using App.Core.Data;
 using App.Core.Import;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Excel;
+using VeldaNex.Core.Import;
+using VeldaNex.Core.Services;
 
 namespace App.Infrastructure.Import;
 
 /// <summary>
 /// Reads a CALVORIX workbook and stores it in the well: into the well's report of the same number
 /// (or, when the workbook gives no number, of the same date) as a merge, otherwise as a new report.
+/// The values are read from the cells the exporter writes through the Excel import's native CALVORIX
+/// profile and merged one by one, as the Excel import does.
 /// </summary>
 public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRepository reports) : ICalvorixImportService
 {
@@ -19,6 +24,9 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
             if (!read.Success || read.Report is null)
                 return new CalvorixImportOutcome(false, null, read.Error ?? "Import failed.", false);
             var imported = read.Report;
+            var sheet = await Task.Run(() => ReadNativeSheet(excelPath, cancellationToken), cancellationToken);
+            if (sheet is null)
+                return new CalvorixImportOutcome(false, null, "The workbook is not in the CALVORIX report layout.", false);
             var match = (await reports.ListByWellAsync(wellId, cancellationToken)).FirstOrDefault(r =>
                 imported.ReportNumber > 0 ? r.ReportNumber == imported.ReportNumber : r.ReportDate == imported.ReportDate);
             if (match is { IsLocked: true })
@@ -32,7 +40,7 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
                 target.ReportDate = imported.ReportDate;
                 if (imported.ReportNumber > 0) target.ReportNumber = imported.ReportNumber;
             }
-            Merge(target, imported);
+            Merge(target, sheet, excelPath);
             await reports.SaveAsync(target, cancellationToken);
             return new CalvorixImportOutcome(true, target.Id, null, match is not null);
         }
@@ -43,23 +51,50 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
     }
 
     /// <summary>
-    /// Sections and texts the workbook holds replace the stored ones; what it lacks (concentration,
-    /// FenmeRix, notes, lock state) is kept.
+    /// The first visible sheet the native CALVORIX profile recognises, with its mapped fields; the report
+    /// number and date stay those the match was made by.
     /// </summary>
-    private static void Merge(DailyReport target, DailyReport source)
+    private static ExcelReportPreview? ReadNativeSheet(string excelPath, CancellationToken cancellationToken)
     {
-        target.MeasuredDepthFt = source.MeasuredDepthFt ?? target.MeasuredDepthFt;
-        target.Mud = source.Mud ?? target.Mud;
-        target.Drilling = source.Drilling ?? target.Drilling;
-        target.CalvorixMeta = source.CalvorixMeta ?? target.CalvorixMeta;
-        target.Volume = source.Volume ?? target.Volume;
-        target.Pump = source.Pump ?? target.Pump;
-        target.WellSheet = source.WellSheet ?? target.WellSheet;
-        target.Inventory = source.Inventory ?? target.Inventory;
-        target.RecommendedTourTreatments = source.RecommendedTourTreatments ?? target.RecommendedTourTreatments;
-        target.Remarks = source.Remarks ?? target.Remarks;
-        target.RecapRemarks = source.RecapRemarks ?? target.RecapRemarks;
-        target.InternalNotes = source.InternalNotes ?? target.InternalNotes;
+        using var stream = File.OpenRead(excelPath);
+        var sheets = ExcelWorkbookReader.Read(stream, Path.GetFileName(excelPath), cancellationToken);
+        var supplements = sheets.Where(s => s.Name.Equals(ExcelImportMapping.WellGeometrySheetName, StringComparison.OrdinalIgnoreCase)
+            || s.Name.Equals(ExcelImportMapping.InventoryDetailSheetName, StringComparison.OrdinalIgnoreCase)).ToList();
+        foreach (var source in sheets.Where(s => !s.Hidden && !supplements.Contains(s)))
+        {
+            var preview = new ExcelReportPreview { Source = source, SupplementalSheets = supplements };
+            if (!ExcelNativeProfile.TryApply(preview)) continue;
+            foreach (var field in preview.Fields.Where(f => f.Destination is "report.ReportNumber" or "report.ReportDate"))
+                field.Include = false;
+            return preview;
+        }
+        return null;
+    }
+
+    /// <summary>Cells that show a total of the report's pit or transfer rows, which the profile reads into the first row.</summary>
+    private static readonly Dictionary<string, Func<VolumeReportData, decimal?>> VolumeTotals = new()
+    {
+        ["report.Volume.ActivePits[0].VolumeBbl"] = v => v.Summary.PitBbl,
+        ["report.Volume.StoragePits[0].VolumeBbl"] = v => v.Footer.TotalStorageVolBbl,
+        ["report.Volume.Transfers[0].Bbl"] = v => v.Summary.FromStorageBbl,
+        ["report.Volume.Transfers[1].Bbl"] = v => v.Summary.ToStorageBbl
+    };
+
+    /// <summary>
+    /// Each value the workbook holds replaces the stored one; everything else is kept. A total that
+    /// equals the report's own total leaves its rows as they are.
+    /// </summary>
+    private static void Merge(DailyReport target, ExcelReportPreview sheet, string excelPath)
+    {
+        if (target.Volume is { } volume)
+        {
+            VolumeBalanceEngine.Recalculate(volume);
+            foreach (var field in sheet.Fields.Where(f => VolumeTotals.TryGetValue(f.Destination, out var total)
+                && decimal.TryParse(f.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var cell) && total(volume) == cell))
+                field.Include = false;
+        }
+        var mapped = ExcelImportMapping.Materialize(sheet, Path.GetFileName(excelPath)).Report;
+        ExcelImportMapping.MergeMappedFields(target, mapped, sheet);
         target.UpdatedAt = DateTime.UtcNow;
     }
 }

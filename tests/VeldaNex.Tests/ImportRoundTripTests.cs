@@ -1,0 +1,127 @@
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using App.Core.Data;
+using App.Core.Export;
+using App.Core.Import;
+using App.Infrastructure;
+using App.Infrastructure.Data;
+using ClosedXML.Excel;
+using Microsoft.Extensions.DependencyInjection;
+using VeldaNex.Core.Entities;
+using VeldaNex.Core.Excel;
+using VeldaNex.Core.Services;
+
+namespace VeldaNex.Tests;
+
+/// <summary>Each import path reads back what the program's own export of a full report wrote.</summary>
+public sealed class ImportRoundTripTests : IDisposable
+{
+    private readonly string dir = Directory.CreateTempSubdirectory("vnx-roundtrip-").FullName;
+    private readonly ServiceProvider services;
+
+    public ImportRoundTripTests() =>
+        services = new ServiceCollection().AddSoldeVanInfrastructure(Path.Combine(dir, "data"), registerHostedSync: false).BuildServiceProvider();
+
+    public void Dispose()
+    {
+        services.Dispose();
+        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+        Directory.Delete(dir, true);
+    }
+
+    private T Get<T>() where T : notnull => services.GetRequiredService<T>();
+
+    /// <summary>A stored report with survey, pits, two mud samples, products, services and engineering rows.</summary>
+    private async Task<(Well Well, DailyReport Report)> SeedAsync()
+    {
+        await Get<SoldeVanDatabaseInitializer>().InitializeAsync();
+        var catalog = new WellInventoryData
+        {
+            Products = [new() { Id = 1, Product = "Barite", Unit = "sx", Price = 25m }],
+            Packages = [],
+            Services = [new() { Name = "Centrifuge", Unit = "day", Price = 50m }],
+            Engineering = [new() { Name = "Mud engineer", Unit = "day", Price = 900m }]
+        };
+        var well = await Get<IWellRepository>().AddAsync(new Well { Name = "Round-3", Operator = "North Op", Rig = "Rig 4", InventoryTemplate = catalog });
+        var reports = Get<IReportRepository>();
+        var report = await reports.CreateAsync(well.Id);
+        report.Inventory = catalog.ToReportInventory();
+        report.ReportNumber = 3;
+        report.ReportDate = new DateOnly(2026, 2, 3);
+        report.MeasuredDepthFt = 8450m;
+        report.Remarks = "Drilled ahead to 8450 ft.";
+        var general = report.WellSheet!.General;
+        (general.MdFt, general.TvdFt, general.WobLbf, general.Rpm, general.RopFtPerHr) = (8450m, 8210m, 22000m, 120m, 45m);
+        (general.Activity, general.Engineer) = ("Drilling", "J. Okafor");
+        report.WellSheet.Survey[0].MdFt = 8000m;
+        report.WellSheet.Survey[0].IncDeg = 12.5m;
+        report.WellSheet.Survey[0].AziDeg = 210m;
+        report.Volume!.ActivePits[0].VolumeBbl = 420m;
+        report.Volume.ActivePits[0].MudWeightPpg = 10.4m;
+        report.Volume.ActivePits[1].VolumeBbl = 60m;
+        report.Volume.ActivePits[1].MudWeightPpg = 10.5m;
+        report.Mud!.EnsureStructure();
+        var first = report.Mud.Samples[0];
+        (first.SampleFrom, first.TimeSampleTaken, first.DepthFt, first.MudWeightPpg, first.FunnelViscositySecQt) = ("Flowline", "06:00", 8400m, 10.4m, 48m);
+        (first.PlasticViscosityCp, first.YieldPointLbPer100ft2, first.Fann600, first.Fann300, first.Fann200) = (18m, 14m, 50m, 32m, 25m);
+        (first.Gel10Sec, first.Gel10Min, first.ApiFiltrateMl, first.Ph, first.ChloridesMgPerL) = (4m, 9m, 5.2m, 9.5m, 1200m);
+        (report.Mud.Samples[1].SampleFrom, report.Mud.Samples[1].MudWeightPpg, report.Mud.Samples[1].ChloridesMgPerL) = ("Pit", 10.5m, 1250m);
+        var inventory = report.Inventory;
+        (inventory.Products[0].Initial, inventory.Products[0].Received, inventory.Products[0].Used, inventory.Products[0].Cumulative) = (100m, 20m, 8m, 30m);
+        (inventory.Services[0].Usage, inventory.Services[0].Cumulative) = (2m, 6m);
+        (inventory.Engineering[0].Usage, inventory.Engineering[0].Cumulative) = (1m, 2m);
+        // What the tabs compute when they write into the report.
+        InventoryCostEngine.Recalculate(inventory, 0m);
+        MudSheetEngines.Recalculate(report.Mud);
+        VolumeBalanceEngine.Recalculate(report.Volume);
+        PumpTotalsEngine.Recalculate(report.Pump!, true);
+        WellSheetEngines.Recalculate(report.WellSheet, true);
+        ReportContextSync.FinalizeAfterTabsApply(well, report);
+        await reports.SaveAsync(report);
+        return (well, (await reports.GetAsync(report.Id))!);
+    }
+
+    /// <summary>Every stored value that differs between two reports, by JSON path (bookkeeping left out).</summary>
+    private static List<string> Differences(DailyReport before, DailyReport after)
+    {
+        static void Flatten(JsonNode? node, string path, Dictionary<string, string> into)
+        {
+            if (node is JsonObject o) foreach (var (k, v) in o) Flatten(v, $"{path}.{k}", into);
+            else if (node is JsonArray a) for (var i = 0; i < a.Count; i++) Flatten(a[i], $"{path}[{i}]", into);
+            else into[path] = node?.ToJsonString() ?? "null";
+        }
+        var (x, y) = (new Dictionary<string, string>(), new Dictionary<string, string>());
+        Flatten(JsonSerializer.SerializeToNode(before), "", x);
+        Flatten(JsonSerializer.SerializeToNode(after), "", y);
+        return x.Keys.Union(y.Keys)
+            .Where(k => k != ".UpdatedAt" && !k.StartsWith(".CalvorixMeta.ExcelImport", StringComparison.Ordinal))
+            .Where(k => x.GetValueOrDefault(k, "null") != y.GetValueOrDefault(k, "null"))
+            .Select(k => $"{k}: {x.GetValueOrDefault(k, "null")} -> {y.GetValueOrDefault(k, "null")}").ToList();
+    }
+
+    [Fact]
+    public async Task Calvorix_reimport_of_an_edited_export_changes_only_the_edited_cell()
+    {
+        var (well, report) = await SeedAsync();
+        var export = Get<IReportExportService>();
+        var file = await export.ExportCalvorixExcelAsync(report, well, Path.Combine(dir, export.SuggestCalvorixFileName(well, report)));
+        Assert.True(file.Success, file.Error);
+
+        var import = Get<ICalvorixImportService>();
+        var same = await import.ImportAsync(well.Id, file.FilePath!);
+        Assert.True(same.Success && same.WasMerge && same.ReportId == report.Id, same.Error);
+        var reports = Get<IReportRepository>();
+        var changed = Differences(report, (await reports.GetAsync(report.Id))!);
+        Assert.True(changed.Count == 0, string.Join(Environment.NewLine, changed));
+
+        using (var wb = new XLWorkbook(file.FilePath!))
+        {
+            CalvorixWorkbookSheets.FindReport(wb).Cell("O34").Value = 10.6;
+            wb.Save();
+        }
+        Assert.True((await import.ImportAsync(well.Id, file.FilePath!)).Success);
+        // The calculation sample is the first sample.
+        Assert.Equal([".Mud.CalculationSample.MudWeightPpg: 10.4 -> 10.6", ".Mud.Samples[0].MudWeightPpg: 10.4 -> 10.6"],
+            Differences(report, (await reports.GetAsync(report.Id))!).Order());
+    }
+}
