@@ -3,12 +3,15 @@ using System.Text.Json.Nodes;
 using App.Core.Data;
 using App.Core.Export;
 using App.Core.Import;
+using App.Client.Maui.ViewModels;
 using App.Infrastructure;
 using App.Infrastructure.Data;
 using ClosedXML.Excel;
 using Microsoft.Extensions.DependencyInjection;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Excel;
+using VeldaNex.Core.Export;
+using VeldaNex.Core.Import;
 using VeldaNex.Core.Services;
 
 namespace VeldaNex.Tests;
@@ -56,6 +59,10 @@ public sealed class ImportRoundTripTests : IDisposable
         report.WellSheet.Survey[0].MdFt = 8000m;
         report.WellSheet.Survey[0].IncDeg = 12.5m;
         report.WellSheet.Survey[0].AziDeg = 210m;
+        report.WellSheet.DrillString[0] = new() { Description = "Drill pipe", OdIn = 5m, IdIn = 4.276m, WeightLbPerFt = 19.5m, LengthFt = 7800m };
+        report.WellSheet.DrillString[1] = new() { Description = "HWDP", OdIn = 5m, IdIn = 3m, WeightLbPerFt = 49.3m, LengthFt = 650m };
+        report.WellSheet.Formations = [new() { TopMdFt = 0m, BottomMdFt = 6000m, LithologyCode = "SH", Description = "Upper shale" },
+            new() { TopMdFt = 6000m, BottomMdFt = 9000m, LithologyCode = "SS", Description = "Reservoir sand" }];
         report.Volume!.ActivePits[0].VolumeBbl = 420m;
         report.Volume.ActivePits[0].MudWeightPpg = 10.4m;
         report.Volume.ActivePits[1].VolumeBbl = 60m;
@@ -123,5 +130,67 @@ public sealed class ImportRoundTripTests : IDisposable
         // The calculation sample is the first sample.
         Assert.Equal([".Mud.CalculationSample.MudWeightPpg: 10.4 -> 10.6", ".Mud.Samples[0].MudWeightPpg: 10.4 -> 10.6"],
             Differences(report, (await reports.GetAsync(report.Id))!).Order());
+    }
+
+    [Fact]
+    public async Task Well_file_round_trip_keeps_the_engineering_rows()
+    {
+        var (well, report) = await SeedAsync();
+        var exchange = Get<IWellExchangeService>();
+        var file = Path.Combine(dir, "round.MUD2");
+        Assert.True((await exchange.ExportAsync(well, [report], file)).Success);
+
+        var imported = await exchange.ImportAsync(file, WellImportConflictAction.Rename);
+        Assert.True(imported.Success, imported.Error);
+        var copy = Assert.Single(await Get<IReportRepository>().ListFullByWellAsync(imported.Well!.Id));
+        static string Rows(DailyReport r) =>
+            string.Join("; ", r.Inventory!.Engineering.Concat(r.Inventory.Services).Select(e => $"{e.Name} {e.Usage:0.##} {e.Cost:0.##}"));
+        Assert.Equal(Rows(report), Rows(copy));
+    }
+
+    [Fact]
+    public async Task Witsml_files_of_the_own_export_bring_back_the_string_and_the_formations()
+    {
+        var (well, report) = await SeedAsync();
+        var files = WitsmlExportService.ExportWellPackage(well, report, Path.Combine(dir, "witsml"));
+        var sheets = files.Select(f => WitsmlImportService.Import(f).Reports.Single().WellSheet!).ToList();
+
+        static string Strings(WellReportData w) =>
+            string.Join("; ", w.DrillString.Where(r => r.OdIn is not null).Select(r => $"{r.Description} {r.OdIn:0.###} {r.IdIn:0.###} {r.WeightLbPerFt:0.#} {r.LengthFt:0}"));
+        static string Formations(WellReportData w) =>
+            string.Join("; ", w.Formations.Select(f => $"{f.TopMdFt:0}-{f.BottomMdFt:0} {f.LithologyCode} {f.Description}"));
+        Assert.Contains(sheets, w => Strings(w) == Strings(report.WellSheet!));
+        Assert.Contains(sheets, w => Formations(w) == Formations(report.WellSheet!));
+    }
+}
+
+public sealed partial class ViewModelTests
+{
+    [Fact]
+    public async Task ImportTextChangesTheOpenReportAndItsTabs()
+    {
+        var shell = await ShellAsync();
+        await host.Run(async () =>
+        {
+            if (shell.HasReportSelected) Assert.True(await SaveAsync(shell));
+            Answers.Enqueue("VM Import Text Well");
+            await shell.CreateNewWellCommand.ExecuteAsync(null);
+            await shell.NewReportCommand.ExecuteAsync(null);
+            for (var i = 0; i < 200 && !await SaveAsync(shell); i++) await Task.Delay(25);
+            shell.WellTab.Md = "7000";
+            shell.RemarksTab.Remarks = "Typed on the tab.";
+
+            var vm = Get<ImportTextViewModel>();
+            vm.PastedText = "MD\t7250\nActivity\tTripping\nEngineer\tA. Costa\nRemarks\tPulled out of hole\nNozzle 1\t12";
+            await vm.ApplyCommand.ExecuteAsync(null);
+            Assert.Equal("Updated 5 field(s).", vm.StatusMessage);
+            Assert.Equal(("7250", "Tripping", "A. Costa", "Pulled out of hole"),
+                (shell.WellTab.Md, shell.WellTab.Activity, shell.WellTab.Engineer, shell.RemarksTab.Remarks));
+
+            Assert.True(await SaveAsync(shell));
+            var stored = (await Get<IReportRepository>().GetAsync(shell.SelectedReportItem!.Id))!;
+            Assert.Equal((7250m, "Tripping", "A. Costa", "Pulled out of hole", 12m),
+                (stored.MeasuredDepthFt, stored.WellSheet!.General.Activity, stored.WellSheet.General.Engineer, stored.Remarks, stored.WellSheet.Nozzles32nd[0]));
+        });
     }
 }

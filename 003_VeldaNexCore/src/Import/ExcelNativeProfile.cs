@@ -38,7 +38,7 @@ internal static class ExcelNativeProfile
             ("G26","Report.WellSheet.General.Rpm"),("G27","Report.Drilling.RopFtPerHr"),("AW20","Report.Pump.TotalRateGpm"),
             ("BF20","Report.Pump.PumpPressurePsi"),("A75","Report.RecommendedTourTreatments"),("AM12","Report.WellSheet.Bit.Manufacturer"),
             ("AM13","Report.WellSheet.Bit.Type"),("AM14","Report.WellSheet.Bit.BitNumber"),("AM15","Report.WellSheet.Bit.SizeIn"),("AM16","Report.WellSheet.Bit.DepthOutFt"),
-            ("N22","Report.Volume.Summary.HoleBbl"),("N25","Report.Volume.ActivePits[0].VolumeBbl"),("N26","Report.Volume.StoragePits[0].VolumeBbl"),
+            ("N25","Report.Volume.ActivePits[0].VolumeBbl"),
             ("BF86","Report.Volume.Summary.StartVolBbl"),("BF89","Report.Volume.Transfers[0].Bbl"),("BF90","Report.Volume.Transfers[1].Bbl"),
             ("AE75","Report.Remarks"),("A77","Report.RecapRemarks"),("A78","Report.InternalNotes"),("AT73","Report.Inventory.Totals.DailyTotal"),
             ("BD73","Report.Inventory.Totals.CumulativeTotal")})

@@ -75,7 +75,6 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
     private static readonly Dictionary<string, Func<VolumeReportData, decimal?>> VolumeTotals = new()
     {
         ["report.Volume.ActivePits[0].VolumeBbl"] = v => v.Summary.PitBbl,
-        ["report.Volume.StoragePits[0].VolumeBbl"] = v => v.Footer.TotalStorageVolBbl,
         ["report.Volume.Transfers[0].Bbl"] = v => v.Summary.FromStorageBbl,
         ["report.Volume.Transfers[1].Bbl"] = v => v.Summary.ToStorageBbl
     };
