@@ -89,7 +89,7 @@ public sealed class ImportRoundTripTests : IDisposable
     }
 
     /// <summary>Every stored value that differs between two reports, by JSON path (bookkeeping left out).</summary>
-    private static List<string> Differences(DailyReport before, DailyReport after)
+    internal static List<string> Differences(DailyReport before, DailyReport after)
     {
         static void Flatten(JsonNode? node, string path, Dictionary<string, string> into)
         {

@@ -357,6 +357,10 @@ public static partial class ExcelImportMapping
             var value = sourceIndex.HasValue
                 ? ((System.Collections.IList)sourceOwner)[sourceIndex.Value]
                 : sourceProperty.GetValue(sourceOwner);
+            // A derived zero (a price from no cost, the prior usage of a first day) leaves a blank
+            // value blank.
+            var current = targetIndex.HasValue ? ((System.Collections.IList)targetOwner)[targetIndex.Value] : targetProperty.GetValue(targetOwner);
+            if (field.IsCustomFormula && value is 0m && current is null) continue;
             if (targetIndex.HasValue) ((System.Collections.IList)targetOwner)[targetIndex.Value] = value;
             else targetProperty.SetValue(targetOwner, value);
         }

@@ -71,27 +71,29 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
         return null;
     }
 
-    /// <summary>Cells that show a total of the report's pit or transfer rows, which the profile reads into the first row.</summary>
-    private static readonly Dictionary<string, Func<VolumeReportData, decimal?>> VolumeTotals = new()
+    /// <summary>
+    /// Cells where the exporter shows a total of the report's rows or a fallback, which the profile
+    /// reads into the first row: the pit total, the storage transfers and the first sample's depth.
+    /// </summary>
+    private static readonly Dictionary<string, Func<DailyReport, decimal?>> Shown = new()
     {
-        ["report.Volume.ActivePits[0].VolumeBbl"] = v => v.Summary.PitBbl,
-        ["report.Volume.Transfers[0].Bbl"] = v => v.Summary.FromStorageBbl,
-        ["report.Volume.Transfers[1].Bbl"] = v => v.Summary.ToStorageBbl
+        ["report.Volume.ActivePits[0].VolumeBbl"] = r => r.Volume?.Summary.PitBbl,
+        ["report.Volume.Transfers[0].Bbl"] = r => r.Volume?.Summary.FromStorageBbl,
+        ["report.Volume.Transfers[1].Bbl"] = r => r.Volume?.Summary.ToStorageBbl,
+        ["report.Mud.Samples[0].DepthFt"] = r => r.Mud?.Samples.FirstOrDefault()?.DepthFt ?? r.MeasuredDepthFt
     };
 
     /// <summary>
-    /// Each value the workbook holds replaces the stored one; everything else is kept. A total that
-    /// equals the report's own total leaves its rows as they are.
+    /// Each value the workbook holds replaces the stored one; everything else is kept. A cell that
+    /// still shows what the exporter wrote there for the stored report leaves its rows as they are.
     /// </summary>
     private static void Merge(DailyReport target, ExcelReportPreview sheet, string excelPath)
     {
-        if (target.Volume is { } volume)
-        {
-            VolumeBalanceEngine.Recalculate(volume);
-            foreach (var field in sheet.Fields.Where(f => VolumeTotals.TryGetValue(f.Destination, out var total)
-                && decimal.TryParse(f.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var cell) && total(volume) == cell))
-                field.Include = false;
-        }
+        if (target.Volume is not null)
+            VolumeBalanceEngine.Recalculate(target.Volume);
+        foreach (var field in sheet.Fields.Where(f => Shown.TryGetValue(f.Destination, out var shown)
+            && decimal.TryParse(f.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var cell) && shown(target) == cell))
+            field.Include = false;
         var mapped = ExcelImportMapping.Materialize(sheet, Path.GetFileName(excelPath)).Report;
         ExcelImportMapping.MergeMappedFields(target, mapped, sheet);
         target.UpdatedAt = DateTime.UtcNow;
