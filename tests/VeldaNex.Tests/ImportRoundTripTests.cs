@@ -34,7 +34,10 @@ public sealed class ImportRoundTripTests : IDisposable
 
     private T Get<T>() where T : notnull => services.GetRequiredService<T>();
 
-    /// <summary>A stored report with survey, pits, two mud samples, products, services and engineering rows.</summary>
+    /// <summary>
+    /// A stored report with geometry, survey, formations, pumps, pits and volume lines, two mud samples, products,
+    /// services and engineering rows, as the tabs leave it.
+    /// </summary>
     private async Task<(Well Well, DailyReport Report)> SeedAsync()
     {
         await Get<SoldeVanDatabaseInitializer>().InitializeAsync();
@@ -63,7 +66,15 @@ public sealed class ImportRoundTripTests : IDisposable
         report.WellSheet.DrillString[1] = new() { Description = "HWDP", OdIn = 5m, IdIn = 3m, WeightLbPerFt = 49.3m, LengthFt = 650m };
         report.WellSheet.Formations = [new() { TopMdFt = 0m, BottomMdFt = 6000m, LithologyCode = "SH", Description = "Upper shale" },
             new() { TopMdFt = 6000m, BottomMdFt = 9000m, LithologyCode = "SS", Description = "Reservoir sand" }];
-        report.Volume!.ActivePits[0].VolumeBbl = 420m;
+        report.WellSheet.CasedHole[0] = new() { Description = "Surface casing", OdIn = 13.375m, IdIn = 12.415m, WeightLbPerFt = 68m, TopFt = 0m, ShoeFt = 3000m };
+        report.WellSheet.OpenHole[0] = new() { Description = "12 1/4 hole", IdIn = 12.25m, MdFt = 8450m, WashoutPercent = 10m };
+        report.WellSheet.Bit.Type = "PDC"; report.WellSheet.Bit.SizeIn = 12.25m; report.WellSheet.Bit.BitNumber = "3";
+        report.WellSheet.Nozzles32nd[0] = 14m; report.WellSheet.Nozzles32nd[1] = 14m; report.WellSheet.Nozzles32nd[2] = 14m;
+        var pump = report.Pump!.Pumps[0];
+        (pump.LinerIdIn, pump.StrokeLengthIn, pump.EfficiencyPercent, pump.StrokePerMin, pump.InUse) = (6m, 12m, 95m, 100m, true);
+        report.Pump.PumpPressurePsi = 3200m;
+        report.Volume!.Additions[0].Bbl = 40m; report.Volume.Losses[0].Bbl = 15m; report.Volume.Summary.StartVolBbl = 500m;
+        report.Volume.ActivePits[0].VolumeBbl = 420m;
         report.Volume.ActivePits[0].MudWeightPpg = 10.4m;
         report.Volume.ActivePits[1].VolumeBbl = 60m;
         report.Volume.ActivePits[1].MudWeightPpg = 10.5m;
