@@ -144,7 +144,7 @@ public sealed class ImportRoundTripTests : IDisposable
     }
 
     [Fact]
-    public async Task Well_file_round_trip_keeps_the_engineering_rows()
+    public async Task Well_file_round_trip_keeps_the_inventory_and_geometry_rows()
     {
         var (well, report) = await SeedAsync();
         var exchange = Get<IWellExchangeService>();
@@ -154,8 +154,14 @@ public sealed class ImportRoundTripTests : IDisposable
         var imported = await exchange.ImportAsync(file, WellImportConflictAction.Rename);
         Assert.True(imported.Success, imported.Error);
         var copy = Assert.Single(await Get<IReportRepository>().ListFullByWellAsync(imported.Well!.Id));
-        static string Rows(DailyReport r) =>
-            string.Join("; ", r.Inventory!.Engineering.Concat(r.Inventory.Services).Select(e => $"{e.Name} {e.Usage:0.##} {e.Cost:0.##}"));
+        static string[] Rows(DailyReport r) =>
+        [
+            .. r.Inventory!.Products.Select(p => $"{p.Product} {p.Initial:0.##} {p.Received:0.##} {p.Used:0.##} {p.Final:0.##} {p.Cost:0.##}"),
+            .. r.Inventory.Services.Concat(r.Inventory.Engineering).Select(e => $"{e.Name} {e.Usage:0.##} {e.Cost:0.##}"),
+            .. r.WellSheet!.CasedHole.Where(c => c.Description is not null).Select(c => $"{c.Description} {c.OdIn:0.###} {c.TopFt:0} {c.ShoeFt:0}"),
+            .. r.WellSheet.DrillString.Where(d => d.Description is not null).Select(d => $"{d.Description} {d.OdIn:0.###} {d.IdIn:0.###} {d.LengthFt:0}"),
+            string.Join("/", r.WellSheet.Nozzles32nd.Where(n => n is not null)),
+        ];
         Assert.Equal(Rows(report), Rows(copy));
     }
 

@@ -702,9 +702,9 @@ internal static class ParameterNames
     public const string BitType = ExportColumns.BitType;
     public const string BypassPercent = "BypassPercent";
     public const string CalculationSample = ExportColumns.TakenFrom;
-    public const string CasingBottomDepthFt = "CasingBottomDepthFt";
+    public const string CasingBottomDepthFt = ExportColumns.Shoe;
     public const string CasingOdIn = ExportColumns.Od;
-    public const string CasingTopDepthFt = "CasingTopDepthFt";
+    public const string CasingTopDepthFt = ExportColumns.Top;
     public const string CasingWeightLbPerFt = ExportColumns.WeightPerFt;
     public const string CatalogProductName = "CatalogProductName";
     public const string Concentration = ExportColumns.Conc;
@@ -736,7 +736,7 @@ internal static class ParameterNames
     public const string DailyReportID = "DailyReportID";
     public const string Date = ExportColumns.ReportDate;
     public const string DepthDrilledToday = ExportColumns.DepthDrld;
-    public const string Description = "Description";
+    public const string Description = ExportColumns.Describe;
     public const string Diameter = "Diameter";
     public const string Disp = ExportColumns.DisPerStk;
     public const string Display = ExportColumns.Display;

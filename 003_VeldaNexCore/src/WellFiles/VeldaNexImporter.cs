@@ -811,7 +811,7 @@ public static class VeldaNexImporter
                     Received = r.GetDecimal(ParameterNames.Received) ?? r.GetDecimal(ParameterNames.ReceivedBillable),
                     Returned = r.GetDecimal(ParameterNames.Returned) ?? r.GetDecimal(ParameterNames.ReturnedBillable) ?? r.GetDecimal(ParameterNames.ReturnedAlt),
                     Adjusted = r.GetDecimal(ParameterNames.Adjusted) ?? r.GetDecimal(ParameterNames.AdjustedBillable),
-                    Used = r.GetDecimal(ParameterNames.Consumption),
+                    Used = r.GetDecimal(ParameterNames.Consumption) ?? r.GetDecimal(ParameterNames.Usage),
                     Final = r.GetDecimal(ParameterNames.Final) ?? r.GetDecimal(ParameterNames.FinalBillable),
                     Cost = r.GetDecimal(ParameterNames.Cost) ?? r.GetDecimal(ParameterNames.CostUsd) ?? r.GetDecimal(ParameterNames.CostAlt),
                 };
@@ -838,7 +838,7 @@ public static class VeldaNexImporter
                     Received = r.GetDecimal(ParameterNames.Received) ?? r.GetDecimal(ParameterNames.ReceivedBillable),
                     Returned = r.GetDecimal(ParameterNames.Returned) ?? r.GetDecimal(ParameterNames.ReturnedBillable) ?? r.GetDecimal(ParameterNames.ReturnedAlt),
                     Adjusted = r.GetDecimal(ParameterNames.Adjusted) ?? r.GetDecimal(ParameterNames.AdjustedBillable),
-                    Used = r.GetDecimal(ParameterNames.Consumption),
+                    Used = r.GetDecimal(ParameterNames.Consumption) ?? r.GetDecimal(ParameterNames.Usage),
                     Final = r.GetDecimal(ParameterNames.Final) ?? r.GetDecimal(ParameterNames.FinalBillable),
                     Cost = r.GetDecimal(ParameterNames.Cost) ?? r.GetDecimal(ParameterNames.CostUsd) ?? r.GetDecimal(ParameterNames.CostAlt),
                 };
@@ -1340,7 +1340,7 @@ public static class VeldaNexImporter
             .Where(r => GetInt(r, ParameterNames.ReportID, ParameterNames.ReportKey, ParameterNames.ReportIdAlt, ParameterNames.DailyReportID) == reportId)
             .OrderBy(static r => NozzleOrder(r))
             .Select(static r => GetDecimal(r, ParameterNames.Value, ParameterNames.NozzleDiameter32nd, ParameterNames.NozzleSize, ParameterNames.NozzleIn, ParameterNames.NozzleIn32,
-                ParameterNames.Nozzle32nd, ParameterNames.NozzleSize32nd, ParameterNames.Size32nd, ParameterNames.NozzleDiameter, ParameterNames.Diameter,
+                ParameterNames.Nozzle32nd, ParameterNames.NozzleSize32nd, ParameterNames.Size32nd, ExportColumns.Size32, ParameterNames.NozzleDiameter, ParameterNames.Diameter,
                 ParameterNames.Size, ParameterNames.Jet, ParameterNames.JetSize, ParameterNames.Jet32nd, ParameterNames.NozzleJet, ParameterNames.JetDiameter))
             .ToList();
         // Always at least ten nozzle slots, padded with nulls at the end. More nozzles extend the
