@@ -100,7 +100,7 @@ public sealed class ImportRoundTripTests : IDisposable
     }
 
     /// <summary>Every stored value that differs between two reports, by JSON path (bookkeeping left out).</summary>
-    internal static List<string> Differences(DailyReport before, DailyReport after)
+    private static List<string> Differences(DailyReport before, DailyReport after)
     {
         static void Flatten(JsonNode? node, string path, Dictionary<string, string> into)
         {
