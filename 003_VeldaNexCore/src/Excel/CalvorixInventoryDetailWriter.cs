@@ -18,7 +18,7 @@ internal static class CalvorixInventoryDetailWriter
         var inventory = report.Inventory;
         // Nothing is added unless the inventory overflows the printed page, so most workbooks
         // never get this sheet.
-        if (!CalvorixTemplateExporter.InventoryOverflowsPage(inventory)) return;
+        if (!CalvorixTemplateExporter.HasOverflowRows(inventory)) return;
         var ws = workbook.Worksheets.Add(SheetName);
         ws.Cell(1, 1).Value = $"{well.Name} - Report #{report.ReportNumber} - Inventory detail";
         ws.Range(1, 1, 1, 11).Merge().Style.Font.SetBold().Font.SetFontSize(14);

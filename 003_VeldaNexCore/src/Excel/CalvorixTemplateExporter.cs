@@ -382,6 +382,12 @@ public static class CalvorixTemplateExporter
     internal static void WriteNumber(IXLWorksheet ws, int row, int col, decimal? v) =>
         WriteCell(ws, row, col, v);
 
+    internal static void SetTextPublic(IXLWorksheet ws, int row, int col, string? value) =>
+        WriteCell(ws, row, col, value);
+
+    internal static void SetNumberPublic(IXLWorksheet ws, int row, int col, decimal? v) =>
+        WriteCell(ws, row, col, v);
+
     private static void WriteHeader(IXLWorksheet ws, Well well, VeldaNexperties mud)
     {
         var headerCell = FirstCell(ws, 1, HeaderOperator);

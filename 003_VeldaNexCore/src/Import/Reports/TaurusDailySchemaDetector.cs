@@ -227,7 +227,7 @@ internal static class TaurusDailySchemaDetector
                 ExcelValueTransform.Divide => "",
                 _ => "",
             };
-            ExcelImportDetector.Add(preview, cell, label, transform, formula, operands);
+            ExcelImportDetector.AddDerived(preview, cell, label, transform, formula, operands);
         }
     }
 }
