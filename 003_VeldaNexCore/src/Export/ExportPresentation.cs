@@ -5,12 +5,14 @@ using VeldaNex.Core.Entities;
 
 namespace VeldaNex.Core.Export;
 
+#if EXPORT_PRESENTATION_REPEATED_CONTEXT // repeat of the declaration in ExportPresentationJson.cs, which is built
 [JsonSourceGenerationOptions(GenerationMode = JsonSourceGenerationMode.Metadata)]
 [JsonSerializable(typeof(DailyReport))]
 [JsonSerializable(typeof(Well))]
 [JsonSerializable(typeof(VolumeReportData))]
 [Obfuscation(Exclude = true, ApplyToMembers = true)]
 internal partial class ExportPresentationJsonContext : JsonSerializerContext;
+#endif
 
 /// <summary>
 /// Values follow declaration order from ExcelPdf = 0; inserting or reordering members renumbers the
