@@ -421,6 +421,12 @@ internal static class AppUiStrings
         ["Survey_Insight_Short"] = "Survey ends at {0:0} ft but report MD is {1:0} ft.",
         ["Survey_Insight_StationCount"] = "{0} station(s) with MD.",
         ["Survey_RecalcTvd"] = "Recalc TVD",
+        ["Survey_InsertRow"] = "Insert row",
+        ["Survey_RemoveRow"] = "Remove row",
+        ["Survey_ClearRows"] = "Clear rows",
+        ["Activation_ShowRegistration"] = "Create company account",
+        ["Activation_SubscribeCompany"] = "Purchase Company License",
+        ["Activation_ShowSignIn"] = "Back to sign in",
         ["Survey_Section_Stations"] = "SURVEY STATIONS",
 
         ["VolLine_BariteIncrease"] = "Barite increase",

@@ -44,6 +44,10 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
     [ObservableProperty]
     private bool _isReadOnly;
 
+    /// <summary>True while a CSV import runs; the toolbar's row buttons are disabled meanwhile.</summary>
+    [ObservableProperty]
+    private bool _isBusy;
+
     public void Load(VeldaNex.Core.Entities.DailyReport report, VeldaNex.Core.Entities.Well? well)
     {
         _report = report;
@@ -168,7 +172,8 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
         {
             return;
         }
-        var row = CommandArg.Of<SurveyRowVm>(parameter);
+        // The toolbar button passes no row and removes the last one.
+        var row = CommandArg.Of<SurveyRowVm>(parameter) ?? Rows.LastOrDefault();
         if (row is null || !Rows.Contains(row))
         {
             return;
@@ -190,6 +195,39 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
         {
             Rows[i].RowNumber = i + 1;
         }
+        Refresh();
+    }
+
+    /// <summary>
+    /// Inserts a blank row before the given row, or at the top when none is given, and renumbers
+    /// the rows.
+    /// </summary>
+    [RelayCommand]
+    private void InsertRow(object? parameter)
+    {
+        if (IsReadOnly)
+        {
+            return;
+        }
+        var row = CommandArg.Of<SurveyRowVm>(parameter);
+        var index = row is null ? 0 : Math.Max(0, Rows.IndexOf(row));
+        Rows.Insert(index, new SurveyRowVm());
+        for (var i = 0; i < Rows.Count; i++)
+        {
+            Rows[i].RowNumber = i + 1;
+        }
+        Refresh();
+    }
+
+    [RelayCommand]
+    private void ClearRows()
+    {
+        if (IsReadOnly)
+        {
+            return;
+        }
+        Rows.Clear();
+        _surveyRowsWithManualTvd.Clear();
         Refresh();
     }
 
@@ -306,9 +344,18 @@ public partial class SurveyTabViewModel : ObservableObject, IReportTab
 
         if (result is null) return;
 
-        await using var stream = await result.OpenReadAsync();
-        using var reader = new StreamReader(stream);
-        var content = await reader.ReadToEndAsync();
+        string content;
+        IsBusy = true;
+        try
+        {
+            await using var stream = await result.OpenReadAsync();
+            using var reader = new StreamReader(stream);
+            content = await reader.ReadToEndAsync();
+        }
+        finally
+        {
+            IsBusy = false;
+        }
         var stations = VeldaNex.Core.Survey.SurveyCsvImporter.Parse(content);
         // An empty import leaves the existing rows untouched.
         if (stations.Count == 0)

@@ -358,6 +358,18 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
         VolumeDiff = F(v.Footer.VolumeDifferenceBbl);
     }
 
+    /// <summary>
+    /// A start volume typed on the tab goes into the summary and the balance runs again; the
+    /// values BindSummary writes already match the summary and change nothing.
+    /// </summary>
+    partial void OnStartVolChanged(string value)
+    {
+        if (_loading || _volume is null || P(value) == _volume.Summary.StartVolBbl)
+            return;
+        _volume.Summary.StartVolBbl = P(value);
+        ScheduleRecalculateBalance();
+    }
+
     private void ReadTo(VolumeReportData volume)
     {
         FlushPitRows(ActivePitRows, volume.ActivePits);

@@ -33,13 +33,4 @@ public partial class UnsavedChangesPage : ContentPage, IOverlayContentPage
         _vm.Initialize();
         return Task.CompletedTask;
     }
-
-    private void OnSaveClicked(object? sender, System.EventArgs e)
-        => _vm.SaveCommand.ExecuteAsync(null);
-
-    private void OnDiscardClicked(object? sender, System.EventArgs e)
-        => _vm.DiscardCommand.ExecuteAsync(null);
-
-    private void OnCancelClicked(object? sender, System.EventArgs e)
-        => _vm.CancelCommand.ExecuteAsync(null);
 }

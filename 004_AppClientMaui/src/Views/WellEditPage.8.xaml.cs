@@ -126,8 +126,7 @@ public partial class WellEditPage : ContentPage, IOverlayContentPage
         Grid.SetColumn(picker, column);
         picker.SetBinding(SemanticProperties.DescriptionProperty, Localized(descriptionKey));
         picker.SetBinding(Picker.ItemsSourceProperty, PageBinding(itemsPath));
-        // OneWay: choosing an option does not write back to Unit or Group through this binding.
-        picker.SetBinding(Picker.SelectedItemProperty, new Binding(selectedPath, BindingMode.OneWay));
+        picker.SetBinding(Picker.SelectedItemProperty, new Binding(selectedPath, BindingMode.TwoWay));
         picker.SetDynamicResource(VisualElement.StyleProperty, "MudSheetPicker");
         picker.FontSize = 11;
         return picker;
