@@ -2,9 +2,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Controls.Shapes;
 using App.Client.Maui.Controls;
-using App.Client.Maui.Data;
 using App.Client.Maui.Services;
-using App.Client.Maui.ViewModels.Tabs;
 
 namespace App.Client.Maui.Views.Tabs;
 

@@ -98,14 +98,30 @@ public partial class MudTabView : ContentView
         secondSample.SetBinding(Entry.TextProperty, new Binding(nameof(MudPropertyRowVm.S1)));
         secondSample.SetBinding(AutomationIdProperty, new Binding(nameof(MudPropertyRowVm.Key), stringFormat: "{0}_S1"));
 
+        var thirdSample = new Entry { Keyboard = Keyboard.Numeric };
+        thirdSample.SetBinding(SemanticProperties.DescriptionProperty, new Binding(nameof(MudPropertyRowVm.Label)));
+        thirdSample.SetBinding(Entry.PlaceholderProperty, new Binding(nameof(MudPropertyRowVm.Quantity)));
+        thirdSample.SetBinding(InputView.IsReadOnlyProperty, new Binding(nameof(MudPropertyRowVm.IsCalculated)));
+        thirdSample.SetBinding(Entry.TextProperty, new Binding(nameof(MudPropertyRowVm.S2)));
+        thirdSample.SetBinding(AutomationIdProperty, new Binding(nameof(MudPropertyRowVm.Key), stringFormat: "{0}_S2"));
+
+        var fourthSample = new Entry { Keyboard = Keyboard.Numeric };
+        fourthSample.SetBinding(SemanticProperties.DescriptionProperty, new Binding(nameof(MudPropertyRowVm.Label)));
+        fourthSample.SetBinding(Entry.PlaceholderProperty, new Binding(nameof(MudPropertyRowVm.Quantity)));
+        fourthSample.SetBinding(InputView.IsReadOnlyProperty, new Binding(nameof(MudPropertyRowVm.IsCalculated)));
+        fourthSample.SetBinding(Entry.TextProperty, new Binding(nameof(MudPropertyRowVm.S3)));
+        fourthSample.SetBinding(AutomationIdProperty, new Binding(nameof(MudPropertyRowVm.Key), stringFormat: "{0}_S3"));
+
         var row = new Grid
         {
             ColumnSpacing = 8,
-            ColumnDefinitions = { new ColumnDefinition(GridLength.Star), new ColumnDefinition(GridLength.Star) }
+            ColumnDefinitions = { new ColumnDefinition(GridLength.Star), new ColumnDefinition(GridLength.Star), new ColumnDefinition(GridLength.Star), new ColumnDefinition(GridLength.Star) }
         };
         // Grid.Add takes the column before the row.
         row.Add(firstSample, 0, 0);
         row.Add(secondSample, 1, 0);
+        row.Add(thirdSample, 2, 0);
+        row.Add(fourthSample, 3, 0);
         return row;
     }
 }
