@@ -9,7 +9,8 @@ public partial class FenmeRixTabView : ContentView
     {
         InitializeComponent();
 
-        // The solids rows and totals and the screens, cuttings-retention and waste sections are built in code.
+        // The solids rows and totals, the screens, cuttings-retention and waste sections, the spacer section and the
+        // filtration add button are built in code.
         var sectionEquals = (IValueConverter)Application.Current!.Resources["TabEqualsConverter"];
         var inverseBool = (IValueConverter)Application.Current.Resources["InvertedBoolConverter"];
         SolidsList.ItemTemplate = CreateSolidsRowTemplate();
@@ -19,6 +20,8 @@ public partial class FenmeRixTabView : ContentView
         var waste = (Layout)CreateWasteSection(sectionEquals, "Waste", inverseBool);
         waste.Add(CreateWasteTotalsLabel());
         SectionHost.Add(waste);
+        SpacerHost.Content = CreateSpacerSection();
+        FiltrationAddHost.Content = CreateFiltrationAddButton();
     }
 
     private View CreateRetentionSection()

@@ -7,6 +7,9 @@ namespace App.Client.Maui.Views.Tabs;
 
 public partial class FenmeRixTabView : ContentView
 {
+#if FENMERIX_EQUIPMENT_CAPTURE
+    // Another version's constructor and hooks (equipment camera capture, displacement drag list): neither exists
+    // here, and FenmeRixTabView.4.xaml.cs holds the built constructor. The row templates and sections below are built.
     public FenmeRixTabView()
     {
         InitializeComponent();
@@ -51,6 +54,7 @@ public partial class FenmeRixTabView : ContentView
             System.Diagnostics.Debug.WriteLine(
                 $"[FENMERIX-BP-VM-DIAG] bindingContextChanged vm={vm.GetType().FullName}");
     }
+#endif
 
     internal static DataTemplate CreateDisplacementRowTemplate() => new(() =>
     {
