@@ -38,6 +38,12 @@ public sealed class MudSpecificationData
 
     public decimal? MudOwrOil { get; set; }
     public decimal? BrineOwrOil { get; set; }
+
+    /// <summary>Mud tab specification rows with no Mud/Brine pair above (change over, pour point, solids, HGS).</summary>
+    public decimal? MudChangeOverPercent { get; set; }
+    public decimal? MudPourPointF { get; set; }
+    public decimal? MudSolidsPercent { get; set; }
+    public decimal? MudHgsPercent { get; set; }
 }
 
 /// <summary>

@@ -1,18 +1,21 @@
+using System.Globalization;
+using VeldaNex.Core.Engineering;
 using VeldaNex.Core.Entities;
 
 namespace VeldaNex.Core.Services;
 
-/// <summary>Mud sheet calculations: rheology from Fann readings per sample, and the report-level
-/// (legacy) fields kept in step with the calculation sample.</summary>
+/// <summary>Mud sheet calculations: rheology from Fann readings and the calculated solids rows per
+/// sample, and the report-level (legacy) fields kept in step with the calculation sample.</summary>
 public static class MudSheetEngines
 {
     /// <summary>PV = θ600 − θ300, YP = θ300 − PV, AV = θ600/2, power-law n and K (lb·sⁿ/100ft²)
-    /// for each sample with both readings.</summary>
+    /// for each sample with both readings; the calculated rows of every sample (<see cref="CalculateSolids"/>).</summary>
     public static void Recalculate(VeldaNexperties mud)
     {
         mud.EnsureStructure();
         foreach (var s in mud.Samples)
         {
+            CalculateSolids(mud, s);
             if (s.Fann600 is not > 0m || s.Fann300 is not > 0m) continue;
             var pv = s.Fann600.Value - s.Fann300.Value;
             s.PlasticViscosityCp = pv;
@@ -23,6 +26,78 @@ public static class MudSheetEngines
             s.KPowerLaw = Math.Round((decimal)((double)s.Fann300.Value / Math.Pow(511d, n)), 4);
         }
     }
+
+    /// <summary>
+    /// The calculated rows of one sample from its own entries. Brine density: the chloride entry read
+    /// in the salt table (NaCl for water-based mud, CaCl₂ otherwise; fresh water without chlorides).
+    /// With a mud weight, the volume balance 100·MW = Vo·ρoil + Vw·ρbrine + Vs·ρsolids (ppg, volume %)
+    /// gives solids Vs and water phase Vw = 100 − Vo − Vs, with Vo the retort oil % and ρsolids the
+    /// Solids SG entry (for unweighted mud the LGS SG when blank). HGS is the share of the solids that
+    /// lifts their SG above the LGS SG, LGS the rest (all LGS for unweighted mud); lb/bbl = % × SG × 3.5.
+    /// Bentonite and drill solids split the LGS by MBT and the two CECs as the output sheet does
+    /// (ReportOutputEngine.BuildSolids). A sample without a mud weight keeps its stored values.
+    /// </summary>
+    private static void CalculateSolids(VeldaNexperties mud, MudSampleData s)
+    {
+        var waterBased = string.Equals(mud.MudSystemType, AppDefaults.DefaultMudSystemType, StringComparison.OrdinalIgnoreCase);
+        var salt = SaltTables.Find(waterBased ? "NaCl" : "CaCl2")!;
+        var brineSg = 0.9982;
+        if (s.ChloridesMgPerL is > 0m)
+        {
+            var row = SaltTables.Lookup(salt, SaltTables.LookupBy.ChloridesMgPerL, (double)s.ChloridesMgPerL.Value)
+                ?? SaltTables.Table(salt)[^1];
+            brineSg = row.Sg;
+        }
+        else if (s.MudWeightPpg is null)
+        {
+            return;
+        }
+
+        var ppg = (decimal)SaltTables.WaterPpgPerSg;
+        var brinePpg = (decimal)brineSg * ppg;
+        s.BrineDensityPpg = Math.Round(brinePpg, 2);
+        if (s.MudWeightPpg is not > 0m)
+        {
+            return;
+        }
+
+        var c = mud.SolidsConstants;
+        decimal hgsSg = c.HgsSpecificGravity ?? 4.2m, lgsSg = c.LgsSpecificGravity ?? 2.6m;
+        var oil = Math.Clamp(s.OwrOilPercent ?? 0m, 0m, 100m);
+        var oilPpg = (NumberDisplay.Parse(GetSampleValue(s, "oilSg")) ?? mud.BaseOilSg ?? 0.8m) * ppg;
+        var solidsSg = NumberDisplay.Parse(GetSampleValue(s, "solidsSg")) ?? (mud.WeightedMud ? null : lgsSg);
+        Put(s, "calculatedOilPhaseDensity", oil > 0m ? oilPpg : null);
+        decimal? solids = null, hgs = null, lgs = null, bentonite = null, drill = null;
+        if (solidsSg is > 0m && solidsSg.Value * ppg > brinePpg)
+        {
+            var raw = (100m * s.MudWeightPpg.Value - oil * oilPpg - (100m - oil) * brinePpg) / (solidsSg.Value * ppg - brinePpg);
+            solids = Math.Clamp(raw, 0m, 100m - oil);
+            var hgsShare = mud.WeightedMud && hgsSg > lgsSg ? Math.Clamp((solidsSg.Value - lgsSg) / (hgsSg - lgsSg), 0m, 1m) : 0m;
+            hgs = solids * hgsShare;
+            lgs = solids - hgs;
+            var lgsPpb = lgs.Value * lgsSg * 3.5m;
+            decimal cb = c.BentoniteCecLbPerBbl ?? 65m, cs = c.ShaleCecLbPerBbl ?? 15m;
+            if (s.MbtLbPerBbl is > 0m && lgsPpb > 0m && cb > cs)
+            {
+                bentonite = Math.Clamp((s.MbtLbPerBbl.Value * cb - lgsPpb * cs) / (cb - cs), 0m, lgsPpb);
+                drill = lgsPpb - bentonite;
+            }
+        }
+
+        s.SolidsPercent = Round(solids);
+        s.WaterPercent = Round(solids is null ? null : 100m - oil - solids);
+        s.HgsPercent = Round(hgs);
+        s.LgsPercent = Round(lgs);
+        Put(s, "calculatedHgsLbBbl", hgs * hgsSg * 3.5m);
+        Put(s, "calculatedBentoniteLbBbl", bentonite);
+        Put(s, "calculatedDrillSolidsLbBbl", drill);
+        Put(s, "calculatedDrillSolidsBentoniteRatio", bentonite is > 0m ? drill / bentonite : null);
+    }
+
+    private static decimal? Round(decimal? v) => v is null ? null : Math.Round(v.Value, 2);
+
+    private static void Put(MudSampleData s, string key, decimal? v) =>
+        SetSampleValue(s, key, Round(v)?.ToString(CultureInfo.InvariantCulture));
 
     /// <summary>Copies the calculation sample's values to the report-level fields read by exports.</summary>
     public static void SyncLegacyFields(VeldaNexperties mud)

@@ -39,7 +39,8 @@ public static class ReportOpenLockPolicy
         report.IsLocked && report.Id != sessionUnlockedReportId;
 }
 
-/// <summary>Carry over: the previous report's sheets into the current one, inventory and volume rolled to a new day.</summary>
+/// <summary>Carry over: the previous report's sheets into the current one; inventory, volume, solids-equipment hours
+/// and FenmeRix to-date figures rolled to a new day.</summary>
 public static class ReportCarryOverService
 {
     /// <summary>The well's report numbers in order, e.g. "#1, #2 (current)".</summary>
@@ -58,6 +59,10 @@ public static class ReportCarryOverService
         current.Concentration = ReportCopy.Clone(previous.Concentration);
         current.Drilling = ReportCopy.Clone(previous.Drilling);
         current.FenmeRix = ReportCopy.Clone(previous.FenmeRix);
+        // Solids-equipment hours roll into the running total; FenmeRix to-date figures start from the previous day's.
+        if (current.Pump is { } pump)
+            SolidsControlEngine.RollForNewReportDay(pump);
+        FenmeRixEngine.ChainFromPrevious(current, previous);
         current.MeasuredDepthFt = previous.MeasuredDepthFt;
         current.RecommendedTourTreatments = previous.RecommendedTourTreatments;
         current.Remarks = previous.Remarks;

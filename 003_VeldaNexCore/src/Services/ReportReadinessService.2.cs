@@ -23,7 +23,8 @@ public static class ReportReadinessService
             checks.Add(new Check("Missing", "Well name is blank"));
         if (report.ReportNumber <= 0)
             checks.Add(new Check("Missing", "Report number is blank"));
-        if (report.Mud?.MudWeightPpg == null)
+        // The Mud tab stores the mud weight per sample; the report-level field is the legacy one.
+        if (report.Mud?.MudWeightPpg == null && report.Mud?.Samples?.Any(s => s.MudWeightPpg != null) != true)
             checks.Add(new Check("Warning", "Mud weight (ppg) is blank"));
         // Measured depth wins; the mud-check depth is used only when measured depth is null, and
         // the warning fires only if both are null.

@@ -304,6 +304,10 @@ public static class VolumeCalcEngine
         }
 
         uom = m.Groups[2].Value.Trim();
+        // A weight word before the package ("100 lb sack", "25 kg bag") gives the weight of one unit.
+        var first = uom.Split(' ')[0];
+        if (first is "lb" or "lbs" or "kg" or "ton")
+            uom = first;
         return true;
     }
 }

@@ -85,8 +85,10 @@ public static class VolumeChainService
         // Hole volume is synced before recalculation so the balance uses current geometry.
         VolumeCalcEngine.SyncHoleVolume(report.Volume, report.WellSheet, mdForSync);
 
+        // A start just taken from the previous end (or the well) is kept: recalculating from it,
+        // not back-calculating it from circulating, is what carries the chain.
         if (overwriteStart)
-            VolumeActiveTrackingEngine.RecalculateWithStartRepair(report.Volume, force: true);
+            VolumeActiveTrackingEngine.Recalculate(report.Volume);
         else
             VolumeActiveTrackingEngine.RecalculateWithRepairIfNeeded(report.Volume);
     }

@@ -335,9 +335,12 @@ public partial class MainShellViewModel
                 && WellSheetCarryForward.PatchDepthFromPreviousIfNeeded(report, previous);
             var incTankBbl = report.Volume?.Summary?.StartVolBbl;
             var stockChain = report.Inventory?.Totals.PreviousTotal;
+            // A fresh report still starts its volume at the previous end (or the well's starting
+            // volume) and its FenmeRix to-date figures at the previous report's.
+            VolumeChainService.SyncReportForDisplay(report, previous, _activeWell);
+            FenmeRixEngine.ChainFromPrevious(report, previous);
             if (!isFreshReport)
             {
-                VolumeChainService.SyncReportForDisplay(report, previous, _activeWell);
                 InventoryChainService.SyncReportForDisplay(report, previous);
             }
 
@@ -690,14 +693,21 @@ public partial class MainShellViewModel
         // Once saved, the report is no longer fresh, so the next time it opens it carries the well
         // sheet from its predecessor.
         _newUnsavedReportIds.Remove(_activeReport.Id);
-        var wellReports = await _reports.ListFullByWellAsync(_activeWell.Id);
-        // Fingerprints of the other reports are taken before re-chaining, so only reports whose
-        // values actually changed are saved and queued for sync.
-        var before = wellReports
-            .Where(r => r.Id != _activeReport.Id)
-            .ToDictionary(r => r.Id, ReportChangeFingerprint.From);
+        // The open report takes the place of its database copy, so the chain runs through it and
+        // its chained opening stock and previous total are saved with it.
+        var wellReports = (await _reports.ListFullByWellAsync(_activeWell.Id))
+            .Select(r => r.Id == _activeReport.Id ? _activeReport : r)
+            .ToList();
+        // Fingerprints are taken before re-chaining, so only reports whose values actually
+        // changed are saved and queued for sync.
+        var before = wellReports.ToDictionary(r => r.Id, ReportChangeFingerprint.From);
 
         InventoryChainService.RechainForwardFrom(wellReports, _activeReport, _activeWell.InventoryTemplate);
+        if (ReportChangeFingerprint.HasChanges(_activeReport, before[_activeReport.Id]))
+        {
+            await _reports.SaveAsync(_activeReport);
+            InventoryTab.RefreshFromInventory(_activeReport.Inventory);
+        }
 
         foreach (var report in wellReports)
         {

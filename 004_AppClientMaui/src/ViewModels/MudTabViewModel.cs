@@ -67,7 +67,7 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
     ];
 
     public ObservableCollection<string> CalculationSampleOptions { get; } = new();
-    private static readonly HashSet<string> RetortKeys = ["mw", "solids", "oil", "water", "chlorides", "brineMw"];
+    private static readonly HashSet<string> RetortKeys = ["mudWeight", "solids", "oil", "water", "chloride", "brineMw"];
 
     public MudTabViewModel(global::App.Client.Maui.Localization.ILocalizationService loc)
     {
@@ -424,27 +424,33 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
     }
 
     /// <summary>
-    /// An unknown key yields null and shows as an empty cell.
+    /// The spec rows carry the keys of VeldaNexpertyDefinitions.SpecificationRows; each is stored in
+    /// the MudSpecificationData field of the same quantity. An unknown key yields null and shows as
+    /// an empty cell.
     /// </summary>
     private decimal? GetSpec(string name) => name switch
     {
         "MudType" => null, // MudType is text, not numeric
         "MudMwPpg" => _data.Specifications.MudMwPpg,
         "BrineMwPpg" => _data.Specifications.BrineMwPpg,
-        "MudFunnelViscSec" => _data.Specifications.MudFunnelViscSec,
+        "MudFunnelViscSec" or "funnelViscosity" => _data.Specifications.MudFunnelViscSec,
         "BrineFunnelViscSec" => _data.Specifications.BrineFunnelViscSec,
-        "MudYieldPoint" => _data.Specifications.MudYieldPoint,
+        "MudYieldPoint" or "yp" => _data.Specifications.MudYieldPoint,
         "BrineYieldPoint" => _data.Specifications.BrineYieldPoint,
-        "MudApiFiltrateMl" => _data.Specifications.MudApiFiltrateMl,
+        "MudApiFiltrateMl" or "apiFiltrate" => _data.Specifications.MudApiFiltrateMl,
         "BrineApiFiltrateMl" => _data.Specifications.BrineApiFiltrateMl,
         "MudPh" => _data.Specifications.MudPh,
         "BrinePh" => _data.Specifications.BrinePh,
-        "MudHthpFiltrateMl" => _data.Specifications.MudHthpFiltrateMl,
+        "MudHthpFiltrateMl" or "hthpFiltrate" => _data.Specifications.MudHthpFiltrateMl,
         "BrineHthpFiltrateMl" => _data.Specifications.BrineHthpFiltrateMl,
         "MudLgsPercent" => _data.Specifications.MudLgsPercent,
         "BrineLgsPercent" => _data.Specifications.BrineLgsPercent,
         "MudOwrOil" => _data.Specifications.MudOwrOil,
         "BrineOwrOil" => _data.Specifications.BrineOwrOil,
+        "changeOver" => _data.Specifications.MudChangeOverPercent,
+        "pour" => _data.Specifications.MudPourPointF,
+        "calculatedSolidsDryPct" => _data.Specifications.MudSolidsPercent,
+        "calculatedHgsPct" => _data.Specifications.MudHgsPercent,
         _ => null,
     };
 
@@ -457,20 +463,24 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
         {
             case "MudMwPpg": _data.Specifications.MudMwPpg = value; break;
             case "BrineMwPpg": _data.Specifications.BrineMwPpg = value; break;
-            case "MudFunnelViscSec": _data.Specifications.MudFunnelViscSec = value; break;
+            case "MudFunnelViscSec" or "funnelViscosity": _data.Specifications.MudFunnelViscSec = value; break;
             case "BrineFunnelViscSec": _data.Specifications.BrineFunnelViscSec = value; break;
-            case "MudYieldPoint": _data.Specifications.MudYieldPoint = value; break;
+            case "MudYieldPoint" or "yp": _data.Specifications.MudYieldPoint = value; break;
             case "BrineYieldPoint": _data.Specifications.BrineYieldPoint = value; break;
-            case "MudApiFiltrateMl": _data.Specifications.MudApiFiltrateMl = value; break;
+            case "MudApiFiltrateMl" or "apiFiltrate": _data.Specifications.MudApiFiltrateMl = value; break;
             case "BrineApiFiltrateMl": _data.Specifications.BrineApiFiltrateMl = value; break;
             case "MudPh": _data.Specifications.MudPh = value; break;
             case "BrinePh": _data.Specifications.BrinePh = value; break;
-            case "MudHthpFiltrateMl": _data.Specifications.MudHthpFiltrateMl = value; break;
+            case "MudHthpFiltrateMl" or "hthpFiltrate": _data.Specifications.MudHthpFiltrateMl = value; break;
             case "BrineHthpFiltrateMl": _data.Specifications.BrineHthpFiltrateMl = value; break;
             case "MudLgsPercent": _data.Specifications.MudLgsPercent = value; break;
             case "BrineLgsPercent": _data.Specifications.BrineLgsPercent = value; break;
             case "MudOwrOil": _data.Specifications.MudOwrOil = value; break;
             case "BrineOwrOil": _data.Specifications.BrineOwrOil = value; break;
+            case "changeOver": _data.Specifications.MudChangeOverPercent = value; break;
+            case "pour": _data.Specifications.MudPourPointF = value; break;
+            case "calculatedSolidsDryPct": _data.Specifications.MudSolidsPercent = value; break;
+            case "calculatedHgsPct": _data.Specifications.MudHgsPercent = value; break;
         }
     }
 

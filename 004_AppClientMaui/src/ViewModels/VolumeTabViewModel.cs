@@ -17,6 +17,9 @@ namespace App.Client.Maui.ViewModels;
 
 public partial class VolumeTabViewModel : ObservableObject, IReportTab
 {
+    /// <summary>Positions in Additions of the lines that carry the product-addition and cuttings-gain buttons.</summary>
+    private const int ProductAdditionLine = 3;
+    private const int CuttingsGainLine = 6;
     private readonly ILocalizationService _loc;
     private readonly ProductAdditionSession _productAddition;
     private InventoryTabViewModel? _inventoryTab;
@@ -292,12 +295,13 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
         AdditionRows.Clear();
         for (var i = 0; i < lines.Count; i++)
         {
-            // Actions are tied to a line's position in Additions, not to its label. If the default
-            // line order changes, these indexes must change with it.
+            // Actions are tied to a line's position in Additions, not to its label, and they write
+            // their result to that line. If the default line order changes, these indexes must
+            // change with it.
             IRelayCommand? action = i switch
             {
-                3 => CalcProductAdditionCommand,
-                6 => CalcCuttingsGainCommand,
+                ProductAdditionLine => CalcProductAdditionCommand,
+                CuttingsGainLine => CalcCuttingsGainCommand,
                 _ => null
             };
             var row = new LabelValueRowVm
@@ -601,7 +605,8 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
         var bbl = VolumeCalcEngine.CalculateCuttingsGain(_sheet ?? new WellReportData(), _md, s);
         if (!await ShellUi.ConfirmAsync("Cuttings gain", $"{F(bbl)} bbl", "Apply", "Cancel"))
             return;
-        SetLineBbl(_volume.Additions, "Cuttings", bbl);
+        // The gain goes to the additions line that carries this button (BindAdditionLines).
+        SetLineBbl(_volume.Additions, CuttingsGainLine, bbl);
         SyncFromUi(rebindPits: false);
         BindAdditionLines(_volume.Additions);
     }
@@ -614,9 +619,8 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
         SheetEditHelper.CommitFocusedEntries();
         await Task.Yield();
         ReadTo(_volume);
-        // The gain is taken from the first Additions line whose label contains "Cuttings", or 0 if
-        // there is none.
-        var cuttings = _volume.Additions.FirstOrDefault(l => l.Label.Contains("Cuttings", StringComparison.OrdinalIgnoreCase))?.Bbl ?? 0m;
+        // The gain is taken from the additions line the cuttings-gain button writes, or 0 if blank.
+        var cuttings = _volume.Additions.ElementAtOrDefault(CuttingsGainLine)?.Bbl ?? 0m;
         var loss = await PromptDecimalAsync("Cuttings retention", "Mud loss (%)", _volume.CalcSettings.MudLossPercent);
         if (loss is null)
             return;
@@ -716,7 +720,7 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
             }
             _inventoryTab?.RefreshFromInventory(inv);
             ReadTo(_volume);
-            SetLineBbl(_volume.Additions, "Products", total);
+            SetLineBbl(_volume.Additions, ProductAdditionLine, total);
             SyncFromUi(rebindPits: false);
             BindAdditionLines(_volume.Additions);
         };
@@ -760,6 +764,12 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
             "Pit cleaning",
             "Enter pit cleaning volume manually in the Vol (bbl) column.",
             "OK");
+    }
+
+    private static void SetLineBbl(List<VolumeLine> lines, int index, decimal bbl)
+    {
+        if (lines.ElementAtOrDefault(index) is { } line)
+            line.Bbl = bbl;
     }
 
     private static void SetLineBbl(List<VolumeLine> lines, string labelPart, decimal bbl)

@@ -70,7 +70,7 @@ public partial class InventoryTabView : ContentView
         numberSortButton.SetBinding(Button.CommandProperty, nameof(InventoryTabViewModel.SortProductsCommand));
         header.Add(numberSortButton, 0, 0);
 
-        var productSortButton = new Button { Text = "Product", CommandParameter = "Product" };
+        var productSortButton = new Button { Text = "Product", CommandParameter = "name" };
         productSortButton.SetBinding(Button.CommandProperty, nameof(InventoryTabViewModel.SortProductsCommand));
         header.Add(productSortButton, 1, 0);
 
