@@ -141,7 +141,14 @@ public partial class MainShellViewModel : ObservableObject
 
     private async Task RefreshWellCatalogAsync()
     {
-        if (_activeWell is null || _activeReport is null) return;
+        if (_activeWell is null) return;
+        // With no report open the well is only reloaded, so the next new report starts from the
+        // edited values (e.g. the starting mud volume).
+        if (_activeReport is null)
+        {
+            _activeWell = await _wells.GetAsync(_activeWell.Id) ?? _activeWell;
+            return;
+        }
 
         // Flush in-progress edits so the chain recalculation sees current values.
         if (!IsReportLocked && !await ApplyAllTabsToReportAsync(notifyInvalid: true))

@@ -607,8 +607,9 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
             return;
         // The gain goes to the additions line that carries this button (BindAdditionLines).
         SetLineBbl(_volume.Additions, CuttingsGainLine, bbl);
-        SyncFromUi(rebindPits: false);
+        // The lines are bound before the sync, which reads the rows back into the volume sheet.
         BindAdditionLines(_volume.Additions);
+        SyncFromUi(rebindPits: false);
     }
 
     [RelayCommand]
@@ -629,8 +630,8 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
         if (!await ShellUi.ConfirmAsync("Cuttings retention", $"{F(bbl)} bbl loss", "Apply", "Cancel"))
             return;
         SetLineBbl(_volume.Losses, "Cuttings", bbl);
-        SyncFromUi(rebindPits: false);
         BindLossLines(_volume.Losses);
+        SyncFromUi(rebindPits: false);
     }
 
     private void RefreshLiveContext()
@@ -721,8 +722,8 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
             _inventoryTab?.RefreshFromInventory(inv);
             ReadTo(_volume);
             SetLineBbl(_volume.Additions, ProductAdditionLine, total);
-            SyncFromUi(rebindPits: false);
             BindAdditionLines(_volume.Additions);
+            SyncFromUi(rebindPits: false);
         };
         await _overlay.PushAsync<global::App.Client.Maui.Views.ProductAdditionPage>(null);
     }
