@@ -154,11 +154,12 @@ public sealed partial class ViewModelTests
             var waste = fenmeRix.Summary[7];
             Assert.Equal(("30", "110"), (built.Today, built.ToDate));
             Assert.Equal(("20", "70"), (waste.Today, waste.ToDate));
-            // The saved second report's cost carries on from the first one's cumulative total.
+            // A third report, made new and saved: its saved cost carries on from the second one's total.
+            await NextReportAsync(shell);
             var reports = Get<IReportRepository>();
-            var day1 = (await reports.GetAsync(first.Id))!.Inventory!.Totals;
-            Assert.True(day1.CumulativeTotal > 0m);
-            Assert.Equal(day1.CumulativeTotal, (await reports.GetAsync(second.Id))!.Inventory!.Totals.PreviousTotal);
+            var day2 = (await reports.GetAsync(second.Id))!.Inventory!.Totals;
+            Assert.Equal(200m, day2.CumulativeTotal);
+            Assert.Equal(200m, (await reports.GetAsync(shell.SelectedReportItem!.Id))!.Inventory!.Totals.PreviousTotal);
         });
     }
 }
