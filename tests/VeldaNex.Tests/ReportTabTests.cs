@@ -31,6 +31,10 @@ public sealed partial class ViewModelTests
     static async Task ReopenAsync(MainShellViewModel shell, ReportListItemVm item) =>
         await shell.SelectReportCommand.ExecuteAsync(shell.ReportItems.First(r => r.Id == item.Id));
 
+    /// <summary>Leaves the well's last report open, as the tests that go on from the open report expect.</summary>
+    static async Task ReopenLastAsync(MainShellViewModel shell) =>
+        await ReopenAsync(shell, shell.ReportItems.MaxBy(r => r.ReportNumber)!);
+
     [Fact]
     public async Task MudTabCalculatesItsRowsAndKeepsItsSpecifications()
     {
@@ -52,8 +56,9 @@ public sealed partial class ViewModelTests
             await NextReportAsync(shell);
             await ReopenAsync(shell, first);
 
-            // Water-based, weighted: brine 20,000 mg/L NaCl ≈ 8.52 ppg; 100·12 = 100·8.52 + Vs·(3.2·8.345 − 8.52) gives Vs ≈ 19.1 %,
-            // 37.5 % of it HGS; bentonite from MBT 30 and the LGS with CEC 65/15.
+            // Water-based, weighted: brine 20,000 mg/L NaCl ≈ 8.52 ppg;
+            // 100·12 = 100·8.52 + Vs·(3.2·8.345 − 8.52) gives Vs ≈ 19.1 %, 37.5 % of it HGS;
+            // bentonite from MBT 30 and the LGS with CEC 65/15.
             decimal Value(string key) => decimal.Parse(Row(key).S0, System.Globalization.CultureInfo.InvariantCulture);
             Assert.Equal(8.52m, Value("calculatedBrineDensity"));
             Assert.InRange(Value("calculatedSolidsDryPct"), 19.0m, 19.3m);
@@ -67,6 +72,7 @@ public sealed partial class ViewModelTests
             var saved = (await Get<IReportRepository>().GetAsync(first.Id))!;
             Assert.DoesNotContain(ReportReadinessService.Evaluate(saved, new Well { Name = "W" }),
                 c => c.Message.StartsWith("Mud weight"));
+            await ReopenLastAsync(shell);
         });
     }
 
@@ -114,6 +120,7 @@ public sealed partial class ViewModelTests
             await ReopenAsync(shell, first);
             Assert.Equal("500", volume.StartVol);
             Assert.True(decimal.Parse(volume.AdditionRows[6].Value) > 0m);
+            await ReopenLastAsync(shell);
         });
     }
 
