@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using App.Core.Data;
@@ -106,6 +107,8 @@ public sealed class ImportRoundTripTests : IDisposable
         {
             if (node is JsonObject o) foreach (var (k, v) in o) Flatten(v, $"{path}.{k}", into);
             else if (node is JsonArray a) for (var i = 0; i < a.Count; i++) Flatten(a[i], $"{path}[{i}]", into);
+            // Numbers by value: a recomputed 15.40 is the stored 15.4.
+            else if (node is JsonValue v && v.TryGetValue(out decimal d)) into[path] = d.ToString("0.############################", CultureInfo.InvariantCulture);
             else into[path] = node?.ToJsonString() ?? "null";
         }
         var (x, y) = (new Dictionary<string, string>(), new Dictionary<string, string>());
