@@ -188,10 +188,11 @@ public partial class App : Application
             // Save first and skip the backup when the save did not complete:
             // backing up around a failed flush just bakes the same missing
             // edit into another "most recent" snapshot.
-            bool flushed = RunShutdownTask(services.GetService<ReportAutosaveHost>()?.FlushAsync());
+            IsClosing = true;
+            bool flushed = RunShutdownTask(() => services.GetService<ReportAutosaveHost>()?.FlushAsync());
             // A missing settings store counts as backup-on-exit enabled.
             if (services.GetService<IAppSettingsStore>()?.Load().AutoBackupOnExit ?? true)
-                RunShutdownTask(services.GetService<IDataBackupService>()?.CreateBackupAsync());
+                RunShutdownTask(() => services.GetService<IDataBackupService>()?.CreateBackupAsync());
             // Periodic backups are disposed only after the exit backup has run.
             services.GetService<PeriodicBackupHost>()?.Dispose();
 
@@ -206,21 +207,36 @@ public partial class App : Application
         {
             // Never let a shutdown failure take the whole process down with it.
         }
+        finally
+        {
+            IsClosing = false;
+        }
     }
+
+    /// <summary>True while the closing window's final save and backup run (the main loop no longer turns then).</summary>
+    internal static bool IsClosing { get; private set; }
 
     // Bounded so a wedged awaitable can never hang shutdown forever.
     // Returns true only when the task completed without failing.
-    private static bool RunShutdownTask(Task? task)
+    private static bool RunShutdownTask(Func<Task?> start)
     {
-        // A missing service yields a null task, which counts as success so the session can still
-        // be marked ended.
-        if (task is null)
-            return true;
+        // The window closes on the main thread, whose loop no longer turns while this waits: the task
+        // runs on a loop of its own on this thread, so its awaits (and the tab commit, which needs the
+        // main thread) come back here.
+        var previous = SynchronizationContext.Current;
+        var loop = new ShutdownLoop();
+        SynchronizationContext.SetSynchronizationContext(loop);
         try
         {
-            // Blocks the closing thread for at most 15 seconds per task, so the flush plus the
+            var task = start();
+            // A missing service yields a null task, which counts as success so the session can still
+            // be marked ended.
+            if (task is null)
+                return true;
+            // Holds up the closing thread for at most 15 seconds per task, so the flush plus the
             // backup can hold up shutdown for at most 30 seconds.
-            task.WaitAsync(TimeSpan.FromSeconds(15)).GetAwaiter().GetResult();
+            loop.RunUntilDone(task, TimeSpan.FromSeconds(15));
+            task.GetAwaiter().GetResult();
             return true;
         }
         catch (TimeoutException)
@@ -231,7 +247,46 @@ public partial class App : Application
         {
             AppDiagnostics.Warn("Shutdown", "A shutdown save or backup failed.", ex);
         }
+        finally
+        {
+            SynchronizationContext.SetSynchronizationContext(previous);
+        }
 
         return false;
+    }
+
+    /// <summary>Runs the continuations posted to it on the thread that waits in <see cref="RunUntilDone"/>.</summary>
+    private sealed class ShutdownLoop : SynchronizationContext
+    {
+        private readonly System.Collections.Concurrent.BlockingCollection<(SendOrPostCallback Callback, object? State)> _queue = new();
+
+        public override void Post(SendOrPostCallback d, object? state)
+        {
+            try
+            {
+                _queue.Add((d, state));
+            }
+            catch (InvalidOperationException)
+            {
+                // The task has finished; late continuations have nowhere to run.
+            }
+        }
+
+        public void RunUntilDone(Task task, TimeSpan limit)
+        {
+            task.ContinueWith(_ => _queue.CompleteAdding(), TaskScheduler.Default);
+            var deadline = DateTime.UtcNow + limit;
+            while (!_queue.IsCompleted)
+            {
+                var left = deadline - DateTime.UtcNow;
+                if (left <= TimeSpan.Zero || !_queue.TryTake(out var work, left))
+                {
+                    if (_queue.IsCompleted)
+                        return;
+                    throw new TimeoutException();
+                }
+                work.Callback(work.State);
+            }
+        }
     }
 }

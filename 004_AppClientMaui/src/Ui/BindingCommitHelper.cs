@@ -51,7 +51,8 @@ internal static class BindingCommitHelper
         await Task.Yield();
         await Task.Yield();
 
-        if (Application.Current?.Dispatcher is { } dispatcher)
+        // While the window closes (App.IsClosing) the main loop no longer turns, so there is no queued work to wait for.
+        if (Application.Current?.Dispatcher is { } dispatcher && !App.IsClosing)
         {
             // This empty dispatch finishes only after earlier queued UI-thread work has run.
             await dispatcher.DispatchAsync(() =>

@@ -173,7 +173,7 @@ public partial class MainShellViewModel
     [RelayCommand]
     private void GoToPreviousReport()
     {
-        var previous = NeighbourReport(1);
+        var previous = NeighbourReport(-1);
         if (previous is not null)
         {
             SelectedReportItem = previous;
@@ -183,7 +183,7 @@ public partial class MainShellViewModel
     [RelayCommand]
     private void GoToNextReport()
     {
-        var next = NeighbourReport(-1);
+        var next = NeighbourReport(1);
         if (next is not null)
         {
             SelectedReportItem = next;

@@ -476,6 +476,11 @@ public partial class MainShellViewModel : ObservableObject
         // Recomputed from the policy rather than set directly, so the flag matches what reopening
         // the report would show.
         IsReportLocked = ReportOpenLockPolicy.ShouldOpenLocked(_activeReport, _sessionUnlockedReportId);
+        // The list row keeps the stored flag, which the list's Delete checks.
+        if (ReportItems.FirstOrDefault(r => r.Id == _activeReport.Id) is { } row)
+        {
+            row.IsLocked = _activeReport.IsLocked;
+        }
         StatusBarText = BuildStatusBarText();
         RefreshMenuGroups();
     }

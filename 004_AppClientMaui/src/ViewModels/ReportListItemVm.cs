@@ -16,7 +16,7 @@ public partial class ReportListItemVm : ObservableObject
     public DateOnly ReportDate { get; init; }
     public string ReportTime { get; init; } = "00:00";
     public decimal? MeasuredDepthFt { get; init; }
-    public bool IsLocked { get; init; }
+    public bool IsLocked { get; set; }
 
     /// <summary>Client-side filter: match against report number, date and measured depth.</summary>
     public bool Matches(string query)

@@ -168,22 +168,38 @@ public partial class SettingsViewModel : ObservableObject
     [RelayCommand]
     private async Task OkAsync()
     {
-        Save();
-        await _overlay.PopAsync();
+        if (Save())
+            await _overlay.PopAsync();
     }
 
     [RelayCommand]
     private Task CancelAsync() => _overlay.PopAsync();
 
-    /// <summary>Writes the edited values into the snapshot, stores it and applies it to the running app.</summary>
-    public void Save()
+    /// <summary>Checks the number display values, then writes the edited values into the snapshot, stores it and
+    /// applies it to the running app; a value the display settings refuse shows its message and stores nothing.</summary>
+    public bool Save()
     {
         var s = _snap;
+        var places = s.DecimalPlaces;
+        if (int.TryParse(DecimalPlacesText, out var typed)) places = typed;
+        var display = new ReportDisplaySettings(CurrencySymbol, CurrencyFormat, places, s.ShowToolTips, ShowCalculationWarnings);
+        try
+        {
+            display.Validate();
+        }
+        catch (ArgumentException ex)
+        {
+            StatusMessage = ex.Message;
+            return false;
+        }
         s.MeasurementSystem = MeasurementCustom ? MeasurementSystem.Customized : MeasurementSi ? MeasurementSystem.Si : MeasurementSystem.UsOilField;
-        s.UnitCategories = UnitRows.Select(r => r.ToSnapshot()).ToList();
+        var units = UnitRows.Select(r => r.ToCategory()).ToList();
+        if (s.MeasurementSystem != MeasurementSystem.Customized)
+            VeldaNexUnitCatalog.ApplyPreset(units, s.MeasurementSystem);
+        s.UnitCategories = units.Select(u => new UnitCategorySnapshot { Key = u.Key, Name = u.Name, UnitOptions = u.UnitOptions, SelectedIndex = u.SelectedIndex }).ToList();
         s.CurrencySymbol = CurrencySymbol;
         s.CurrencyFormat = CurrencyFormat;
-        if (int.TryParse(DecimalPlacesText, out var places) && places >= 0) s.DecimalPlaces = places;
+        s.DecimalPlaces = places;
         s.AutoSaveOnReportSwitch = AutoSaveOnReportSwitch;
         s.EnablePeriodicAutosave = EnablePeriodicAutosave;
         s.ShowCalculationWarnings = ShowCalculationWarnings;
@@ -199,12 +215,10 @@ public partial class SettingsViewModel : ObservableObject
         _settings.Save(s);
 
         // The same steps as at startup (App.xaml.cs).
-        ReportDisplaySettings.Configure(new ReportDisplaySettings(s.CurrencySymbol, s.CurrencyFormat, s.DecimalPlaces, s.ShowToolTips, s.ShowCalculationWarnings));
-        var units = UnitRows.Select(r => r.ToCategory()).ToList();
-        if (s.MeasurementSystem != MeasurementSystem.Customized)
-            VeldaNexUnitCatalog.ApplyPreset(units, s.MeasurementSystem);
+        ReportDisplaySettings.Configure(display);
         DisplayUnits.Configure(units);
         if (language is not null && language.Code != _loc.CultureCode)
             _loc.Apply(language.Code);
+        return true;
     }
 }

@@ -144,7 +144,15 @@ public partial class SettingsPage : ContentPage, IOverlayContentPage
 			{
 				var name = new Label { VerticalOptions = LayoutOptions.Center };
 				name.SetBinding(Label.TextProperty, static (UnitOptionRowVm row) => row.Name, BindingMode.TwoWay);
-				return name;
+				// The row's unit: chosen here under the Customized preset, shown only under the others.
+				var unit = new Picker();
+				unit.SetBinding(Picker.ItemsSourceProperty, static (UnitOptionRowVm row) => row.UnitChoices);
+				unit.SetBinding(Picker.SelectedItemProperty, static (UnitOptionRowVm row) => row.SelectedUnit, BindingMode.TwoWay);
+				unit.SetBinding(IsEnabledProperty, static (UnitOptionRowVm row) => row.IsEditable);
+				var line = new Grid { ColumnDefinitions = { new ColumnDefinition(GridLength.Star), new ColumnDefinition(GridLength.Star) } };
+				line.Add(name, 0, 0);
+				line.Add(unit, 1, 0);
+				return line;
 			})
 		};
 		units.SetBinding(ItemsView.ItemsSourceProperty, static (SettingsViewModel vm) => vm.UnitRows);

@@ -1,5 +1,6 @@
 using System.Text.Json;
 using App.Core.Data;
+using App.Core.Settings;
 using App.Core.Sync;
 using App.Shared.Sync;
 using Microsoft.EntityFrameworkCore;
@@ -12,6 +13,8 @@ namespace App.Infrastructure.Sync;
 /// Local changes wait in the sync queue (sync_queue.db) until a cycle pushes them; a cycle then pulls
 /// the wells and, for every local well, the reports the server received since the last pull (cursors in
 /// the same file), and applies them through the repositories. As a hosted service it runs a cycle every minute.
+/// A cycle does nothing while cloud sync is off in the settings; a server that can't be reached ends it and is
+/// reported through <see cref="StateChanged"/> as offline.
 /// </summary>
 public sealed class BackgroundSyncService : ISyncService, IHostedService
 {
@@ -24,17 +27,29 @@ public sealed class BackgroundSyncService : ISyncService, IHostedService
     private readonly IReportRepository _reports;
     private readonly ReportSyncMerger _merger;
     private readonly IConnectivityMonitor _connectivity;
+    private readonly IAppSettingsStore _settings;
     private readonly SemaphoreSlim _gate = new(1, 1);
     private CancellationTokenSource? _loop;
 
     public BackgroundSyncService(SyncQueueDbContext queue, ISyncApiClient api, IWellRepository wells, IReportRepository reports,
-        ReportSyncMerger merger, IConnectivityMonitor connectivity)
+        ReportSyncMerger merger, IConnectivityMonitor connectivity, IAppSettingsStore settings)
     {
-        (_queue, _api, _wells, _reports, _merger, _connectivity) = (queue, api, wells, reports, merger, connectivity);
+        _queue = queue;
+        _api = api;
+        _wells = wells;
+        _reports = reports;
+        _merger = merger;
+        _connectivity = connectivity;
+        _settings = settings;
         _connectivity.ConnectivityChanged += async (_, online) =>
         {
-            try { StateChanged?.Invoke(this, new SyncStateChangedEventArgs(online, await PendingCountAsync(CancellationToken.None))); }
-            catch { }
+            try
+            {
+                StateChanged?.Invoke(this, new SyncStateChangedEventArgs(online, await PendingCountAsync(CancellationToken.None)));
+            }
+            catch
+            {
+            }
         };
     }
 
@@ -88,6 +103,11 @@ public sealed class BackgroundSyncService : ISyncService, IHostedService
 
     public async Task<SyncCycleResult> RunSyncCycleAsync(CancellationToken cancellationToken = default)
     {
+        if (!_settings.Load().EnableCloudSync)
+        {
+            return new SyncCycleResult(0, 0, 0, 0);
+        }
+
         if (!IsOnline)
         {
             StateChanged?.Invoke(this, new SyncStateChangedEventArgs(false, await PendingCountAsync(cancellationToken)));
@@ -95,16 +115,31 @@ public sealed class BackgroundSyncService : ISyncService, IHostedService
         }
 
         var (pushed, skipped, deleted) = await PushAsync(cancellationToken);
-        var (wellsApplied, wellsDeleted) = await PullWellsAsync(cancellationToken);
+        int wellsApplied, wellsDeleted;
         var pulledReports = new List<(Guid WellId, int Changed)>();
-        foreach (var well in await _wells.ListAsync(cancellationToken))
+        try
         {
-            var (applied, removed) = await PullReportsAsync(well.Id, cancellationToken);
-            pulledReports.Add((well.Id, applied + removed));
+            (wellsApplied, wellsDeleted) = await PullWellsAsync(cancellationToken);
+            foreach (var well in await _wells.ListAsync(cancellationToken))
+            {
+                var (applied, removed) = await PullReportsAsync(well.Id, cancellationToken);
+                pulledReports.Add((well.Id, applied + removed));
+            }
+        }
+        catch (Exception ex) when (ex is HttpRequestException
+                                   || ex is TaskCanceledException && !cancellationToken.IsCancellationRequested)
+        {
+            // The server can't be reached: what was pushed stays pushed, the rest waits for the next cycle.
+            var partial = new SyncCycleResult(pushed, 0, skipped, deleted);
+            StateChanged?.Invoke(this, new SyncStateChangedEventArgs(false, await PendingCountAsync(cancellationToken), partial));
+            return partial;
         }
 
         var cycle = new SyncCycleResult(pushed, wellsApplied + pulledReports.Sum(r => r.Changed), skipped, deleted + wellsDeleted);
-        if (wellsApplied + wellsDeleted > 0) RemoteWellsChanged?.Invoke(this, new RemoteWellsChangedEventArgs(wellsApplied + wellsDeleted));
+        if (wellsApplied + wellsDeleted > 0)
+        {
+            RemoteWellsChanged?.Invoke(this, new RemoteWellsChangedEventArgs(wellsApplied + wellsDeleted));
+        }
         foreach (var (wellId, changed) in pulledReports.Where(r => r.Changed > 0))
             RemoteReportsChanged?.Invoke(this, new RemoteReportsChangedEventArgs(wellId, cycle));
         StateChanged?.Invoke(this, new SyncStateChangedEventArgs(true, await PendingCountAsync(cancellationToken), cycle));
@@ -136,14 +171,26 @@ public sealed class BackgroundSyncService : ISyncService, IHostedService
                     entry.AttemptCount++;
                     entry.LastError = ex.Message;
                     await _queue.SaveChangesAsync(cancellationToken);
-                    if (ex is JsonException or FormatException) continue;
+                    if (ex is JsonException or FormatException)
+                    {
+                        continue;
+                    }
                     break;
                 }
                 _queue.Queue.Remove(entry);
                 await _queue.SaveChangesAsync(cancellationToken);
-                if (!accepted) skipped++;
-                else if (entry.Action == nameof(SyncAction.Delete)) deleted++;
-                else pushed++;
+                if (!accepted)
+                {
+                    skipped++;
+                }
+                else if (entry.Action == nameof(SyncAction.Delete))
+                {
+                    deleted++;
+                }
+                else
+                {
+                    pushed++;
+                }
             }
             return (pushed, skipped, deleted);
         }, cancellationToken);
@@ -157,7 +204,9 @@ public sealed class BackgroundSyncService : ISyncService, IHostedService
         var id = Guid.Parse(entry.EntityId);
         var json = entry.Action == nameof(SyncAction.Delete) ? "" : entry.PayloadJson ?? "";
         if (entry.EntityType == WellEntity)
+        {
             return (await _api.PushWellAsync(new WellSyncPushRequest(id, json, updated, entry.Action), cancellationToken))?.Accepted ?? false;
+        }
         var wellId = root.TryGetProperty("wellId", out var w) ? w.GetGuid() : Guid.Empty;
         return (await _api.PushAsync(new ReportSyncPushRequest(id, wellId, json, updated, entry.Action), cancellationToken))?.Accepted ?? false;
     }
@@ -171,12 +220,17 @@ public sealed class BackgroundSyncService : ISyncService, IHostedService
         {
             if (item.IsDeleted)
             {
-                if (await _wells.GetAsync(item.WellId, cancellationToken) is null) continue;
+                if (await _wells.GetAsync(item.WellId, cancellationToken) is null)
+                {
+                    continue;
+                }
                 await _wells.DeleteWithReportsAsync(item.WellId, cancellationToken);
                 deleted++;
             }
             else if (ReportJsonSerializer.Deserialize<Well>(item.WellJson) is { } well && await _wells.UpsertFromServerAsync(well, cancellationToken))
+            {
                 applied++;
+            }
         }
         await CursorAsync(Guid.Empty, started, cancellationToken);
         return (applied, deleted);
@@ -196,9 +250,18 @@ public sealed class BackgroundSyncService : ISyncService, IHostedService
         WithQueueAsync(async () =>
         {
             var cursor = await _queue.Cursors.FindAsync([key], cancellationToken);
-            if (pulledAt is null) return cursor?.LastPullAtUtc;
-            if (cursor is null) _queue.Cursors.Add(new SyncCursorEntry { WellId = key, LastPullAtUtc = pulledAt.Value });
-            else cursor.LastPullAtUtc = pulledAt.Value;
+            if (pulledAt is null)
+            {
+                return cursor?.LastPullAtUtc;
+            }
+            if (cursor is null)
+            {
+                _queue.Cursors.Add(new SyncCursorEntry { WellId = key, LastPullAtUtc = pulledAt.Value });
+            }
+            else
+            {
+                cursor.LastPullAtUtc = pulledAt.Value;
+            }
             await _queue.SaveChangesAsync(cancellationToken);
             return pulledAt;
         }, cancellationToken);
@@ -231,12 +294,19 @@ public sealed class BackgroundSyncService : ISyncService, IHostedService
             {
                 do
                 {
-                    try { await RunSyncCycleAsync(token); }
-                    catch (Exception) when (!token.IsCancellationRequested) { }
+                    try
+                    {
+                        await RunSyncCycleAsync(token);
+                    }
+                    catch (Exception) when (!token.IsCancellationRequested)
+                    {
+                    }
                 }
                 while (await timer.WaitForNextTickAsync(token));
             }
-            catch (OperationCanceledException) { }
+            catch (OperationCanceledException)
+            {
+            }
         }, token);
         return Task.CompletedTask;
     }
