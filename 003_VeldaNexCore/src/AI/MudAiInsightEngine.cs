@@ -56,7 +56,7 @@ public static class MudAiInsightEngine
                 check.Message.StartsWith("Customer rule disables:") ? "Complete customer 設定" :
                 check.Message == "提出前チェックを完了状態へ更新してください。" ? "Complete Submission 画面を完了状態へ更新" :
                 check.Message == "Operator profile must be configured in Settings or Well setup before submission." ? "Enter operator details" :
-                AffectedFields(report),
+                check.Message,
                 severity == MudAiSeverity.Critical ? "Review before generation." : "Review before submission.",
                 1));
         }

@@ -39,8 +39,9 @@ public partial class CalculatorViewModel : ObservableObject
         }
     }
 
-    /// <summary>Loads the tool with the given id and resets its fields and results.</summary>
-    public void Initialize(string id)
+    /// <summary>Loads the tool with the given id and resets its fields (to <paramref name="values"/> where given,
+    /// else the defaults) and results.</summary>
+    public void Initialize(string id, IReadOnlyDictionary<string, double>? values = null)
     {
         if (string.IsNullOrWhiteSpace(id))
         {
@@ -68,7 +69,7 @@ public partial class CalculatorViewModel : ObservableObject
             {
                 Key = field.Key,
                 Label = field.Label,
-                Value = field.DefaultValue.ToString("0.##"),
+                Value = (values is not null && values.TryGetValue(field.Key, out var given) ? given : field.DefaultValue).ToString("0.##"),
             };
             // Subscribed after the initializer sets the default, so filling in defaults triggers
             // no calculation; one pass runs at the end instead.

@@ -580,7 +580,7 @@ public partial class MainShellViewModel : ObservableObject
             if (cycle.Pulled > 0 || cycle.Deleted > 0)
                 await RefreshAfterRemoteSyncAsync();
 
-            SyncStatus = FormatCycleStatus(cycle, 0);
+            SyncStatus = FormatCycleStatus(cycle, 0, IsSyncOnline);
             StatusBarText = BuildStatusBarText();
 
             // Skipped means the remote change was older than the local copy and was not applied.

@@ -335,19 +335,19 @@ public partial class MainShellViewModel : ObservableObject
                 LaunchWindowsTool("notepad.exe");
                 break;
             case "tools.hydraulics":
-                await OpenCalculatorAsync("full-hydraulics");
+                await OpenCalculatorAsync("well-hydraulics");
                 break;
             case "tools.rheology":
                 await OpenCalculatorAsync("rheology");
                 break;
             case "tools.barite":
-                await OpenCalculatorAsync("barite-mw");
+                await OpenCalculatorAsync("barite");
                 break;
             case "tools.salt":
                 await _overlay.PushAsync<SaltTablePage>();
                 break;
             case "tools.foam":
-                await OpenCalculatorAsync("foam-mw");
+                await OpenCalculatorAsync("foam");
                 break;
             case "tools.fluids":
                 await _overlay.PushAsync<FluidDatabasePage>();

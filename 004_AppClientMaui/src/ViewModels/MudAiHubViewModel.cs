@@ -299,6 +299,8 @@ public partial class MudAiHubViewModel : ObservableObject, IOverlayClosingAware
             await _overlay.PushAsync<CalculatorPage>(new Dictionary<string, object>
             {
                 ["toolId"] = parsed.ToolId,
+                // The values found in the question replace the calculator's defaults.
+                ["values"] = parsed.FieldValues,
             });
         }
     }

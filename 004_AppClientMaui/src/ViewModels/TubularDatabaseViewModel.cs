@@ -43,7 +43,13 @@ public partial class TubularDatabaseViewModel : ObservableObject, IOverlayClosin
         SelectedGroup = Groups.FirstOrDefault();
     }
 
-    partial void OnSelectedGroupChanged(TubularPipeGroup? value) => BindGroup(value);
+    partial void OnSelectedGroupChanged(TubularPipeGroup? oldValue, TubularPipeGroup? newValue)
+    {
+        // The fields still hold the edits of the group left; they stay with it until Save.
+        if (oldValue is not null && _catalog.Groups.Contains(oldValue))
+            SyncGroupFromFields(oldValue);
+        BindGroup(newValue);
+    }
 
     private void BindGroup(TubularPipeGroup? group)
     {
@@ -73,13 +79,13 @@ public partial class TubularDatabaseViewModel : ObservableObject, IOverlayClosin
         OptionList.Replace(GradeOptions, VeldaNex.Core.Services.PipeGradeCatalog.OptionsWith(grades));
     }
 
-    private void SyncGroupFromFields()
+    private void SyncGroupFromFields(TubularPipeGroup? group)
     {
-        if (SelectedGroup is null) return;
-        SelectedGroup.Name = GroupName.Trim();
-        SelectedGroup.DensityLbPerFt3 = P(GroupDensity);
-        SelectedGroup.ModulusPsi = P(GroupModulus);
-        ApplyEntriesToGroup(SelectedGroup);
+        if (group is null) return;
+        group.Name = GroupName.Trim();
+        group.DensityLbPerFt3 = P(GroupDensity);
+        group.ModulusPsi = P(GroupModulus);
+        ApplyEntriesToGroup(group);
     }
 
     private void ApplyEntriesToGroup(TubularPipeGroup group)
@@ -153,9 +159,9 @@ public partial class TubularDatabaseViewModel : ObservableObject, IOverlayClosin
 
     private async Task PersistAsync()
     {
-        // Edits live in the field strings and row view models and reach the group only here, so
+        // Edits live in the field strings and row view models and reach the group here (or when another group is selected), so
         // this must run before the catalog is written.
-        SyncGroupFromFields();
+        SyncGroupFromFields(SelectedGroup);
         await _tubular.SaveAsync(_catalog);
     }
 
