@@ -60,6 +60,21 @@ public partial class OutputHubViewModel : ObservableObject
     [ObservableProperty]
     private string _toDateText = "";
 
+    [ObservableProperty]
+    private string _rigName = "";
+
+    [ObservableProperty]
+    private string _logoStatusText = "";
+
+    [ObservableProperty]
+    private string _preparedByStatusText = "";
+
+    [ObservableProperty]
+    private string _intervalExportHeaderText = "INTERVAL EXPORTS";
+
+    /// <summary>Shown under the interval exports while no report is open (Volume Accounting needs one).</summary>
+    public string IntervalNoReportMessage => _localization.Get("Hub_StatusNoReport");
+
     public OutputHubViewModel(
         ActiveReportSession session,
         ExcelImportWorkflow excelImport,
@@ -115,6 +130,91 @@ public partial class OutputHubViewModel : ObservableObject
             FromDateText = _session.Report.ReportDate.ToString("yyyy-MM-dd");
             ToDateText = _session.Report.ReportDate.ToString("yyyy-MM-dd");
         }
+
+        RigName = _session.Well?.Rig ?? "";
+        // The well's mud company logo, as Well edit sets it; a path whose file is gone counts as none.
+        var logo = _session.Well?.MudCompanyLogoPath;
+        LogoStatusText = !string.IsNullOrWhiteSpace(logo) && File.Exists(logo) ? "Logo: " + Path.GetFileName(logo) : "No logo";
+        var engineer = _session.Report?.WellSheet?.General.Engineer ?? _session.Report?.CalvorixMeta?.EngineerName;
+        PreparedByStatusText = string.IsNullOrWhiteSpace(engineer) ? "Prepared by: —" : "Prepared by: " + engineer;
+        var interval = _session.Report?.WellSheet?.General.DrillingInterval;
+        IntervalExportHeaderText = string.IsNullOrWhiteSpace(interval) ? "INTERVAL EXPORTS" : "INTERVAL EXPORTS · " + interval;
+    }
+
+    /// <summary>The rig name goes onto the active well and is stored with it.</summary>
+    partial void OnRigNameChanged(string value)
+    {
+        var well = _session.Well;
+        if (well is null || (well.Rig ?? "") == value)
+            return;
+        well.Rig = value;
+        _ = _wells.SaveAsync(well);
+    }
+
+    [RelayCommand]
+    private void ScanWell() => Refresh();
+
+    /// <summary>Picks an image and makes it the active well's mud company logo, stored as Well edit stores it.</summary>
+    [RelayCommand]
+    private async Task CaptureLogoAsync()
+    {
+        var well = _session.Well;
+        if (well is null)
+        {
+            StatusText = _localization.Get("Hub_StatusNoWell");
+            return;
+        }
+
+        try
+        {
+            var result = await FilePicker.Default.PickAsync(new PickOptions
+            {
+                PickerTitle = "Select logo image",
+                FileTypes = FilePickerFileType.Images
+            });
+            if (result is null)
+                return;
+
+            await using var stream = await result.OpenReadAsync();
+            var temp = Path.Combine(Path.GetTempPath(), result.FileName);
+            await using (var file = File.Create(temp))
+                await stream.CopyToAsync(file);
+
+            well.MudCompanyLogoPath = VeldaNex.Data.LogoStorage.SaveCopy(temp, well.Name + "-mudco");
+            await _wells.SaveAsync(well);
+            Refresh();
+        }
+        catch (Exception ex)
+        {
+            StatusText = $"Logo pick failed: {ex.Message}";
+        }
+    }
+
+    /// <summary>Asks for the name the open report is prepared by and stores it as the report's engineer.</summary>
+    [RelayCommand]
+    private async Task CapturePreparedByAsync()
+    {
+        if (!_session.HasActiveReport)
+        {
+            StatusText = _localization.Get("Hub_StatusNoReport");
+            return;
+        }
+
+        if (!await ApplyChangesAsync())
+            return;
+
+        var report = _session.Report!;
+        var current = report.WellSheet?.General.Engineer ?? report.CalvorixMeta?.EngineerName ?? "";
+        var name = await ShellUi.PromptAsync("Prepared By", "Engineer who prepared this report", initialValue: current);
+        if (name is null)
+            return;
+
+        report.WellSheet ??= new WellReportData();
+        report.WellSheet.General.Engineer = name.Trim();
+        await _reports.SaveAsync(report);
+        if (_session.ReloadReportTabsAsync is not null)
+            await _session.ReloadReportTabsAsync();
+        Refresh();
     }
 
     [RelayCommand]
@@ -153,8 +253,9 @@ public partial class OutputHubViewModel : ObservableObject
         var snap = _settings.Load();
         snap.DefaultOutputDirectory = picked;
         _settings.Save(snap);
-        OutputFolder = picked;
-        _session.OutputFolder = picked;
+        // The well's own folder, as everything else resolves it (<folder>/<well> unless the well sets one).
+        OutputFolder = _session.Well is null ? picked : ReportOutputPaths.ResolveForWell(_session.Well, picked);
+        _session.OutputFolder = OutputFolder;
         StatusText = _localization.Get("Hub_OutputFolder") + ": " + picked;
     }
 

@@ -3,6 +3,7 @@ using App.Client.Maui.ViewModels;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using VeldaNex.Core;
+using App.Client.Maui.Localization;
 
 namespace App.Client.Maui.Views;
 
@@ -18,9 +19,9 @@ public partial class OutputHubPage : ContentPage, IOverlayContentPage
         var layout = new VerticalStackLayout();
 
         // Recap exports need an active well.
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportRecapConcentrationCommand), true));
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportRecapCostGroupCommand), true));
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportRecapCostProductCommand), true));
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportRecapConcentrationCommand), true, "Menu_ExportRecapConcentration"));
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportRecapCostGroupCommand), true, "Hub_ExportRecapCostGroup"));
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportRecapCostProductCommand), true, "Hub_ExportRecapCostProduct"));
 
         // Multi-day daily reports over a date range.
         var dailyRange = new VerticalStackLayout();
@@ -29,27 +30,32 @@ public partial class OutputHubPage : ContentPage, IOverlayContentPage
         dailyRange.SetBinding(VisualElement.IsEnabledProperty, nameof(OutputHubViewModel.HasActiveWell));
 
         var fromDateEntry = new Entry();
+        fromDateEntry.SetBinding(Entry.PlaceholderProperty, new LocExtension { Key = "Hub_FromDate" }.ProvideValue(null!));
         fromDateEntry.SetBinding(Entry.TextProperty, nameof(OutputHubViewModel.FromDateText));
         dailyRange.Children.Add(fromDateEntry);
 
         var toDateEntry = new Entry();
+        toDateEntry.SetBinding(Entry.PlaceholderProperty, new LocExtension { Key = "Hub_ToDate" }.ProvideValue(null!));
         toDateEntry.SetBinding(Entry.TextProperty, nameof(OutputHubViewModel.ToDateText));
         dailyRange.Children.Add(toDateEntry);
 
-        dailyRange.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportMultiDailyCalvorixCommand), false));
-        dailyRange.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportMultiDailyPdfCommand), false));
+        dailyRange.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportMultiDailyCalvorixCommand), false, "Hub_ExportCalvorixBatch"));
+        dailyRange.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportMultiDailyPdfCommand), false, "Hub_ExportPdfBatch"));
         layout.Children.Add(dailyRange);
 
         // Well transfer.
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportWellCommand), false));
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportWellCommand), false));
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportWellCommand), false, "Menu_ImportWell"));
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ExportWellCommand), false, "Menu_ExportWell"));
 
         // External imports.
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportMudProCommand), true));
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportWitsmlCommand), false));
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportExcelWellCommand), false));
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportExcelReportCommand), false));
-        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.FetchWitsmlFromServerCommand), true));
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportMudProCommand), true, "Menu_ImportMudPro"));
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportWitsmlCommand), false, "Menu_ImportWitsml"));
+        var excelImports = new Label();
+        excelImports.SetBinding(Label.TextProperty, new LocExtension { Key = "Menu_ImportExcel" }.ProvideValue(null!));
+        layout.Children.Add(excelImports);
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportExcelWellCommand), false, "Excel_AsWell"));
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportExcelReportCommand), false, "Excel_AsReport"));
+        layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.FetchWitsmlFromServerCommand), true, "Menu_FetchWitsmlServer"));
 
         // Report exports (as the code-built twin OutputHubPage.xaml.cs lays them out); they need an active report.
         foreach (var (text, command) in new[]
@@ -73,11 +79,16 @@ public partial class OutputHubPage : ContentPage, IOverlayContentPage
 
     /// <summary>
     /// Paths come from nameof, so renaming a view-model member keeps them in step. With
-    /// requiresActiveWell false, the button is not tied to HasActiveWell.
+    /// requiresActiveWell false, the button is not tied to HasActiveWell. The caption is the
+    /// string table's text for captionKey.
     /// </summary>
-    private static Button CreateCommandButton(string commandPath, bool requiresActiveWell)
+    private static Button CreateCommandButton(string commandPath, bool requiresActiveWell, string? captionKey = null)
     {
         var button = new Button();
+        if (captionKey is not null)
+        {
+            button.SetBinding(Button.TextProperty, new LocExtension { Key = captionKey }.ProvideValue(null!));
+        }
         if (requiresActiveWell)
         {
             button.SetBinding(VisualElement.IsEnabledProperty, nameof(OutputHubViewModel.HasActiveWell));

@@ -21,7 +21,23 @@ public partial class OutputHubPage : ContentPage, IOverlayContentPage
         return Task.CompletedTask;
     }
 
-    private void OnRefreshClicked(object? sender, EventArgs e) => (BindingContext as OutputHubViewModel)?.Refresh();
+    private double _panStartX, _panStartY;
+
+    /// <summary>Dragging the floating window moves it by the pan's offset from where the drag started.</summary>
+    private void OnOuterContainerPanUpdated(object? sender, PanUpdatedEventArgs e)
+    {
+        switch (e.StatusType)
+        {
+            case GestureStatus.Started:
+                _panStartX = OuterContainer.TranslationX;
+                _panStartY = OuterContainer.TranslationY;
+                break;
+            case GestureStatus.Running:
+                OuterContainer.TranslationX = _panStartX + e.TotalX;
+                OuterContainer.TranslationY = _panStartY + e.TotalY;
+                break;
+        }
+    }
 
     private void OnClose(object? sender, EventArgs e) => (BindingContext as OutputHubViewModel)?.CloseCommand.Execute(null);
 }

@@ -30,9 +30,116 @@ public partial class RecapPage : ContentPage, IOverlayContentPage
         layout.Children.Add(BuildHeader());
         layout.Children.Add(BuildFilterBar());
         layout.Children.Add(BuildTabStrip());
-        layout.Children.Add(BuildRowsView());
+        layout.Children.Add(TabPanel("Daily", BuildRowsView()));
+        layout.Children.Add(BuildCostPanel());
+        layout.Children.Add(BuildMudTrackingPanel());
+        layout.Children.Add(TabPanel("Intervals", RowList(Binding.Create(static (RecapViewModel vm) => vm.IntervalRows), new RowTemplates().CreateIntervalRow)));
+        layout.Children.Add(BuildTrendsPanel());
+        layout.Children.Add(BuildBolPanel());
+        layout.Children.Add(TabPanel("Tour treatments", RowList(Binding.Create(static (RecapViewModel vm) => vm.TourRows), new RowTemplates().CreateRemarkRow)));
+        layout.Children.Add(TabPanel("Inventory recap", RowList(Binding.Create(static (RecapViewModel vm) => vm.InventoryRecapRows), CreateInventoryRow)));
+        layout.Children.Add(TabPanel("Concentration recap", RowList(Binding.Create(static (RecapViewModel vm) => vm.ConcentrationRecapRows), CreateConcentrationRow)));
         layout.Children.Add(BuildButtonsBar());
         return layout;
+    }
+
+    /// <summary>Shows a tab's content only while SelectedTab names that tab.</summary>
+    private static View TabPanel(string tab, params View[] children)
+    {
+        var panel = new VerticalStackLayout { Spacing = 6 };
+        foreach (var child in children)
+            panel.Children.Add(child);
+        panel.AutomationId = "RecapTab:" + tab;
+        panel.SetBinding(VisualElement.IsVisibleProperty, static (RecapViewModel vm) => vm.SelectedTab,
+            converter: new Converters.TabEqualsConverter(), converterParameter: tab);
+        return panel;
+    }
+
+    private static CollectionView RowList(BindingBase rows, Func<object> template)
+    {
+        var list = new CollectionView { ItemTemplate = new DataTemplate(template) };
+        list.SetBinding(ItemsView.ItemsSourceProperty, rows);
+        return list;
+    }
+
+    private static Label SummaryLabel(BindingBase line)
+    {
+        var label = new Label { FontSize = 12 };
+        label.SetBinding(Label.TextProperty, line);
+        return label;
+    }
+
+    private static View BuildCostPanel() => TabPanel("Cost",
+        SummaryLabel(Binding.Create(static (RecapViewModel vm) => vm.CostSummaryLine)),
+        RowList(Binding.Create(static (RecapViewModel vm) => vm.CostGroups), CreateHighlightedCostRow),
+        RowList(Binding.Create(static (RecapViewModel vm) => vm.CostItems), CreateUsageRow));
+
+    private static View BuildMudTrackingPanel() => TabPanel("Mud tracking",
+        SummaryLabel(Binding.Create(static (RecapViewModel vm) => vm.MudTrackingLine)),
+        new Label { Text = "Additions", FontAttributes = FontAttributes.Bold },
+        RowList(Binding.Create(static (RecapViewModel vm) => vm.MudAdditions), CreateFirstVolumeRow),
+        new Label { Text = "Losses", FontAttributes = FontAttributes.Bold },
+        RowList(Binding.Create(static (RecapViewModel vm) => vm.MudLosses), CreateSecondVolumeRow));
+
+    private static View BuildBolPanel() => TabPanel("BOL",
+        SummaryLabel(Binding.Create(static (RecapViewModel vm) => vm.BolSummaryLine)),
+        RowList(Binding.Create(static (RecapViewModel vm) => vm.BolRows), new RowTemplates().CreateFluidRow));
+
+    /// <summary>The metric picker and the chart the view model draws; redrawn whenever it raises TrendChart.</summary>
+    private View BuildTrendsPanel()
+    {
+        var metricPicker = new Picker { Title = "Metric" };
+        metricPicker.SetBinding(Picker.ItemsSourceProperty, static (RecapViewModel vm) => vm.TrendMetrics);
+        metricPicker.SetBinding(Picker.SelectedItemProperty, static (RecapViewModel vm) => vm.SelectedTrendMetric, BindingMode.TwoWay);
+        var chart = new GraphicsView { HeightRequest = 260 };
+        chart.SetBinding(GraphicsView.DrawableProperty, static (RecapViewModel vm) => vm.TrendChart);
+        if (BindingContext is RecapViewModel vm)
+        {
+            vm.PropertyChanged += (_, e) =>
+            {
+                if (e.PropertyName == nameof(RecapViewModel.TrendChart))
+                    chart.Invalidate();
+            };
+        }
+        return TabPanel("Trends", metricPicker, chart);
+    }
+
+    /// <summary>Inventory recap row, as the first commit's RecapPage.xaml template "RecapRow" lays it out.</summary>
+    private static object CreateInventoryRow()
+    {
+        var grid = new Grid { ColumnDefinitions = { new ColumnDefinition(GridLength.Star), new ColumnDefinition(48), new ColumnDefinition(72), new ColumnDefinition(72) }, Padding = new Thickness(4, 3) };
+        var product = new Label { FontSize = 11 };
+        product.SetBinding(Label.TextProperty, static (RecapInventoryRowVm row) => row.Product);
+        var unit = new Label { FontSize = 11 };
+        unit.SetBinding(Label.TextProperty, static (RecapInventoryRowVm row) => row.Unit);
+        var totalUsed = new Label { FontSize = 11, HorizontalTextAlignment = TextAlignment.End };
+        totalUsed.SetBinding(Label.TextProperty, static (RecapInventoryRowVm row) => row.TotalUsed);
+        var totalCost = new global::App.Client.Maui.Controls.UnitLabel { FontSize = 11, HorizontalTextAlignment = TextAlignment.End, IsMoney = true };
+        totalCost.SetBinding(global::App.Client.Maui.Controls.UnitLabel.BaseTextProperty, static (RecapInventoryRowVm row) => row.TotalCost);
+        grid.Add(product, 0);
+        grid.Add(unit, 1);
+        grid.Add(totalUsed, 2);
+        grid.Add(totalCost, 3);
+        return grid;
+    }
+
+    /// <summary>Concentration recap row, as the first commit's RecapPage.xaml template "AmendmentRow" lays it out.</summary>
+    private static object CreateConcentrationRow()
+    {
+        var grid = new Grid { ColumnDefinitions = { new ColumnDefinition(GridLength.Star), new ColumnDefinition(48), new ColumnDefinition(72), new ColumnDefinition(72) }, Padding = new Thickness(4, 3) };
+        var product = new Label { FontSize = 11 };
+        product.SetBinding(Label.TextProperty, static (RecapConcentrationRowVm row) => row.Product);
+        var unit = new Label { FontSize = 11 };
+        unit.SetBinding(Label.TextProperty, static (RecapConcentrationRowVm row) => row.Unit);
+        var totalUsed = new Label { FontSize = 11, HorizontalTextAlignment = TextAlignment.End };
+        totalUsed.SetBinding(Label.TextProperty, static (RecapConcentrationRowVm row) => row.TotalUsed);
+        var finalConc = new global::App.Client.Maui.Controls.UnitLabel { FontSize = 11, HorizontalTextAlignment = TextAlignment.End, Quantity = "Product concentration" };
+        finalConc.SetBinding(global::App.Client.Maui.Controls.UnitLabel.BaseTextProperty, static (RecapConcentrationRowVm row) => row.FinalConc);
+        grid.Add(product, 0);
+        grid.Add(unit, 1);
+        grid.Add(totalUsed, 2);
+        grid.Add(finalConc, 3);
+        return grid;
     }
 
     /// <summary>Status line and the buttons bar: the exports and OK, which closes the page.</summary>
