@@ -75,6 +75,17 @@ public partial class OutputHubViewModel : ObservableObject
     /// <summary>Shown under the interval exports while no report is open (Volume Accounting needs one).</summary>
     public string IntervalNoReportMessage => _localization.Get("Hub_StatusNoReport");
 
+    /// <summary>
+    /// The first commit's hub shows where the active well comes from and prints an accounting summary; this program
+    /// has neither (its wells are all in the local database, and there is no accounting summary overlay), so the
+    /// source is blank and the print button stays disabled with no command.
+    /// </summary>
+    public string ActiveWellSource => "";
+
+    public bool HasActiveAccountingSummary => false;
+
+    public System.Windows.Input.ICommand? RequestAccountingSummaryPrintCommand => null;
+
     public OutputHubViewModel(
         ActiveReportSession session,
         ExcelImportWorkflow excelImport,
@@ -154,6 +165,15 @@ public partial class OutputHubViewModel : ObservableObject
     [RelayCommand]
     private void ScanWell() => Refresh();
 
+    /// <summary>Image files for the logo, in the platform filter form of FilePickerTypes.</summary>
+    private static readonly FilePickerFileType LogoImageTypes = new(new Dictionary<Microsoft.Maui.Devices.DevicePlatform, IEnumerable<string>>
+    {
+        [Microsoft.Maui.Devices.DevicePlatform.WinUI] = new[] { ".png", ".jpg", ".jpeg", ".bmp", ".gif" },
+        [Microsoft.Maui.Devices.DevicePlatform.MacCatalyst] = new[] { "public.image", "png", "jpg", "jpeg", "bmp", "gif" },
+        [Microsoft.Maui.Devices.DevicePlatform.Android] = new[] { "image/*" },
+        [Microsoft.Maui.Devices.DevicePlatform.iOS] = new[] { "public.image" },
+    });
+
     /// <summary>Picks an image and makes it the active well's mud company logo, stored as Well edit stores it.</summary>
     [RelayCommand]
     private async Task CaptureLogoAsync()
@@ -170,7 +190,7 @@ public partial class OutputHubViewModel : ObservableObject
             var result = await FilePicker.Default.PickAsync(new PickOptions
             {
                 PickerTitle = "Select logo image",
-                FileTypes = FilePickerFileType.Images
+                FileTypes = LogoImageTypes
             });
             if (result is null)
                 return;
