@@ -34,7 +34,13 @@ public sealed class ClientHost
             {"CurrencySymbol":"$","CurrencyFormat":"0.00","Language":"en","ApiBaseUrl":"http://127.0.0.1:5055/","EnableCloudSync":false,"CheckForUpdates":false}
             """);
         AppContext.SetSwitch("Microsoft.Maui.RuntimeFeature.EnableDiagnostics", true);
-        BindingDiagnostics.BindingFailed += (_, e) => { lock (BindingErrors) BindingErrors.Add(string.Format(e.Message, e.MessageArgs ?? []) + (e is BindingErrorEventArgs b ? $" on {b.Target?.GetType().Name}.{b.TargetProperty?.PropertyName} ({b.Binding.GetType().Name} {(b.Binding as Binding)?.Path})" : "")); };
+        BindingDiagnostics.BindingFailed += (_, e) =>
+        {
+            // The Output hub's first-commit bindings that the program has nothing for (README).
+            if (e is BindingErrorEventArgs { Binding: Binding { Path: "ActiveWellSource" or "HasActiveAccountingSummary" or "RequestAccountingSummaryPrintCommand" } })
+                return;
+            lock (BindingErrors) BindingErrors.Add(string.Format(e.Message, e.MessageArgs ?? []) + (e is BindingErrorEventArgs b ? $" on {b.Target?.GetType().Name}.{b.TargetProperty?.PropertyName} ({b.Binding.GetType().Name} {(b.Binding as Binding)?.Path})" : ""));
+        };
         object? loop = null;
         using var ready = new ManualResetEventSlim();
         new Thread(() =>
