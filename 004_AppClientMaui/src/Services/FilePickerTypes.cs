@@ -96,4 +96,13 @@ public static class FilePickerTypes
         [DevicePlatform.Android] = new[] { "text/csv", "text/plain", "*/*" },
         [DevicePlatform.iOS] = new[] { "public.comma-separated-values-text", "public.plain-text" },
     });
+
+    /// <summary>Logo images (MAUI's own <c>FilePickerFileType.Images</c> has no plain net10.0 build).</summary>
+    public static FilePickerFileType Images { get; } = new(new Dictionary<DevicePlatform, IEnumerable<string>>
+    {
+        [DevicePlatform.WinUI] = new[] { ".png", ".jpg", ".jpeg", ".bmp", ".gif" },
+        [DevicePlatform.MacCatalyst] = new[] { "public.image", "png", "jpg", "jpeg", "bmp", "gif" },
+        [DevicePlatform.Android] = new[] { "image/*" },
+        [DevicePlatform.iOS] = new[] { "public.image" },
+    });
 }

@@ -154,15 +154,6 @@ public partial class OutputHubViewModel : ObservableObject
     [RelayCommand]
     private void ScanWell() => Refresh();
 
-    /// <summary>Image files for the logo, in the platform filter form of FilePickerTypes.</summary>
-    private static readonly FilePickerFileType LogoImageTypes = new(new Dictionary<Microsoft.Maui.Devices.DevicePlatform, IEnumerable<string>>
-    {
-        [Microsoft.Maui.Devices.DevicePlatform.WinUI] = new[] { ".png", ".jpg", ".jpeg", ".bmp", ".gif" },
-        [Microsoft.Maui.Devices.DevicePlatform.MacCatalyst] = new[] { "public.image", "png", "jpg", "jpeg", "bmp", "gif" },
-        [Microsoft.Maui.Devices.DevicePlatform.Android] = new[] { "image/*" },
-        [Microsoft.Maui.Devices.DevicePlatform.iOS] = new[] { "public.image" },
-    });
-
     /// <summary>Picks an image and makes it the active well's mud company logo, stored as Well edit stores it.</summary>
     [RelayCommand]
     private async Task CaptureLogoAsync()
@@ -179,7 +170,7 @@ public partial class OutputHubViewModel : ObservableObject
             var result = await FilePicker.Default.PickAsync(new PickOptions
             {
                 PickerTitle = "Select logo image",
-                FileTypes = LogoImageTypes
+                FileTypes = FilePickerTypes.Images
             });
             if (result is null)
                 return;

@@ -524,7 +524,7 @@ public partial class WellEditViewModel : ObservableObject, IOverlayClosingAware
             var result = await FilePicker.Default.PickAsync(new PickOptions
             {
                 PickerTitle = "Select logo image",
-                FileTypes = FilePickerFileType.Images
+                FileTypes = FilePickerTypes.Images
             });
             if (result is null)
                 return;
