@@ -703,6 +703,13 @@ public partial class MainShellViewModel
         var before = wellReports.ToDictionary(r => r.Id, ReportChangeFingerprint.From);
 
         InventoryChainService.RechainForwardFrom(wellReports, _activeReport, _activeWell.InventoryTemplate);
+        // The later reports' FenmeRix to-date figures follow this one, as their opening would chain them.
+        var ordered = wellReports.OrderBy(r => r.ReportNumber).ThenBy(r => r.ReportDate).ToList();
+        for (var i = ordered.IndexOf(_activeReport) + 1; i is > 0 && i < ordered.Count; i++)
+        {
+            FenmeRixEngine.ChainFromPrevious(ordered[i], ordered[i - 1]);
+        }
+
         if (ReportChangeFingerprint.HasChanges(_activeReport, before[_activeReport.Id]))
         {
             await _reports.SaveAsync(_activeReport);
