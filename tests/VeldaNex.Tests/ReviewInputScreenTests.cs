@@ -1,4 +1,8 @@
 using App.Client.Maui.Controls;
+using App.Client.Maui.Converters;
+using App.Client.Maui.Services;
+using App.Client.Maui.ViewModels;
+using Microsoft.Maui.Controls;
 using App.Client.Maui.Views.Tabs;
 
 namespace VeldaNex.Tests;
@@ -25,6 +29,60 @@ public sealed partial class ViewModelTests
                 await shell.ToggleLockCommand.ExecuteAsync(null);
             }
             Assert.All(cells, c => Assert.True(c.IsEnabled));
+        });
+        Assert.Empty(host.BindingErrors);
+    }
+    [Fact]
+    public async Task ShellSyncControlShowsWithCloudSyncAndItsButtonRunsASync()
+    {
+        var (shell, page) = await OwnReportAsync("Review Sync Well");
+        await host.Run(async () =>
+        {
+            var overlay = Get<IShellOverlayService>();
+            async Task SetCloudSyncAsync(bool on)
+            {
+                await shell.OpenSettingsCommand.ExecuteAsync(null);
+                var options = (SettingsViewModel)overlay.BodyContent!.BindingContext;
+                options.EnableCloudSync = on;
+                await options.OkCommand.ExecuteAsync(null);
+            }
+            var sync = (Button)page.FindByName("BtnSync");
+            var dot = ((Layout)sync.Parent).Children.OfType<BoxView>().Single();
+            try
+            {
+                await SetCloudSyncAsync(true);
+                Assert.True(((VisualElement)sync.Parent).IsVisible);
+                Assert.Equal(shell.BtnSyncLabel, sync.Text);
+                Click(sync);
+                // Nothing listens at the configured server: the status says offline and the dot turns to offline.
+                for (var i = 0; i < 200 && !shell.SyncStatus.StartsWith("Offline"); i++) await Task.Delay(25);
+                Assert.StartsWith("Offline", shell.SyncStatus);
+                Assert.Equal(new BoolToSyncDotColorConverter().Convert(false, typeof(Color), null, System.Globalization.CultureInfo.InvariantCulture), dot.Color);
+            }
+            finally
+            {
+                await SetCloudSyncAsync(false);
+            }
+            Assert.False(((VisualElement)sync.Parent).IsVisible);
+        });
+        Assert.Empty(host.BindingErrors);
+    }
+    [Fact]
+    public async Task FenmeRixCompletionSectionTakesDisplacementRowsAndShowsItsTotals()
+    {
+        var (shell, page) = await OwnReportAsync("Review FenmeRix Completion Well");
+        await host.Run(async () =>
+        {
+            var vm = shell.FenmeRixTab;
+            var tab = Tab<FenmeRixTabView>(page);
+            Click(ButtonFor(tab, vm.AddDisplacementRowCommand));
+            var row = Assert.Single(vm.DisplacementRows);
+            var cells = Under(RowOf(tab, vm.DisplacementRows, row)).OfType<Entry>().ToList();
+            cells[1].Text = "120";
+            Assert.Equal("120", row.Pumped);
+            vm.RecalculateCommand.Execute(null);
+            for (var i = 0; i < 200 && !vm.CompletionTotals.Contains("120"); i++) await Task.Delay(25);
+            Assert.Contains(Under(tab).OfType<Label>(), l => l.Text == vm.CompletionTotals && l.IsVisible && l.Text.Contains("120"));
         });
         Assert.Empty(host.BindingErrors);
     }

@@ -9,8 +9,8 @@ public partial class FenmeRixTabView : ContentView
     {
         InitializeComponent();
 
-        // The solids rows and totals, the screens, cuttings-retention and waste sections, the spacer section and the
-        // filtration add button are built in code.
+        // The solids rows and totals, the screens, cuttings-retention and waste sections, the completion (displacement)
+        // and spacer sections and the filtration add button are built in code.
         var sectionEquals = (IValueConverter)Application.Current!.Resources["TabEqualsConverter"];
         var inverseBool = (IValueConverter)Application.Current.Resources["InvertedBoolConverter"];
         SolidsList.ItemTemplate = CreateSolidsRowTemplate();
@@ -20,6 +20,8 @@ public partial class FenmeRixTabView : ContentView
         var waste = (Layout)CreateWasteSection(sectionEquals, "Waste", inverseBool);
         waste.Add(CreateWasteTotalsLabel());
         SectionHost.Add(waste);
+        CompletionHost.Content = CreateCompletionSection(sectionEquals, "Completion",
+            (IValueConverter)Application.Current.Resources["StringNotEmptyConverter"], inverseBool, CreateDisplacementRowTemplate());
         SpacerHost.Content = CreateSpacerSection();
         FiltrationAddHost.Content = CreateFiltrationAddButton();
     }
