@@ -101,6 +101,10 @@ public sealed partial class ViewModelTests
             Click(ById<Button>(tab, "FenmeRixAddScreenStockRow"));
             EntriesOf(tab, vm.ScreenStockRows.Last())[0].Text = "API 140";
             Under(tab).OfType<Entry>().First(e => e.AutomationId == "FenmeRixTargetMin" && e.BindingContext == vm.BenchmarkRows[0]).Text = "7";
+            Click(ButtonFor(tab, vm.AddWasteRowCommand));
+            // Source, then handling, facility, volume, density …
+            var waste = Under(RowOf(tab, vm.WasteRows, vm.WasteRows.Last())).OfType<Entry>().ToList();
+            (waste[3].Text, waste[4].Text) = ("50", "9.5");
 
             Assert.True(await SaveAsync(shell));
             var report = Get<ActiveReportSession>().Report!;
@@ -110,6 +114,7 @@ public sealed partial class ViewModelTests
             Assert.Contains(saved.MptTanks, t => t.Tank == "Pit 7");
             Assert.Contains(saved.ScreenInventory, s => s.Screen == "API 140");
             Assert.Equal(7m, saved.Benchmarks.Single(b => b.Key == vm.BenchmarkRows[0].Key).TargetMin);
+            Assert.Contains(saved.Waste, w => w.VolumeBbl == 50m && w.DensityPpg == 9.5m && w.WeightTonnes is > 9m and < 9.1m);
         });
         Assert.Empty(host.BindingErrors);
     }

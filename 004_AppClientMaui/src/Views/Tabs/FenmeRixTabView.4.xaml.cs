@@ -92,9 +92,12 @@ public partial class FenmeRixTabView : ContentView
                 var grid = new Grid { ColumnSpacing = 4 };
                 grid.ColumnDefinitions.Add(new ColumnDefinition(GridLength.Auto));
                 grid.ColumnDefinitions.Add(new ColumnDefinition(GridLength.Star));
+                grid.ColumnDefinitions.Add(new ColumnDefinition(new GridLength(10, GridUnitType.Star)));
 
                 grid.Add(CreateBoundLabel(nameof(FenmeRixWasteRowVm.RowNumber)), 0);
                 grid.Add(CreateBoundEntry(nameof(FenmeRixWasteRowVm.Source)), 1);
+                // The handling, facility, volume, density, weight, loads, carrier, costs and ticket entries.
+                grid.Add((View)CreateWasteRowTemplate().CreateContent(), 2);
                 return grid;
             })
         };
