@@ -15,6 +15,18 @@ using VeldaNex.Core.Excel;
 const int LastRow = 105, LastColumn = 60;
 const double ColumnWidth = 2.14; // 20 px a column: the 60 columns take 1200 px, the 105 rows of 15 pt 2100 px.
 var template = Path.GetFullPath("003_VeldaNexCore/Resources/LORVAREL_CALVORIX_Template.xlsm");
+// Labels where the writers put their own: the pump labels in column AQ (WorkbookDisplayUnits rewrites AQ13–AQ20, the
+// values start at AW), the nozzle label above its value (AI19), and the writer's solids density label (AO105) in the
+// labels' font.
+using (var wb = new XLWorkbook(template))
+{
+    var ws = CalvorixWorkbookSheets.FindReport(wb);
+    foreach (var range in ws.MergedRanges.ToList()) range.Unmerge();
+    for (var r = 12; r <= 20; r++) Move(ws.Cell(r, 46), ws.Cell(r, 43));
+    Move(ws.Cell("AH19"), ws.Cell("AI18"));
+    ws.Cell("AO105").Style = ws.Cell("AE105").Style;
+    wb.Save();
+}
 var work = Directory.CreateTempSubdirectory("calvorix-template-").FullName;
 var source = Path.Combine(work, "source.xlsx");
 File.Copy(template, source);
@@ -66,6 +78,10 @@ using (var wb = new XLWorkbook(template))
             if (end > columns[i]) ws.Range(r, columns[i], r, end).Merge();
         }
     }
+    // The title wraps over the first two rows, above the mud company logo (A1:H6) and beside its name (I1).
+    ws.Range("A1:H1").Unmerge();
+    ws.Range("A1:H2").Merge();
+    ws.Cell("A1").Style.Alignment.SetWrapText(true).Alignment.SetVertical(XLAlignmentVerticalValues.Top);
     ws.PageSetup.PaperSize = XLPaperSize.LegalPaper;
     ws.PageSetup.PageOrientation = XLPageOrientation.Portrait;
     ws.PageSetup.FitToPages(1, 1);
@@ -76,6 +92,13 @@ using (var wb = new XLWorkbook(template))
 }
 Directory.Delete(work, true);
 Console.WriteLine("Wrote " + template);
+
+static void Move(IXLCell from, IXLCell to)
+{
+    if (from.IsEmpty()) return;
+    from.CopyTo(to);
+    from.Clear();
+}
 
 // Gives every empty number, text and flag of the report (and of the rows its lists already hold) a value.
 static void Fill(object target, int depth)

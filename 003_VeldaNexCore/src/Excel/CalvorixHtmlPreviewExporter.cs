@@ -380,11 +380,11 @@ main{min-width:0;width:100%;max-width:100%;margin:0;padding:0 5px}
         var pictures = new List<EmbeddedImage>();
         // Every matching drawing part contributes pictures. Each one is tied to the report sheet
         // by nothing other than this name pattern.
-        foreach (var entry in archive.Entries.Where(entry => entry.FullName.StartsWith("xl/worksheets/drawing", StringComparison.OrdinalIgnoreCase) && entry.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)))
+        foreach (var entry in archive.Entries.Where(entry => entry.FullName.StartsWith("xl/drawings/drawing", StringComparison.OrdinalIgnoreCase) && entry.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)))
         {
             var directory = entry.FullName[..entry.FullName.LastIndexOf('/')];
             // The relationships part sits in a _rels folder beside the part. For example,
-            // xl/worksheets/drawing1.xml becomes xl/worksheets/_rels/drawing1.xml.rels. Parts
+            // xl/drawings/drawing1.xml becomes xl/drawings/_rels/drawing1.xml.rels. Parts
             // without one are skipped.
             var relationshipPath = entry.FullName.Insert(entry.FullName.LastIndexOf("/", StringComparison.Ordinal) + 1, "_rels/") + ".rels";
             var relationshipEntry = archive.GetEntry(relationshipPath);
