@@ -1,7 +1,8 @@
 // Regenerates Resources/LORVAREL_CALVORIX_Template.xlsm with the layout its writers assume: a print area of
 // A1:BH105 fitted to one Legal page, narrow columns so the 60-column grid fits the page at a readable scale, and each
 // label or value cell merged rightwards up to the next cell that holds a label or that a writer fills (the writers
-// write merged cells through their top-left anchor). Cells stay where they are.
+// write merged cells through their top-left anchor). The cells the writers write stay where they are;
+// a few labels move to the cells the writers relabel (below).
 // Run from the repository root: dotnet run 003_VeldaNexCore/tools/make-calvorix-template.cs
 #:project ../VeldaNex.Core.csproj
 #:property Nullable=disable
