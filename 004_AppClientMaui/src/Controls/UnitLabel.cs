@@ -89,8 +89,8 @@ public class UnitLabel : Label
         if (!IsCaption)
         {
             // Number styling runs after unit conversion, so it formats the converted value and not
-            // the base one.
-            Text = settings.MoneyText(settings.Number(Text ?? ""));
+            // the base one. Money is IsMoney's, above: a depth or a volume is not a cost.
+            Text = settings.Number(Text ?? "");
         }
 
         // Only captions and unit texts that are "$" alone or start with "$/" get the currency

@@ -42,6 +42,10 @@ public partial class OutputHubViewModel : ObservableObject
     [ObservableProperty]
     private string _headerSubtitle = "";
 
+    /// <summary>The active well's name beside the hub's "Active Well:" caption; null while none is open.</summary>
+    [ObservableProperty]
+    private string? _activeWellLabel;
+
     [ObservableProperty]
     private string _outputFolder = "";
 
@@ -121,6 +125,7 @@ public partial class OutputHubViewModel : ObservableObject
         HeaderSubtitle = _session.Well is null
             ? _localization.Get("Hub_SelectWell")
             : string.Format(_localization.Get("Hub_ActiveWell"), _session.Well.Name);
+        ActiveWellLabel = _session.Well?.Name;
 
         // Both dates are seeded with the active report's date, so the batch range starts as that
         // single day. With no active report the previous text is kept, and an empty field fails

@@ -57,6 +57,16 @@ public partial class OutputHubPage : ContentPage, IOverlayContentPage
         layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.ImportExcelReportCommand), false, "Excel_AsReport"));
         layout.Children.Add(CreateCommandButton(nameof(OutputHubViewModel.FetchWitsmlFromServerCommand), true, "Menu_FetchWitsmlServer"));
 
+        // The output folder with its buttons, as the code-built twin lays them out.
+        var outputFolder = new Label { FontSize = 13, LineBreakMode = LineBreakMode.MiddleTruncation };
+        outputFolder.SetBinding(Label.TextProperty, nameof(OutputHubViewModel.OutputFolder));
+        layout.Children.Add(outputFolder);
+        var goToFolder = new Button { Text = "Open folder" };
+        goToFolder.SetBinding(Button.CommandProperty, nameof(OutputHubViewModel.GoToFolderCommand));
+        var setFolder = new Button { Text = "Change folder" };
+        setFolder.SetBinding(Button.CommandProperty, nameof(OutputHubViewModel.SetFolderCommand));
+        layout.Children.Add(new HorizontalStackLayout { Spacing = 8, Children = { goToFolder, setFolder } });
+
         // Report exports (as the code-built twin OutputHubPage.xaml.cs lays them out); they need an active report.
         foreach (var (text, command) in new[]
         {
