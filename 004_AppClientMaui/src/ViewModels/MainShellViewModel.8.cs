@@ -96,6 +96,9 @@ public partial class MainShellViewModel
                     await _sync.QueueWellUpsertSyncAsync(_activeWell);
                     await QueueActiveReportSyncAsync();
                     CaptureCleanFingerprint();
+                    // Stored now, so the draft is redundant, as after Save (the next start would
+                    // otherwise offer it: decimals read back from the database carry another scale).
+                    await _drafts.ClearDraftAsync();
                 }
 
                 if (canPersist && forcePersist)
