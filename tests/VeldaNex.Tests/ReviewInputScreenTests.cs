@@ -32,25 +32,18 @@ public sealed partial class ViewModelTests
         });
         Assert.Empty(host.BindingErrors);
     }
+
     [Fact]
     public async Task ShellSyncControlShowsWithCloudSyncAndItsButtonRunsASync()
     {
         var (shell, page) = await OwnReportAsync("Review Sync Well");
         await host.Run(async () =>
         {
-            var overlay = Get<IShellOverlayService>();
-            async Task SetCloudSyncAsync(bool on)
-            {
-                await shell.OpenSettingsCommand.ExecuteAsync(null);
-                var options = (SettingsViewModel)overlay.BodyContent!.BindingContext;
-                options.EnableCloudSync = on;
-                await options.OkCommand.ExecuteAsync(null);
-            }
             var sync = (Button)page.FindByName("BtnSync");
             var dot = ((Layout)sync.Parent).Children.OfType<BoxView>().Single();
             try
             {
-                await SetCloudSyncAsync(true);
+                await SetCloudSyncAsync(shell, true);
                 Assert.True(((VisualElement)sync.Parent).IsVisible);
                 Assert.Equal(shell.BtnSyncLabel, sync.Text);
                 Click(sync);
@@ -61,12 +54,13 @@ public sealed partial class ViewModelTests
             }
             finally
             {
-                await SetCloudSyncAsync(false);
+                await SetCloudSyncAsync(shell, false);
             }
             Assert.False(((VisualElement)sync.Parent).IsVisible);
         });
         Assert.Empty(host.BindingErrors);
     }
+
     [Fact]
     public async Task FenmeRixCompletionSectionTakesDisplacementRowsAndShowsItsTotals()
     {

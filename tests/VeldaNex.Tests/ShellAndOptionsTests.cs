@@ -11,6 +11,15 @@ namespace VeldaNex.Tests;
 /// <summary>Options, cloud sync and the shell's report commands, through the view models the client shows.</summary>
 public sealed partial class ViewModelTests
 {
+    /// <summary>Turns cloud sync on or off through the Options dialog, as the user does.</summary>
+    async Task SetCloudSyncAsync(MainShellViewModel shell, bool on)
+    {
+        await shell.OpenSettingsCommand.ExecuteAsync(null);
+        var options = (SettingsViewModel)Get<IShellOverlayService>().BodyContent!.BindingContext;
+        options.EnableCloudSync = on;
+        await options.OkCommand.ExecuteAsync(null);
+    }
+
     [Fact]
     public async Task OptionsStoreNothingARefusedValueAndSwitchTheUnits()
     {
@@ -52,25 +61,17 @@ public sealed partial class ViewModelTests
             Assert.False(Get<IAppSettingsStore>().Load().EnableCloudSync);
             Assert.Equal(new SyncCycleResult(0, 0, 0, 0), await Get<ISyncService>().RunSyncCycleAsync());
 
-            var overlay = Get<IShellOverlayService>();
-            async Task SetCloudSyncAsync(bool on)
-            {
-                await shell.OpenSettingsCommand.ExecuteAsync(null);
-                var options = (SettingsViewModel)overlay.BodyContent!.BindingContext;
-                options.EnableCloudSync = on;
-                await options.OkCommand.ExecuteAsync(null);
-            }
             try
             {
                 // On, with nothing listening at the configured server: the status says offline.
-                await SetCloudSyncAsync(true);
+                await SetCloudSyncAsync(shell, true);
                 await shell.SyncNowCommand.ExecuteAsync(null);
                 for (var i = 0; i < 200 && !shell.SyncStatus.StartsWith("Offline"); i++) await Task.Delay(25);
                 Assert.StartsWith("Offline", shell.SyncStatus);
             }
             finally
             {
-                await SetCloudSyncAsync(false);
+                await SetCloudSyncAsync(shell, false);
             }
         });
     }
