@@ -18,23 +18,8 @@ using VeldaNex.Core.Services;
 namespace VeldaNex.Tests;
 
 /// <summary>Each import path reads back what the program's own export of a full report wrote.</summary>
-public sealed class ImportRoundTripTests : IDisposable
+public sealed class ImportRoundTripTests() : InfrastructureServicesTests("vnx-roundtrip-")
 {
-    private readonly string dir = Directory.CreateTempSubdirectory("vnx-roundtrip-").FullName;
-    private readonly ServiceProvider services;
-
-    public ImportRoundTripTests() =>
-        services = new ServiceCollection().AddSoldeVanInfrastructure(Path.Combine(dir, "data"), registerHostedSync: false).BuildServiceProvider();
-
-    public void Dispose()
-    {
-        services.Dispose();
-        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
-        Directory.Delete(dir, true);
-    }
-
-    private T Get<T>() where T : notnull => services.GetRequiredService<T>();
-
     /// <summary>
     /// A stored report with geometry, survey, formations, pumps, pits and volume lines, two mud samples, products,
     /// services and engineering rows, as the tabs leave it.

@@ -14,14 +14,17 @@ using VeldaNex.Core.Excel;
 
 namespace VeldaNex.Tests;
 
-/// <summary>App.Infrastructure export, import, well-file and Mud AI services, resolved as the program registers them.</summary>
-public sealed class InfrastructureExportImportTests : IDisposable
+/// <summary>AddSoldeVanInfrastructure's services over a data folder of their own, removed afterwards.</summary>
+public abstract class InfrastructureServicesTests : IDisposable
 {
-    private readonly string dir = Directory.CreateTempSubdirectory("vnx-infra-").FullName;
+    protected readonly string dir;
     private readonly ServiceProvider services;
 
-    public InfrastructureExportImportTests() =>
+    protected InfrastructureServicesTests(string folderPrefix)
+    {
+        dir = Directory.CreateTempSubdirectory(folderPrefix).FullName;
         services = new ServiceCollection().AddSoldeVanInfrastructure(Path.Combine(dir, "data"), registerHostedSync: false).BuildServiceProvider();
+    }
 
     public void Dispose()
     {
@@ -30,8 +33,12 @@ public sealed class InfrastructureExportImportTests : IDisposable
         Directory.Delete(dir, true);
     }
 
-    private T Get<T>() where T : notnull => services.GetRequiredService<T>();
+    protected T Get<T>() where T : notnull => services.GetRequiredService<T>();
+}
 
+/// <summary>App.Infrastructure export, import, well-file and Mud AI services, resolved as the program registers them.</summary>
+public sealed class InfrastructureExportImportTests() : InfrastructureServicesTests("vnx-infra-")
+{
     /// <summary>A stored well "Alpha-7" with reports 1 and 2, each with its own remarks and mud weight.</summary>
     private async Task<(Well Well, DailyReport First, DailyReport Second)> SeedAsync()
     {
