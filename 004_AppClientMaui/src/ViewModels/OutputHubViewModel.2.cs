@@ -172,20 +172,11 @@ public partial class OutputHubViewModel : ObservableObject
 
         try
         {
-            var result = await FilePicker.Default.PickAsync(new PickOptions
-            {
-                PickerTitle = "Select logo image",
-                FileTypes = FilePickerTypes.Images
-            });
-            if (result is null)
+            var savedPath = await LogoPicker.PickAndSaveAsync(well.Name + "-mudco");
+            if (savedPath is null)
                 return;
 
-            await using var stream = await result.OpenReadAsync();
-            var temp = Path.Combine(Path.GetTempPath(), result.FileName);
-            await using (var file = File.Create(temp))
-                await stream.CopyToAsync(file);
-
-            well.MudCompanyLogoPath = VeldaNex.Data.LogoStorage.SaveCopy(temp, well.Name + "-mudco");
+            well.MudCompanyLogoPath = savedPath;
             await _wells.SaveAsync(well);
             Refresh();
         }

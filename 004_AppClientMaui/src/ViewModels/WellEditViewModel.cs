@@ -521,27 +521,15 @@ public partial class WellEditViewModel : ObservableObject, IOverlayClosingAware
     {
         try
         {
-            var result = await FilePicker.Default.PickAsync(new PickOptions
-            {
-                PickerTitle = "Select logo image",
-                FileTypes = FilePickerTypes.Images
-            });
-            if (result is null)
-                return;
-
-            await using var stream = await result.OpenReadAsync();
-            // The temp copy is named after the picked file and overwrites any earlier file of that
-            // name.
-            var temp = Path.Combine(Path.GetTempPath(), result.FileName);
-            await using (var file = File.Create(temp))
-                await stream.CopyToAsync(file);
-
             // The stored copy is named from the Name field as currently typed, not from the saved
             // well name.
             var baseName = mudCompany
                 ? (Name + "-mudco")
                 : (Name + "-operator");
-            var savedPath = LogoStorage.SaveCopy(temp, baseName);
+            var savedPath = await LogoPicker.PickAndSaveAsync(baseName);
+            if (savedPath is null)
+                return;
+
             SetLogoPath(savedPath, mudCompany);
         }
         catch (Exception ex)

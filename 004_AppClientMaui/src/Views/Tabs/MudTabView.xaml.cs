@@ -89,28 +89,18 @@ public partial class MudTabView : ContentView
         // The AutomationId is the row key plus a sample suffix, so key "pv" gives "pv_S0".
         firstSample.SetBinding(AutomationIdProperty, new Binding(nameof(MudPropertyRowVm.Key), stringFormat: "{0}_S0"));
 
-        var secondSample = new Entry { Keyboard = Keyboard.Numeric };
-        secondSample.SetBinding(SemanticProperties.DescriptionProperty, new Binding(nameof(MudPropertyRowVm.Label)));
-        secondSample.SetBinding(Entry.PlaceholderProperty, new Binding(nameof(MudPropertyRowVm.Quantity)));
-        // Only the second sample turns read-only for calculated rows; the first always stays
+        // Only the later samples turn read-only for calculated rows; the first always stays
         // editable.
-        secondSample.SetBinding(InputView.IsReadOnlyProperty, new Binding(nameof(MudPropertyRowVm.IsCalculated)));
-        secondSample.SetBinding(Entry.TextProperty, new Binding(nameof(MudPropertyRowVm.S1)));
-        secondSample.SetBinding(AutomationIdProperty, new Binding(nameof(MudPropertyRowVm.Key), stringFormat: "{0}_S1"));
-
-        var thirdSample = new Entry { Keyboard = Keyboard.Numeric };
-        thirdSample.SetBinding(SemanticProperties.DescriptionProperty, new Binding(nameof(MudPropertyRowVm.Label)));
-        thirdSample.SetBinding(Entry.PlaceholderProperty, new Binding(nameof(MudPropertyRowVm.Quantity)));
-        thirdSample.SetBinding(InputView.IsReadOnlyProperty, new Binding(nameof(MudPropertyRowVm.IsCalculated)));
-        thirdSample.SetBinding(Entry.TextProperty, new Binding(nameof(MudPropertyRowVm.S2)));
-        thirdSample.SetBinding(AutomationIdProperty, new Binding(nameof(MudPropertyRowVm.Key), stringFormat: "{0}_S2"));
-
-        var fourthSample = new Entry { Keyboard = Keyboard.Numeric };
-        fourthSample.SetBinding(SemanticProperties.DescriptionProperty, new Binding(nameof(MudPropertyRowVm.Label)));
-        fourthSample.SetBinding(Entry.PlaceholderProperty, new Binding(nameof(MudPropertyRowVm.Quantity)));
-        fourthSample.SetBinding(InputView.IsReadOnlyProperty, new Binding(nameof(MudPropertyRowVm.IsCalculated)));
-        fourthSample.SetBinding(Entry.TextProperty, new Binding(nameof(MudPropertyRowVm.S3)));
-        fourthSample.SetBinding(AutomationIdProperty, new Binding(nameof(MudPropertyRowVm.Key), stringFormat: "{0}_S3"));
+        static Entry LaterSample(string path, int index)
+        {
+            var sample = new Entry { Keyboard = Keyboard.Numeric };
+            sample.SetBinding(SemanticProperties.DescriptionProperty, new Binding(nameof(MudPropertyRowVm.Label)));
+            sample.SetBinding(Entry.PlaceholderProperty, new Binding(nameof(MudPropertyRowVm.Quantity)));
+            sample.SetBinding(InputView.IsReadOnlyProperty, new Binding(nameof(MudPropertyRowVm.IsCalculated)));
+            sample.SetBinding(Entry.TextProperty, new Binding(path));
+            sample.SetBinding(AutomationIdProperty, new Binding(nameof(MudPropertyRowVm.Key), stringFormat: "{0}_S" + index));
+            return sample;
+        }
 
         var row = new Grid
         {
@@ -119,9 +109,9 @@ public partial class MudTabView : ContentView
         };
         // Grid.Add takes the column before the row.
         row.Add(firstSample, 0, 0);
-        row.Add(secondSample, 1, 0);
-        row.Add(thirdSample, 2, 0);
-        row.Add(fourthSample, 3, 0);
+        row.Add(LaterSample(nameof(MudPropertyRowVm.S1), 1), 1, 0);
+        row.Add(LaterSample(nameof(MudPropertyRowVm.S2), 2), 2, 0);
+        row.Add(LaterSample(nameof(MudPropertyRowVm.S3), 3), 3, 0);
         return row;
     }
 }
