@@ -8,7 +8,8 @@ namespace App.Infrastructure.Auth;
 
 /// <summary>
 /// Sign-in binds the session to this device; the subscription counts as active until the expiry the
-/// server last gave, which an online refresh updates (an inactive answer ends it at once).
+/// server last gave, which an online refresh updates (an inactive answer ends it at once), and never while the clock
+/// is earlier than the last time sign-in or a refresh recorded (the clock was set back).
 /// </summary>
 public sealed class SubscriptionAuthService(
     IAuthApiClient api,
@@ -24,7 +25,7 @@ public sealed class SubscriptionAuthService(
         if (response is null) return null;
         var now = DateTime.UtcNow;
         store.Save(new SubscriptionSession(response.AccessToken, response.Email, response.ExpiresAtUtc,
-            response.SubscriptionExpiresAtUtc ?? now.AddDays(response.SubscriptionDaysRemaining ?? 0), hash, now));
+            response.SubscriptionExpiresAtUtc ?? now.AddDays(response.SubscriptionDaysRemaining ?? 0), hash, now, now));
         return response;
     }
 
@@ -62,6 +63,7 @@ public sealed class SubscriptionAuthService(
         {
             SubscriptionExpiresAtUtc = status.IsActive ? now.AddDays(status.DaysRemaining) : now,
             LastOnlineValidationUtc = now,
+            LastKnownServerUtc = now,
         });
         return true;
     }
@@ -70,5 +72,6 @@ public sealed class SubscriptionAuthService(
 
     private bool IsActive(SubscriptionSession? session) =>
         session is not null && session.SubscriptionExpiresAtUtc > DateTime.UtcNow
+        && !(session.LastOnlineValidationUtc > DateTime.UtcNow || session.LastKnownServerUtc > DateTime.UtcNow)
         && session.DeviceHash == device.GetHashedFingerprint();
 }

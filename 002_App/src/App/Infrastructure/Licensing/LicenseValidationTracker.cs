@@ -4,14 +4,17 @@ using App.Core.Licensing;
 
 namespace App.Infrastructure.Licensing;
 
-/// <summary>When the licence server last confirmed the local licence (license-validated.txt in the data folder).</summary>
+/// <summary>
+/// When the licence server last confirmed the local licence (license-validated.txt in the data folder).
+/// A time later than now is no validation.
+/// </summary>
 public sealed class LicenseValidationTracker(IDataPathProvider paths) : ILicenseValidationTracker
 {
     private readonly string _path = Path.Combine(paths.DataDirectory, "license-validated.txt");
 
     public async Task<DateTime?> GetLastOnlineValidationUtcAsync(CancellationToken cancellationToken = default) =>
         File.Exists(_path) && DateTime.TryParse(await File.ReadAllTextAsync(_path, cancellationToken), CultureInfo.InvariantCulture,
-            DateTimeStyles.RoundtripKind, out var at) ? at : null;
+            DateTimeStyles.RoundtripKind, out var at) && at <= DateTime.UtcNow ? at : null;
 
     public Task RecordOnlineValidationAsync(CancellationToken cancellationToken = default) =>
         File.WriteAllTextAsync(_path, DateTime.UtcNow.ToString("O"), cancellationToken);
