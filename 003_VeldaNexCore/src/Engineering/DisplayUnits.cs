@@ -109,9 +109,10 @@ public sealed class DisplayUnits
         return text;
     }
 
-    /// <summary>A caption with the unit of <paramref name="key"/> shown in display units.</summary>
+    /// <summary>A caption with the unit of <paramref name="key"/> shown in display units; for a key that
+    /// names no quantity, the caption's own unit tokens are converted (as <see cref="Text"/>).</summary>
     public string Caption(string caption, string key) =>
-        Find(key) is { } q ? caption.Replace("(" + q.Units[0].Symbol + ")", "(" + Unit(key) + ")") : caption;
+        Find(key) is { } q ? caption.Replace("(" + q.Units[0].Symbol + ")", "(" + Unit(key) + ")") : Text(caption);
 
     /// <summary>A number typed as text, converted from base to display units (or back when
     /// <paramref name="isConvertingToBase"/>); text that is not a number comes back unchanged.</summary>

@@ -59,7 +59,9 @@ internal sealed class UnitConverter(DisplayUnits? units)
     public decimal? ConvertToLocal(decimal? value, string key) => h.ToDisplay(value, key);
     public string FormatNumber(decimal? value, int decimals, string emptyLabel) => h.FormatNumber(value, decimals, emptyLabel);
     public string FormatCost(decimal? cost) => h.FormatMoney(cost);
-    public string EditorLabel(string label, string key) => h.UnitHeader(label, key);
+    /// <summary>The label with the local unit once: a unit the label already carries ("PV (cP)") is replaced.</summary>
+    public string EditorLabel(string label, string key) =>
+        h.UnitHeader(label.EndsWith(')') && label.LastIndexOf(" (", StringComparison.Ordinal) is > 0 and var i ? label[..i] : label, key);
     public void FormatLocalEditorCell(IXLWorksheet sheet, int row, int column, string key) => h.ConvertCell(sheet, row, column, key);
     public void FormatLocalEditorCell(IXLWorksheet sheet, int headerRow, int column, string label, string key) => h.WriteUnitColumn(sheet, headerRow, column, label, key);
 }

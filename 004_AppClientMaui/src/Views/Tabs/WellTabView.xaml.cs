@@ -1,5 +1,6 @@
 using Microsoft.Maui.Controls;
 using App.Client.Maui.ViewModels;
+using App.Client.Maui.Controls;
 
 namespace App.Client.Maui.Views.Tabs
 {
@@ -98,15 +99,17 @@ namespace App.Client.Maui.Views.Tabs
 
         private Entry CreateMdEntry()
         {
-            var entry = new Entry();
-            entry.SetBinding(Entry.TextProperty, static (WellTabViewModel source) => source.Md);
+            // Shown and typed in the display unit, like the open-hole MD cell, so it agrees with its caption.
+            var entry = new UnitEntry { Quantity = "Length" };
+            entry.SetBinding(UnitEntry.BaseTextProperty, static (WellTabViewModel source) => source.Md);
             return entry;
         }
 
         private Entry CreateTvdEntry()
         {
-            var entry = new Entry();
-            entry.SetBinding(Entry.TextProperty, static (WellTabViewModel source) => source.Tvd);
+            // Shown and typed in the display unit, like the open-hole MD cell, so it agrees with its caption.
+            var entry = new UnitEntry { Quantity = "Length" };
+            entry.SetBinding(UnitEntry.BaseTextProperty, static (WellTabViewModel source) => source.Tvd);
             return entry;
         }
 

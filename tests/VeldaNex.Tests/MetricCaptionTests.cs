@@ -1,0 +1,83 @@
+using App.Client.Maui.Controls;
+using App.Client.Maui.Services;
+using App.Client.Maui.ViewModels;
+using App.Client.Maui.Views;
+using App.Client.Maui.Views.Tabs;
+using App.Core.Settings;
+using ClosedXML.Excel;
+using Microsoft.Maui.Controls;
+using VeldaNex.Core.WellFiles;
+
+namespace VeldaNex.Tests;
+
+/// <summary>Captions and labels with metric display units chosen in Options.</summary>
+public sealed partial class ViewModelTests
+{
+    /// <summary>Runs <paramref name="body"/> with SI units chosen in Options, then chooses the units that were set before.</summary>
+    async Task InMetricAsync(Func<Task> body)
+    {
+        var before = Get<IAppSettingsStore>().Load().MeasurementSystem;
+        void Choose(MeasurementSystem system)
+        {
+            var options = Get<SettingsViewModel>();
+            if (system == MeasurementSystem.Si) options.MeasurementSi = true;
+            else if (system == MeasurementSystem.Customized) options.MeasurementCustom = true;
+            else options.MeasurementUs = true;
+            Assert.True(options.Save());
+        }
+        Choose(MeasurementSystem.Si);
+        try { await body(); }
+        finally { Choose(before); }
+    }
+
+    [Fact]
+    public async Task WellTabHeaderShowsMetricCaptionsOverMetricDepths()
+    {
+        var (shell, page) = await OwnReportAsync("Metric Caption Well");
+        await host.Run(() => InMetricAsync(() =>
+        {
+            var fields = Under(Tab<WellTabView>(page)).OfType<VerticalStackLayout>()
+                .Where(s => s.Children.Count == 2 && s.Children[0] is Label).ToList();
+            UnitEntry FieldOf(string caption) => (UnitEntry)fields.Single(s => ((Label)s.Children[0]).Text == caption).Children[1];
+            FieldOf("MD (m)").Text = "100";
+            Assert.Equal(328.08m, Math.Round(decimal.Parse(shell.WellTab.Md), 2));
+            shell.WellTab.Tvd = "1000";
+            Assert.Equal(304.8m, decimal.Parse(FieldOf("TVD (m)").Text));
+            return Task.CompletedTask;
+        }));
+        Assert.Empty(host.BindingErrors);
+    }
+
+    [Fact]
+    public async Task SurveyHeadersShowTheirColumnNamesInMetricUnits()
+    {
+        var (_, page) = await OwnReportAsync("Metric Survey Well");
+        await host.Run(() => InMetricAsync(() =>
+        {
+            var texts = Under(Tab<SurveyTabView>(page)).OfType<Label>().Select(l => l.Text).ToList();
+            Assert.Subset(texts.ToHashSet(), new HashSet<string?> { "MD (m)", "Inc. (deg)", "Azi. (deg)", "TVD (m)" });
+            Assert.DoesNotContain(texts, t => t?.StartsWith("Survey_Column") == true);
+            return Task.CompletedTask;
+        }));
+    }
+
+    [Fact]
+    public async Task TwoPageDailyLabelsCarryTheMetricUnitOnce()
+    {
+        await OwnReportAsync("Metric Two Page Well");
+        await host.Run(() => InMetricAsync(async () =>
+        {
+            var overlay = Get<IShellOverlayService>();
+            await overlay.PushAsync<OutputHubPage>();
+            var vm = (OutputHubViewModel)overlay.BodyContent!.BindingContext;
+            var path = Path.Combine(Directory.CreateTempSubdirectory("two-page-").FullName, "daily.xlsx");
+            Answers.Enqueue(path);
+            await vm.ExportTwoPageDailyCommand.ExecuteAsync(null);
+            await overlay.CloseAllAsync();
+            using var book = new XLWorkbook(path);
+            var ws = book.Worksheets.First();
+            Assert.Equal(["Total depth (m)", "Density (kg/m³)", "PV (mPa·s)", "YP (Pa)", "Starting volume (m³)"],
+                new[] { (6, 1), (6, 4), (7, 4), (8, 4), (12, 1) }.Select(c => ws.Cell(c.Item1, c.Item2).GetString()));
+        }));
+    }
+}
