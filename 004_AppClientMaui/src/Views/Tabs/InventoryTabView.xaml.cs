@@ -1,6 +1,7 @@
 using App.Client.Maui.ViewModels;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
 namespace App.Client.Maui.Views.Tabs;
 
@@ -16,15 +17,18 @@ public partial class InventoryTabView : ContentView
 
     private View BuildLayout()
     {
-        // The rows are actions, header and list, in the order used by the Add calls below. The
-        // list's Star row takes the remaining height.
+        // The rows are actions, header, list, services, engineering and cost summary, in the order
+        // used by the Add calls below. The list's Star row takes the remaining height.
         var layout = new Grid
         {
             RowDefinitions =
             {
                 new RowDefinition(GridLength.Auto),
                 new RowDefinition(GridLength.Auto),
-                new RowDefinition(GridLength.Star)
+                new RowDefinition(GridLength.Star),
+                new RowDefinition(GridLength.Auto),
+                new RowDefinition(GridLength.Auto),
+                new RowDefinition(GridLength.Auto)
             },
             RowSpacing = 8,
             Padding = 12
@@ -33,6 +37,13 @@ public partial class InventoryTabView : ContentView
         layout.Add(BuildActions(), 0, 0);
         layout.Add(BuildHeader(), 0, 1);
         layout.Add(BuildProductList(), 0, 2);
+        layout.Add(BuildServiceList("Service", new Binding(nameof(InventoryTabViewModel.ServiceRows), BindingMode.OneWay),
+            InventoryNameBinding, InventoryUnitBinding, InventoryPriceBinding, InventoryAdjustedBinding, InventoryUsageBinding, InventoryCostBinding), 0, 3);
+        layout.Add(BuildServiceList("Engineering", EngineeringRowsBinding(new BindingExtension()),
+            EngineeringNameBinding, EngineeringUnitBinding, EngineeringPriceBinding, EngineeringAdjustedBinding, EngineeringUsageBinding, EngineeringCostBinding), 0, 4);
+        var costSummary = new Label();
+        costSummary.SetBinding(Label.TextProperty, CostSummaryBinding(new BindingExtension()));
+        layout.Add(costSummary, 0, 5);
         return layout;
     }
 
@@ -126,6 +137,46 @@ public partial class InventoryTabView : ContentView
         row.SetBinding(Element.ClassIdProperty, new Binding(nameof(InventoryProductRowVm.Id), stringFormat: "row-{0}"));
         return row;
     });
+
+    /// <summary>
+    /// A header and a list of service rows. The six bindings are, in column order, name, unit,
+    /// price, adjusted, usage and cost; price, adjusted and usage are entries, the rest labels.
+    /// </summary>
+    private static View BuildServiceList(string title, BindingBase rowsBinding,
+        params Func<BindingExtension, BindingBase>[] columns)
+    {
+        var header = new Grid { ColumnDefinitions = CreateServiceColumns(), ColumnSpacing = 4 };
+        string[] captions = [title, "Unit", "Price", "Adjusted", "Usage", "Cost"];
+        for (var i = 0; i < captions.Length; i++)
+            header.Add(new Label { Text = captions[i], FontAttributes = FontAttributes.Bold }, i, 0);
+
+        var list = new CollectionView
+        {
+            ItemTemplate = new DataTemplate(() =>
+            {
+                var row = new Grid { ColumnDefinitions = CreateServiceColumns(), ColumnSpacing = 4 };
+                for (var i = 0; i < columns.Length; i++)
+                {
+                    View cell = i is 2 or 3 or 4
+                        ? new Entry { Keyboard = Keyboard.Numeric }
+                        : new Label { VerticalOptions = LayoutOptions.Center };
+                    cell.SetBinding(cell is Entry ? Entry.TextProperty : Label.TextProperty, columns[i](new BindingExtension()));
+                    row.Add(cell, i, 0);
+                }
+                return row;
+            })
+        };
+        list.SetBinding(ItemsView.ItemsSourceProperty, rowsBinding);
+        return new VerticalStackLayout { Children = { header, list } };
+    }
+
+    private static ColumnDefinitionCollection CreateServiceColumns() => new ColumnDefinitionCollection(
+        new ColumnDefinition(new GridLength(2, GridUnitType.Star)),
+        new ColumnDefinition(new GridLength(60)),
+        new ColumnDefinition(GridLength.Star),
+        new ColumnDefinition(GridLength.Star),
+        new ColumnDefinition(GridLength.Star),
+        new ColumnDefinition(GridLength.Star));
 
     private static Entry CreateAmountEntry(string path)
     {
