@@ -18,7 +18,7 @@ using VeldaNex.Core.Services;
 namespace VeldaNex.Tests;
 
 /// <summary>Each import path reads back what the program's own export of a full report wrote.</summary>
-public sealed class ImportRoundTripTests() : InfrastructureServicesTests("vnx-roundtrip-")
+public sealed partial class ImportRoundTripTests() : InfrastructureServicesTests("vnx-roundtrip-")
 {
     /// <summary>
     /// A stored report with geometry, survey, formations, pumps, pits and volume lines, two mud samples, products,

@@ -60,12 +60,16 @@ public static class FilePickerTypes
         },
     });
 
+    /// <summary>
+    /// XML and the program's own .witsml package files; Android and iOS have no type for .witsml,
+    /// so they allow any file or any data file.
+    /// </summary>
     public static FilePickerFileType Witsml { get; } = new(new Dictionary<DevicePlatform, IEnumerable<string>>
     {
-        [DevicePlatform.WinUI] = new[] { ".xml" },
-        [DevicePlatform.MacCatalyst] = new[] { "xml", "public.xml" },
+        [DevicePlatform.WinUI] = new[] { ".xml", ".witsml" },
+        [DevicePlatform.MacCatalyst] = new[] { "xml", "witsml", "public.xml" },
         [DevicePlatform.Android] = new[] { "text/xml", "application/xml", "*/*" },
-        [DevicePlatform.iOS] = new[] { "public.xml" },
+        [DevicePlatform.iOS] = new[] { "public.xml", "public.data" },
     });
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Text.RegularExpressions;
 using App.Core.Data;
 using App.Core.Import;
 using VeldaNex.Core.Entities;
@@ -94,8 +95,43 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
         foreach (var field in sheet.Fields.Where(f => Shown.TryGetValue(f.Destination, out var shown)
             && decimal.TryParse(f.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var cell) && shown(target) == cell))
             field.Include = false;
+        // An inventory row's cumulative (BB) and cost (BE, which the price is derived from) are
+        // left alone the same way; a kept cost follows the row's price when its usage changes.
+        var kept = new List<(Func<decimal?> Used, decimal? Before, Action Cost)>();
+        foreach (var name in sheet.Fields.Where(f => Regex.IsMatch(f.Destination, @"^report\.Inventory\.(Products|Services)\[\d+\]\.(Product|Name)$")).ToList())
+        {
+            var prefix = name.Destination[..(name.Destination.LastIndexOf('.') + 1)];
+            if (StoredRow(target, prefix.Contains(".Products["), name.Value.Trim()) is not { } row) continue;
+            var keep = false;
+            foreach (var field in sheet.Fields.Where(f => f.Destination.StartsWith(prefix, StringComparison.Ordinal)
+                && decimal.TryParse(f.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var cell)
+                && cell == (f.Destination[prefix.Length..] switch { "Cumulative" => row.Shown, "Cost" or "Price" => row.Cost, _ => null })))
+            {
+                field.Include = false;
+                keep |= !field.Destination.EndsWith(".Cumulative", StringComparison.Ordinal);
+            }
+            if (keep) kept.Add((row.Used, row.Used(), row.Recost));
+        }
         var mapped = ExcelImportMapping.Materialize(sheet, Path.GetFileName(excelPath)).Report;
         ExcelImportMapping.MergeMappedFields(target, mapped, sheet);
+        foreach (var row in kept.Where(k => k.Used() != k.Before))
+            row.Cost();
         target.UpdatedAt = DateTime.UtcNow;
+    }
+
+    /// <summary>
+    /// The stored product or package row (or service or engineering row) of a sheet row's name, with
+    /// what the exporter wrote for it in BB (cumulative plus the day's usage) and BE (cost), its usage,
+    /// and a step that sets its cost from its price as the cost engine does.
+    /// </summary>
+    private static (decimal? Shown, decimal? Cost, Func<decimal?> Used, Action Recost)? StoredRow(DailyReport target, bool product, string name)
+    {
+        static decimal? Add(decimal? a, decimal? b) => a == null && b == null ? null : a.GetValueOrDefault() + b.GetValueOrDefault();
+        if (target.Inventory is not { } inventory) return null;
+        if (product)
+            return inventory.Products.Concat(inventory.Packages).FirstOrDefault(r => r.Product.Trim().Equals(name, StringComparison.OrdinalIgnoreCase)) is { } p
+                ? (Add(p.Cumulative, p.Used), p.Cost, () => p.Used, () => p.Cost = (p.Price ?? 0m) * (p.Used ?? 0m)) : null;
+        return inventory.Services.Concat(inventory.Engineering).FirstOrDefault(r => r.Name.Trim().Equals(name, StringComparison.OrdinalIgnoreCase)) is { } s
+            ? (Add(s.Cumulative, s.Usage), s.Cost, () => s.Usage, () => s.Cost = (s.Price ?? 0m) * (s.Adjusted ?? s.Usage ?? 0m)) : null;
     }
 }
