@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Net.Http.Json;
 using App.Core.Auth;
 using App.Core.Data;
@@ -12,6 +13,7 @@ namespace VeldaNex.Tests;
 
 /// <summary>The access check when the validation file's date or the clock is moved; the code has no time source of
 /// its own, so the stored dates are moved instead.</summary>
+[Collection(nameof(MovedClockTests))]
 public sealed class MovedClockTests(StandInServer server) : IClassFixture<StandInServer>
 {
     private const string DeviceHash = "device-clock";
@@ -32,22 +34,35 @@ public sealed class MovedClockTests(StandInServer server) : IClassFixture<StandI
         return services.BuildServiceProvider();
     }
 
-    [Fact]
-    public async Task Validation_file_dated_in_the_future_does_not_skip_the_licence_servers_refusal()
+    [Theory]
+    [InlineData(24 * 365 * 5, "O")]
+    [InlineData(3, "yyyy-MM-ddTHH:mm:ss'+00:00'")] // an offset date west of UTC (once read as local time, hours too early)
+    public async Task Validation_file_dated_in_the_future_does_not_skip_the_licence_servers_refusal(int hoursAhead, string format)
     {
-        using var app = Install();
-        // A sealed licence as activation would store it (the stand-in server never activates one).
-        var store = app.GetRequiredService<ILocalLicenseStore>();
-        await store.SaveAsync(app.GetRequiredService<LicenseTokenService>().PackLocalLicense(new LicensePayload
+        var zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "America/Chicago");
+        TimeZoneInfo.ClearCachedData();
+        try
         {
-            LicenseKey = "KEY-CLOCK", Email = "clock@rig.example", DeviceHash = DeviceHash,
-            IssuedAtUtc = DateTime.UtcNow, ExpiresAtUtc = DateTime.UtcNow.AddDays(365), Status = nameof(LicenseStatus.Active),
-        }, "server-token"));
-        File.WriteAllText(Path.Combine(app.GetRequiredService<IDataPathProvider>().DataDirectory, "license-validated.txt"),
-            DateTime.UtcNow.AddYears(5).ToString("O"));
+            using var app = Install();
+            // A sealed licence as activation would store it (the stand-in server never activates one).
+            var store = app.GetRequiredService<ILocalLicenseStore>();
+            await store.SaveAsync(app.GetRequiredService<LicenseTokenService>().PackLocalLicense(new LicensePayload
+            {
+                LicenseKey = "KEY-CLOCK", Email = "clock@rig.example", DeviceHash = DeviceHash,
+                IssuedAtUtc = DateTime.UtcNow, ExpiresAtUtc = DateTime.UtcNow.AddDays(365), Status = nameof(LicenseStatus.Active),
+            }, "server-token"));
+            File.WriteAllText(Path.Combine(app.GetRequiredService<IDataPathProvider>().DataDirectory, "license-validated.txt"),
+                DateTime.UtcNow.AddHours(hoursAhead).ToString(format, CultureInfo.InvariantCulture));
 
-        Assert.False((await app.GetRequiredService<IAppAccessService>().GetStatusAsync()).IsLicensed);
-        Assert.Null(await store.LoadAsync());
+            Assert.False((await app.GetRequiredService<IAppAccessService>().GetStatusAsync()).IsLicensed);
+            Assert.Null(await store.LoadAsync());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
     }
 
     [Fact]
@@ -70,3 +85,7 @@ public sealed class MovedClockTests(StandInServer server) : IClassFixture<StandI
         Assert.False(await app.GetRequiredService<IAppAccessService>().CanUseAppAsync());
     }
 }
+
+/// <summary>The licence test moves the process's time zone, so no other test runs beside it.</summary>
+[CollectionDefinition(nameof(MovedClockTests), DisableParallelization = true)]
+public sealed class MovedClockCollection;
