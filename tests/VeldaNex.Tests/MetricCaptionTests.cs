@@ -43,6 +43,8 @@ public sealed partial class ViewModelTests
             Assert.Equal(328.08m, Math.Round(decimal.Parse(shell.WellTab.Md), 2));
             shell.WellTab.Tvd = "1000";
             Assert.Equal(304.8m, decimal.Parse(FieldOf("TVD (m)").Text));
+            shell.WellTab.Wob = "10000";
+            Assert.Equal(44.48m, Math.Round(decimal.Parse(FieldOf("WOB (kN)").Text), 2));
             return Task.CompletedTask;
         }));
         Assert.Empty(host.BindingErrors);
@@ -56,9 +58,28 @@ public sealed partial class ViewModelTests
         {
             var texts = Under(Tab<SurveyTabView>(page)).OfType<Label>().Select(l => l.Text).ToList();
             Assert.Subset(texts.ToHashSet(), new HashSet<string?> { "MD (m)", "Inc. (deg)", "Azi. (deg)", "TVD (m)" });
-            Assert.DoesNotContain(texts, t => t?.StartsWith("Survey_Column") == true);
+            Assert.DoesNotContain(texts, t => t?.StartsWith("Survey_") == true);
             return Task.CompletedTask;
         }));
+    }
+
+    [Fact]
+    public async Task MudAndPumpCaptionsFollowTheirMetricValues()
+    {
+        var (shell, page) = await OwnReportAsync("Metric Mud Pump Well");
+        await host.Run(() => InMetricAsync(async () =>
+        {
+            var mud = Tab<MudTabView>(page);
+            ById<UnitEntry>(mud, "TabMudRheology_600rpm_Sample1").Text = "60";
+            ById<UnitEntry>(mud, "TabMudRheology_300rpm_Sample1").Text = "40";
+            await Task.Delay(100);
+            var yp = ById<UnitEntry>(mud, "TabMudRheology_YP (lbf/100ft²)_Sample1");
+            Assert.Equal(9.58m, Math.Round(decimal.Parse(yp.Text), 2));
+            Assert.Equal("YP (Pa)", SemanticProperties.GetDescription(yp));
+            Assert.Equal(["m³/stk", "L/min"], shell.PumpTab.PumpMatrixRows.Where(r => r.RowKey is "DisplacementBblPerStroke" or "RateGpm")
+                .Select(r => Under(Tab<PumpTabView>(page)).OfType<UnitLabel>().Single(l => l.BindingContext == r).Text));
+        }));
+        Assert.Empty(host.BindingErrors);
     }
 
     [Fact]

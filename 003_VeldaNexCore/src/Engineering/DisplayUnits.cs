@@ -109,10 +109,13 @@ public sealed class DisplayUnits
         return text;
     }
 
-    /// <summary>A caption with the unit of <paramref name="key"/> shown in display units; for a key that
+    /// <summary>A caption with the unit of <paramref name="key"/> shown in display units (a caption that is
+    /// the base unit alone, in any case, as "GPM", becomes the display unit); for a key that
     /// names no quantity, the caption's own unit tokens are converted (as <see cref="Text"/>).</summary>
     public string Caption(string caption, string key) =>
-        Find(key) is { } q ? caption.Replace("(" + q.Units[0].Symbol + ")", "(" + Unit(key) + ")") : Text(caption);
+        Find(key) is not { } q ? Text(caption)
+        : string.Equals(caption, q.Units[0].Symbol, StringComparison.OrdinalIgnoreCase) && Display(key) != q.Units[0] ? Unit(key)
+        : caption.Replace("(" + q.Units[0].Symbol + ")", "(" + Unit(key) + ")");
 
     /// <summary>A number typed as text, converted from base to display units (or back when
     /// <paramref name="isConvertingToBase"/>); text that is not a number comes back unchanged.</summary>

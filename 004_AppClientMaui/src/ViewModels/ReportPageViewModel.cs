@@ -54,7 +54,8 @@ public partial class MudPropertyRowVm : ObservableObject
 
 public partial class MudRheologyRowVm : ObservableObject
 {
-    public string Quantity => Key;
+    /// <summary>PV and YP are shown in the display units of their quantity; dial readings have none.</summary>
+    public string Quantity => Key switch { "PV (cP)" => "Viscosity", "YP (lbf/100ft²)" => "Yield point", _ => Key };
     public string Key { get; init; } = "";
     [ObservableProperty] private string _label = "";
     [ObservableProperty] private string _s0 = "";

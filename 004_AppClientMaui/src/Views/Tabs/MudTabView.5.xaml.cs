@@ -58,7 +58,8 @@ public partial class MudTabView : ContentView
 			entry.SetBinding(SheetEntry.RecalcCommandProperty, new Binding("BindingContext.RecalculateCommand", source: this));
 			// The row Key fills {0}, so Key "A" gives "TabMudRheology_A_Sample1".
 			entry.SetBinding(Element.AutomationIdProperty, new Binding("Key", stringFormat: automationIdFormat));
-			entry.SetBinding(SemanticProperties.DescriptionProperty, new Binding("Label"));
+			// Read out as the caption shows it, in the display unit.
+			entry.SetBinding(SemanticProperties.DescriptionProperty, new Binding(nameof(Label.Text), source: caption));
 			entry.SetBinding(UnitEntry.QuantityProperty, new Binding("Quantity"));
 			// While IsCalculated matches, these setters override the IsReadOnly binding, so
 			// calculated cells stay locked even on an editable sheet. When it stops matching, the

@@ -129,29 +129,30 @@ namespace App.Client.Maui.Views.Tabs
 
         private Entry CreateWobEntry()
         {
-            var entry = new Entry();
-            entry.SetBinding(Entry.TextProperty, static (WellTabViewModel source) => source.Wob);
+            // The weights too are shown and typed in the display unit (Force), as their captions say.
+            var entry = new UnitEntry { Quantity = "Force" };
+            entry.SetBinding(UnitEntry.BaseTextProperty, static (WellTabViewModel source) => source.Wob);
             return entry;
         }
 
         private Entry CreateRotWeightEntry()
         {
-            var entry = new Entry();
-            entry.SetBinding(Entry.TextProperty, static (WellTabViewModel source) => source.RotWeight);
+            var entry = new UnitEntry { Quantity = "Force" };
+            entry.SetBinding(UnitEntry.BaseTextProperty, static (WellTabViewModel source) => source.RotWeight);
             return entry;
         }
 
         private Entry CreateSoWeightEntry()
         {
-            var entry = new Entry();
-            entry.SetBinding(Entry.TextProperty, static (WellTabViewModel source) => source.SoWeight);
+            var entry = new UnitEntry { Quantity = "Force" };
+            entry.SetBinding(UnitEntry.BaseTextProperty, static (WellTabViewModel source) => source.SoWeight);
             return entry;
         }
 
         private Entry CreatePuWeightEntry()
         {
-            var entry = new Entry();
-            entry.SetBinding(Entry.TextProperty, static (WellTabViewModel source) => source.PuWeight);
+            var entry = new UnitEntry { Quantity = "Force" };
+            entry.SetBinding(UnitEntry.BaseTextProperty, static (WellTabViewModel source) => source.PuWeight);
             return entry;
         }
 
