@@ -6,6 +6,7 @@ using ClosedXML.Excel;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Excel;
 using VeldaNex.Core.Export;
+using VeldaNex.Core.Services;
 
 namespace VeldaNex.Tests;
 
@@ -27,6 +28,31 @@ public sealed partial class ImportRoundTripTests
         Assert.True((await Get<ICalvorixImportService>().ImportAsync(well.Id, file.FilePath!)).Success);
         Assert.Equal([".Inventory.Products[0].Cost: 200 -> 625", ".Inventory.Products[0].Used: 8 -> 25"],
             Differences(report, (await Get<IReportRepository>().GetAsync(report.Id))!).Order());
+    }
+
+    [Fact]
+    public async Task Calvorix_reimport_keeps_a_package_row_a_package()
+    {
+        var (well, report) = await SeedAsync();
+        var reports = Get<IReportRepository>();
+        report.Inventory!.Packages.Add(new() { Product = "Spud kit", Unit = "ea", Price = 40m, Initial = 10m, Used = 2m, Cumulative = 4m });
+        InventoryCostEngine.Recalculate(report.Inventory, 0m);
+        await reports.SaveAsync(report);
+        report = (await reports.GetAsync(report.Id))!;
+        var export = Get<IReportExportService>();
+        var file = await export.ExportCalvorixExcelAsync(report, well, Path.Combine(dir, export.SuggestCalvorixFileName(well, report)));
+        var import = Get<ICalvorixImportService>();
+        Assert.True((await import.ImportAsync(well.Id, file.FilePath!)).Success);
+        Assert.Empty(Differences(report, (await reports.GetAsync(report.Id))!));
+        using (var wb = new XLWorkbook(file.FilePath!))
+        {
+            // The package is written after Barite (row 30).
+            CalvorixWorkbookSheets.FindReport(wb).Cell("AY31").Value = 3;
+            wb.Save();
+        }
+        Assert.True((await import.ImportAsync(well.Id, file.FilePath!)).Success);
+        Assert.Equal([".Inventory.Packages[0].Cost: 80 -> 120", ".Inventory.Packages[0].Used: 2 -> 3"],
+            Differences(report, (await reports.GetAsync(report.Id))!).Order());
     }
 }
 

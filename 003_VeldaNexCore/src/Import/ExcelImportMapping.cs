@@ -300,6 +300,7 @@ public static partial class ExcelImportMapping
         var well = EmptyWell();
         var inventoryLinks = new Dictionary<int, int>();
         var serviceLinks = new Dictionary<int, string>();
+        var packageLinks = new Dictionary<int, int>();
         if (source.Inventory is not null)
         {
             target.Inventory ??= new InventoryReportData { Products = [], Packages = [], Services = [], Engineering = [] };
@@ -313,6 +314,16 @@ public static partial class ExcelImportMapping
                 var index = target.Inventory.Products.FindIndex(row =>
                     string.Equals(row.Product.Trim(), imported.Product.Trim(), StringComparison.OrdinalIgnoreCase) &&
                     (imported.Unit.Trim().Length == 0 || string.Equals(row.Unit.Trim(), imported.Unit.Trim(), StringComparison.OrdinalIgnoreCase)));
+                // A row no product matches goes to the package of that name (the CALVORIX sheet
+                // lists packages after the products), otherwise to a new product row.
+                var package = index < 0 ? target.Inventory.Packages.FindIndex(row =>
+                    string.Equals(row.Product.Trim(), imported.Product.Trim(), StringComparison.OrdinalIgnoreCase) &&
+                    (imported.Unit.Trim().Length == 0 || string.Equals(row.Unit.Trim(), imported.Unit.Trim(), StringComparison.OrdinalIgnoreCase))) : -1;
+                if (package >= 0)
+                {
+                    packageLinks.Add(i, package);
+                    continue;
+                }
                 if (index < 0)
                 {
                     index = target.Inventory.Products.Count;
@@ -348,7 +359,8 @@ public static partial class ExcelImportMapping
             var sourceDestination = Regex.Replace(field.Destination, @"report\.Inventory\.Products\[(\d+)\]", match =>
             {
                 var originalIndex = int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
-                return inventoryLinks.TryGetValue(originalIndex, out var mergedIndex) ? $"report.Inventory.Products[{mergedIndex}]" : match.Value;
+                return inventoryLinks.TryGetValue(originalIndex, out var mergedIndex) ? $"report.Inventory.Products[{mergedIndex}]"
+                    : packageLinks.TryGetValue(originalIndex, out var package) ? $"report.Inventory.Packages[{package}]" : match.Value;
             });
             sourceDestination = Regex.Replace(sourceDestination, @"report\.Inventory\.Services\[(\d+)\]", match =>
                 serviceLinks.TryGetValue(int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture), out var merged) ? merged : match.Value);
