@@ -76,8 +76,31 @@ public sealed partial class ViewModelTests
             var yp = ById<UnitEntry>(mud, "TabMudRheology_YP (lbf/100ft²)_Sample1");
             Assert.Equal(9.58m, Math.Round(decimal.Parse(yp.Text), 2));
             Assert.Equal("YP (Pa)", SemanticProperties.GetDescription(yp));
+            var mudWeight = shell.MudTab.PropertyRows.First(r => r.Key == "mudWeight");
+            Assert.Equal("*MW (ppg)", SemanticProperties.GetDescription(Under(RowOf(mud, shell.MudTab.PropertyRows, mudWeight)).OfType<Entry>().First()));
             Assert.Equal(["m³/stk", "L/min"], shell.PumpTab.PumpMatrixRows.Where(r => r.RowKey is "DisplacementBblPerStroke" or "RateGpm")
                 .Select(r => Under(Tab<PumpTabView>(page)).OfType<UnitLabel>().Single(l => l.BindingContext == r).Text));
+        }));
+        Assert.Empty(host.BindingErrors);
+    }
+
+    [Fact]
+    public async Task PremixAndFenmeRixUnitCaptionsFollowTheirMetricValues()
+    {
+        var (shell, page) = await OwnReportAsync("Metric Premix Well");
+        await host.Run(() => InMetricAsync(async () =>
+        {
+            await Task.Delay(100);
+            var build = shell.ConcentrationTab.PremixMatrixRows.Single(r => r.RowKey == "Build");
+            var cells = Under(Tab<ConcentrationTabView>(page)).OfType<Grid>().First(g => g.BindingContext == build).Children;
+            Assert.Equal("Build (m³)", ((Label)cells[0]).Text);
+            ((Entry)cells[1]).Text = "1";
+            Assert.Equal(6.29m, Math.Round(decimal.Parse(build.Pm1), 2));
+            var footage = shell.FenmeRixTab.Summary.Single(l => l.Unit == "ft");
+            footage.Today = "100";
+            Assert.Equal(["30.48", "m"], Under(Tab<FenmeRixTabView>(page)).OfType<UnitLabel>()
+                .Where(l => l.BindingContext == footage && l.Text is "30.48" or "m").Select(l => l.Text));
+            Assert.True(await SaveAsync(shell));
         }));
         Assert.Empty(host.BindingErrors);
     }

@@ -5,8 +5,21 @@ namespace App.Client.Maui.Localization;
 
 public static class MudTabLocalization
 {
+    /// <summary>
+    /// The table names a property by its sample field ("mudWeight" is "MudProp_mw"); a property the
+    /// table has no caption for shows its definition label.
+    /// </summary>
     public static string Property(ILocalizationService loc, string key) =>
-        loc.Get($"MudProp_{key}");
+        "MudProp_" + key switch
+        {
+            "mudWeight" => "mw", "chloride" => "chlorides", "funnelViscosity" => "funnel", "calculatedBrineDensity" => "brineMw",
+            "calculatedWaterPhase" => "water", "mbtLbBbl" => "mbt", "phEmul" => "ph", "oilWaterRetort" => "owrOil",
+            "apiFiltrate" => "apiFl", "hthpFiltrate" => "hthpFl", "hthpTemperature" => "tempHthp", "sandPct" => "sand",
+            "calculatedSolidsDryPct" => "solids", "calculatedHgsPct" => "hgs", "calculatedLgsPct" => "lgs", "notes" => "contamination",
+            _ => key,
+        } is var tableKey && MudStringTable.AllKeys.Contains(tableKey)
+            ? loc.Get(tableKey)
+            : VeldaNexpertyDefinitions.Properties.FirstOrDefault(p => p.Key == key)?.Label ?? key;
 
     /// <summary>
     /// Maps a MudSpecificationData property name to its label. Any other name is returned unchanged,
