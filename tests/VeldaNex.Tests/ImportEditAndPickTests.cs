@@ -70,6 +70,8 @@ public sealed partial class ViewModelTests
         var tubular = files.Single(f => Path.GetFileName(f).StartsWith("GarniturePuits", StringComparison.Ordinal));
         await host.Run(async () =>
         {
+            // Leaving the report another test left open must not stop at the unsaved-changes question.
+            if (shell.HasReportSelected) Assert.True(await SaveAsync(shell));
             var vm = Get<OutputHubViewModel>();
             Answers.Enqueue(tubular);
             await vm.ImportWitsmlCommand.ExecuteAsync(null);

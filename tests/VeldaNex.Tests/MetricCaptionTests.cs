@@ -100,7 +100,6 @@ public sealed partial class ViewModelTests
             footage.Today = "100";
             Assert.Equal(["30.48", "m"], Under(Tab<FenmeRixTabView>(page)).OfType<UnitLabel>()
                 .Where(l => l.BindingContext == footage && l.Text is "30.48" or "m").Select(l => l.Text));
-            Assert.True(await SaveAsync(shell));
         }));
         Assert.Empty(host.BindingErrors);
     }
