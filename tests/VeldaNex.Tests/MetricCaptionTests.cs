@@ -78,6 +78,9 @@ public sealed partial class ViewModelTests
             Assert.Equal("YP (Pa)", SemanticProperties.GetDescription(yp));
             var mudWeight = shell.MudTab.PropertyRows.First(r => r.Key == "mudWeight");
             Assert.Equal("*MW (ppg)", SemanticProperties.GetDescription(Under(RowOf(mud, shell.MudTab.PropertyRows, mudWeight)).OfType<Entry>().First()));
+            // The specification rows' captions (a CollectionView, not realized headless).
+            Assert.Contains(shell.MudTab.SpecRows, r => r.Key == "funnelViscosity" && r.Label == "Funnel visc. (sec/qt)");
+            Assert.DoesNotContain(shell.MudTab.SpecRows, r => r.Label == r.Key);
             Assert.Equal(["m³/stk", "L/min"], shell.PumpTab.PumpMatrixRows.Where(r => r.RowKey is "DisplacementBblPerStroke" or "RateGpm")
                 .Select(r => Under(Tab<PumpTabView>(page)).OfType<UnitLabel>().Single(l => l.BindingContext == r).Text));
         }));

@@ -22,21 +22,21 @@ public static class MudTabLocalization
             : VeldaNexpertyDefinitions.Properties.FirstOrDefault(p => p.Key == key)?.Label ?? key;
 
     /// <summary>
-    /// Maps a MudSpecificationData property name to its label. Any other name is returned unchanged,
-    /// so an unmapped spec shows its raw property name instead of failing.
+    /// Maps a MudSpecificationData property name, or the specification row's definition key, to its label.
+    /// A definition key the table has no label for shows the row's own label; any other name is returned unchanged.
     /// </summary>
     public static string Spec(ILocalizationService loc, string mudKey) =>
         mudKey switch
         {
             nameof(MudSpecificationData.MudMwPpg) => loc.Get("MudSpec_Mw"),
-            nameof(MudSpecificationData.MudFunnelViscSec) => loc.Get("MudSpec_Funnel"),
+            nameof(MudSpecificationData.MudFunnelViscSec) or "funnelViscosity" => loc.Get("MudSpec_Funnel"),
             nameof(MudSpecificationData.MudYieldPoint) => loc.Get("MudSpec_Yp"),
-            nameof(MudSpecificationData.MudApiFiltrateMl) => loc.Get("MudSpec_ApiFl"),
+            nameof(MudSpecificationData.MudApiFiltrateMl) or "apiFiltrate" => loc.Get("MudSpec_ApiFl"),
             nameof(MudSpecificationData.MudPh) => loc.Get("MudSpec_Ph"),
-            nameof(MudSpecificationData.MudHthpFiltrateMl) => loc.Get("MudSpec_HthpFl"),
+            nameof(MudSpecificationData.MudHthpFiltrateMl) or "hthpFiltrate" => loc.Get("MudSpec_HthpFl"),
             nameof(MudSpecificationData.MudLgsPercent) => loc.Get("MudSpec_Lgs"),
             nameof(MudSpecificationData.MudOwrOil) => loc.Get("MudSpec_OwrOil"),
-            _ => mudKey,
+            _ => VeldaNexpertyDefinitions.SpecificationRows.FirstOrDefault(r => r.Key == mudKey).Label ?? mudKey,
         };
 
     /// <summary>
