@@ -311,14 +311,13 @@ public static partial class ExcelImportMapping
                 // Imported rows match existing rows by trimmed product and unit, ignoring case; a row
                 // whose sheet gives no unit (the CALVORIX sheet) matches by product alone.
                 // Unmatched rows get a blank row appended, which the field loop below then fills.
-                var index = target.Inventory.Products.FindIndex(row =>
+                Predicate<ProductInventoryRow> same = row =>
                     string.Equals(row.Product.Trim(), imported.Product.Trim(), StringComparison.OrdinalIgnoreCase) &&
-                    (imported.Unit.Trim().Length == 0 || string.Equals(row.Unit.Trim(), imported.Unit.Trim(), StringComparison.OrdinalIgnoreCase)));
+                    (imported.Unit.Trim().Length == 0 || string.Equals(row.Unit.Trim(), imported.Unit.Trim(), StringComparison.OrdinalIgnoreCase));
+                var index = target.Inventory.Products.FindIndex(same);
                 // A row no product matches goes to the package of that name (the CALVORIX sheet
                 // lists packages after the products), otherwise to a new product row.
-                var package = index < 0 ? target.Inventory.Packages.FindIndex(row =>
-                    string.Equals(row.Product.Trim(), imported.Product.Trim(), StringComparison.OrdinalIgnoreCase) &&
-                    (imported.Unit.Trim().Length == 0 || string.Equals(row.Unit.Trim(), imported.Unit.Trim(), StringComparison.OrdinalIgnoreCase))) : -1;
+                var package = index < 0 ? target.Inventory.Packages.FindIndex(same) : -1;
                 if (package >= 0)
                 {
                     packageLinks.Add(i, package);
