@@ -1,3 +1,4 @@
+using App.Client.Maui.Services;
 using App.Client.Maui.ViewModels;
 using App.Core.Data;
 using App.Core.Export;
@@ -83,5 +84,57 @@ public sealed partial class ViewModelTests
         var well = (await Get<IWellRepository>().ListAsync()).Single(w => w.Name == "Package Pick Well");
         var report = (await Get<IReportRepository>().ListFullByWellAsync(well.Id)).Single();
         Assert.Contains(report.WellSheet!.DrillString, r => r.Description == "Drill pipe" && r.LengthFt == 7200m);
+    }
+
+    [Fact]
+    public async Task OutputHubCalvorixImportKeepsTheTaxRateWhileTheTotalsShowTheStoredOnes()
+    {
+        var (shell, _) = await OwnReportAsync("Calvorix Tax Well");
+        var (wells, reports, export) = (Get<IWellRepository>(), Get<IReportRepository>(), Get<IReportExportService>());
+        var session = Get<ActiveReportSession>();
+        var well = (await wells.GetAsync(session.Well!.Id))!;
+        // Barite is taxable, the Invoicing service is not: subtotal 400, tax 8.25 at 8.25 %.
+        well.InventoryTemplate = new WellInventoryData
+        {
+            TaxRatePercent = 8.25m, Packages = [], Engineering = [],
+            Products = [new() { Id = 1, Product = "Barite", Unit = "sx", Price = 12.5m, Display = true, Tax = true }],
+            Services = [new() { Name = "Invoicing", Unit = "hr", Price = 150m }]
+        };
+        await wells.SaveAsync(well);
+        var report = (await reports.GetAsync(session.Report!.Id))!;
+        report.Inventory = well.InventoryTemplate.ToReportInventory();
+        (report.Inventory.Products[0].Used, report.Inventory.Services[0].Usage) = (8m, 2m);
+        InventoryCostEngine.Recalculate(report.Inventory, 0m);
+        await reports.SaveAsync(report);
+        var dir = Directory.CreateTempSubdirectory("vm-calvorix-tax-").FullName;
+
+        async Task<InventoryReportData> ImportAsync(decimal? used)
+        {
+            var stored = (await reports.GetAsync(report.Id))!;
+            var file = await export.ExportCalvorixExcelAsync(stored, well, Path.Combine(dir, $"{used}.xlsx"));
+            Assert.True(file.Success, file.Error);
+            if (used is not null)
+                using (var wb = new XLWorkbook(file.FilePath!))
+                {
+                    CalvorixWorkbookSheets.FindReport(wb).Cell("AY30").Value = used.Value;
+                    wb.Save();
+                }
+            await host.Run(async () =>
+            {
+                var vm = Get<OutputHubViewModel>();
+                Answers.Enqueue(file.FilePath!);
+                await vm.ImportCalvorixCommand.ExecuteAsync(null);
+                Assert.Equal("CALVORIX data merged into existing report.", vm.StatusText);
+            });
+            return (await reports.GetAsync(report.Id))!.Inventory!;
+        }
+
+        var edited = await ImportAsync(25m);
+        Assert.Equal((25m, 312.5m), (edited.Products[0].Used, edited.Products[0].Cost));
+        Assert.Equal((8.25m, 25.78m), (edited.Totals.TaxRatePercent, edited.Totals.Tax));
+        var again = await ImportAsync(null);
+        Assert.Equal((25m, 312.5m, 300m), (again.Products[0].Used, again.Products[0].Cost, again.Services[0].Cost));
+        Assert.Equal((8.25m, 25.78m, 612.5m), (again.Totals.TaxRatePercent, again.Totals.Tax, again.Totals.Subtotal));
+        await host.Run(async () => { if (shell.HasReportSelected) Assert.True(await SaveAsync(shell)); });
     }
 }

@@ -93,8 +93,14 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
         if (target.Volume is not null)
             VolumeBalanceEngine.Recalculate(target.Volume);
         foreach (var field in sheet.Fields.Where(f => Shown.TryGetValue(f.Destination, out var shown)
-            && decimal.TryParse(f.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var cell) && shown(target) == cell))
+            && Number(f.Value) is { } cell && shown(target) == cell))
             field.Include = false;
+        // The profile derives the tax rate as AO73 (the day's tax) over AJ73 (the whole subtotal),
+        // which is not the rate when a row is untaxed or the tax was rounded; while both still show
+        // the stored totals, the stored rate stays.
+        foreach (var rate in sheet.Fields.Where(f => f.Destination == "report.Inventory.Totals.TaxRatePercent" && target.Inventory is { } inventory
+            && Number(f.Value) == inventory.Totals.Tax && Number(sheet.Source.Text(f.OperandCells[0])) == inventory.Totals.Subtotal))
+            rate.Include = false;
         // An inventory row's cumulative (BB) and cost (BE, which the price is derived from) are
         // left alone the same way; a kept cost follows the row's price when its usage changes.
         var kept = new List<(Func<decimal?> Used, decimal? Before, Action Cost)>();
@@ -104,8 +110,7 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
             if (StoredRow(target, prefix.Contains(".Products["), name.Value.Trim()) is not { } row) continue;
             var keep = false;
             foreach (var field in sheet.Fields.Where(f => f.Destination.StartsWith(prefix, StringComparison.Ordinal)
-                && decimal.TryParse(f.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var cell)
-                && cell == (f.Destination[prefix.Length..] switch { "Cumulative" => row.Shown, "Cost" or "Price" => row.Cost, _ => null })))
+                && Number(f.Value) is { } cell && cell == (f.Destination[prefix.Length..] switch { "Cumulative" => row.Shown, "Cost" or "Price" => row.Cost, _ => null })))
             {
                 field.Include = false;
                 keep |= !field.Destination.EndsWith(".Cumulative", StringComparison.Ordinal);
@@ -118,6 +123,9 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
             row.Cost();
         target.UpdatedAt = DateTime.UtcNow;
     }
+
+    private static decimal? Number(string text) =>
+        decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var value) ? value : null;
 
     /// <summary>
     /// The stored product or package row (or service or engineering row) of a sheet row's name, with
