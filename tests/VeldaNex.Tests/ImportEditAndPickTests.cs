@@ -135,6 +135,11 @@ public sealed partial class ViewModelTests
         var again = await ImportAsync(null);
         Assert.Equal((25m, 312.5m, 300m), (again.Products[0].Used, again.Products[0].Cost, again.Services[0].Cost));
         Assert.Equal((8.25m, 25.78m, 612.5m), (again.Totals.TaxRatePercent, again.Totals.Tax, again.Totals.Subtotal));
+        // A rate set in the Well Inventory editor after the report was saved is the one the export shows.
+        well.InventoryTemplate.TaxRatePercent = 6m;
+        await wells.SaveAsync(well);
+        var later = await ImportAsync(30m);
+        Assert.Equal((375m, 6m, 22.5m), (later.Products[0].Cost, later.Totals.TaxRatePercent, later.Totals.Tax));
         await host.Run(async () => { if (shell.HasReportSelected) Assert.True(await SaveAsync(shell)); });
     }
 }

@@ -4,6 +4,7 @@ using App.Core.Data;
 using App.Core.Import;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Excel;
+using VeldaNex.Core.Export;
 using VeldaNex.Core.Import;
 using VeldaNex.Core.Services;
 
@@ -15,7 +16,7 @@ namespace App.Infrastructure.Import;
 /// The values are read from the cells the exporter writes through the Excel import's native CALVORIX
 /// profile and merged one by one, as the Excel import does.
 /// </summary>
-public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRepository reports) : ICalvorixImportService
+public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRepository reports, IWellRepository wells) : ICalvorixImportService
 {
     public async Task<CalvorixImportOutcome> ImportAsync(Guid wellId, string excelPath, CancellationToken cancellationToken = default)
     {
@@ -41,7 +42,7 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
                 target.ReportDate = imported.ReportDate;
                 if (imported.ReportNumber > 0) target.ReportNumber = imported.ReportNumber;
             }
-            Merge(target, sheet, excelPath);
+            Merge(target, sheet, excelPath, await wells.GetAsync(wellId, cancellationToken));
             await reports.SaveAsync(target, cancellationToken);
             return new CalvorixImportOutcome(true, target.Id, null, match is not null);
         }
@@ -88,7 +89,7 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
     /// Each value the workbook holds replaces the stored one; everything else is kept. A cell that
     /// still shows what the exporter wrote there for the stored report leaves its rows as they are.
     /// </summary>
-    private static void Merge(DailyReport target, ExcelReportPreview sheet, string excelPath)
+    private static void Merge(DailyReport target, ExcelReportPreview sheet, string excelPath, Well? well)
     {
         if (target.Volume is not null)
             VolumeBalanceEngine.Recalculate(target.Volume);
@@ -97,10 +98,13 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
             field.Include = false;
         // The profile derives the tax rate as AO73 (the day's tax) over AJ73 (the whole subtotal),
         // which is not the rate when a row is untaxed or the tax was rounded; while both still show
-        // the stored totals, the stored rate stays.
-        foreach (var rate in sheet.Fields.Where(f => f.Destination == "report.Inventory.Totals.TaxRatePercent" && target.Inventory is { } inventory
-            && Number(f.Value) == inventory.Totals.Tax && Number(sheet.Source.Text(f.OperandCells[0])) == inventory.Totals.Subtotal))
-            rate.Include = false;
+        // the totals the exporter writes for the stored report (its inventory synced with the well's
+        // catalog, whose rate may have been set after the report was saved), the rate it wrote stays.
+        var exported = ValueFormatter.DeepCopy(target);
+        if (well is not null) CalvorixExportPreparer.Prepare(well, exported);
+        foreach (var rate in sheet.Fields.Where(f => f.Destination == "report.Inventory.Totals.TaxRatePercent" && target.Inventory is not null
+            && exported.Inventory is { } inventory && Number(f.Value) == inventory.Totals.Tax && Number(sheet.Source.Text(f.OperandCells[0])) == inventory.Totals.Subtotal))
+            (rate.Include, target.Inventory!.Totals.TaxRatePercent) = (false, exported.Inventory!.Totals.TaxRatePercent);
         // An inventory row's cumulative (BB) and cost (BE, which the price is derived from) are
         // left alone the same way; a kept cost follows the row's price when its usage changes.
         var kept = new List<(Func<decimal?> Used, decimal? Before, Action Cost)>();
