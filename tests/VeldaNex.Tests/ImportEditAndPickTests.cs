@@ -87,7 +87,7 @@ public sealed partial class ViewModelTests
     }
 
     [Fact]
-    public async Task OutputHubCalvorixImportKeepsTheTaxRateWhileTheTotalsShowTheStoredOnes()
+    public async Task OutputHubCalvorixImportKeepsTheTaxRateWhileTheTotalsShowTheExportedOnes()
     {
         var (shell, _) = await OwnReportAsync("Calvorix Tax Well");
         var (wells, reports, export) = (Get<IWellRepository>(), Get<IReportRepository>(), Get<IReportExportService>());
