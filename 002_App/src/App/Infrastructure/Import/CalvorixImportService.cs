@@ -102,9 +102,10 @@ public sealed class CalvorixImportService(ICalvorixExcelService excel, IReportRe
         // catalog, whose rate may have been set after the report was saved), the rate it wrote stays.
         var exported = ValueFormatter.DeepCopy(target);
         if (well is not null) CalvorixExportPreparer.Prepare(well, exported);
-        foreach (var rate in sheet.Fields.Where(f => f.Destination == "report.Inventory.Totals.TaxRatePercent" && target.Inventory is not null
-            && exported.Inventory is { } inventory && Number(f.Value) == inventory.Totals.Tax && Number(sheet.Source.Text(f.OperandCells[0])) == inventory.Totals.Subtotal))
-            (rate.Include, target.Inventory!.Totals.TaxRatePercent) = (false, exported.Inventory!.Totals.TaxRatePercent);
+        if (target.Inventory is not null && exported.Inventory?.Totals is { } totals)
+            foreach (var rate in sheet.Fields.Where(f => f.Destination == "report.Inventory.Totals.TaxRatePercent"
+                && Number(f.Value) == totals.Tax && Number(sheet.Source.Text(f.OperandCells[0])) == totals.Subtotal))
+                (rate.Include, target.Inventory.Totals.TaxRatePercent) = (false, totals.TaxRatePercent);
         // An inventory row's cumulative (BB) and cost (BE, which the price is derived from) are
         // left alone the same way; a kept cost follows the row's price when its usage changes.
         var kept = new List<(Func<decimal?> Used, decimal? Before, Action Cost)>();
