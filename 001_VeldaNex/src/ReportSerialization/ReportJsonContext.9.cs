@@ -51,7 +51,7 @@ namespace ReportSerialization
             return new global::System.Text.Json.Serialization.Metadata.JsonPropertyInfo[]
             {
                 Property<int>(accessors.GetProductId, accessors.SetProductId, ReportNaming.PropertyNames.ProductId()),
-                Property<int?>(accessors.GetReferenceId, accessors.SetBenchmarkRowTargetMin, ReportNaming.PropertyNames.ReferenceId()),
+                Property<int?>(accessors.GetReferenceId, accessors.SetReferenceId, ReportNaming.PropertyNames.ReferenceId()),
                 Property<string>(accessors.GetProduct, accessors.SetProduct, ReportNaming.PropertyNames.Product()),
                 Property<string>(accessors.GetUnit, accessors.SetUnit2, ReportNaming.PropertyNames.Unit()),
                 Property<decimal?>(accessors.GetPrice, accessors.SetPrice, ReportNaming.PropertyNames.Price()),
