@@ -14,10 +14,11 @@ public static class MudTrendAnalyzer
     /// </summary>
     public static void AddTrendInsights(List<MudAiInsight> list, DailyReport current, IReadOnlyList<DailyReport> prior)
     {
-        // Reports on the same date as current still count, so ties fall to the higher report
-        // number; current itself is excluded by Id.
+        // Reports on the same date as current still count when their report number is lower, and
+        // ties fall to the higher of those; current itself is excluded by Id.
         var previous = prior
-            .Where(r => r.Id != current.Id && r.ReportDate <= current.ReportDate)
+            .Where(r => r.Id != current.Id && (r.ReportDate < current.ReportDate
+                || (r.ReportDate == current.ReportDate && r.ReportNumber < current.ReportNumber)))
             .OrderByDescending(r => r.ReportDate)
             .ThenByDescending(r => r.ReportNumber)
             .FirstOrDefault();
