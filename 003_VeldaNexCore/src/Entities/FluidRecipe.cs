@@ -31,7 +31,7 @@ public sealed class FluidRecipe
         new FluidRecipe { Id = 2, Name = "WBM-Inhibitive 9.5 ppg", MudType = FluidMudType.WBM, BaseMwPpg = 9.5m, SalinityPpm = 120000 },
         new FluidRecipe { Id = 3, Name = "WBM-EP 9.2 ppg", MudType = FluidMudType.WBM, BaseMwPpg = 9.2m, SalinityPpm = 180000, Notes = "Sample recipe — tune to product formulation." },
         new FluidRecipe { Id = 4, Name = "WBM-EP 11.0 ppg", MudType = FluidMudType.WBM, BaseMwPpg = 11.0m, SalinityPpm = 350000, Notes = "Sample saturated-salt recipe." },
-        new FluidRecipe { Id = 5, Name = "OBM 75/25", MudType = FluidMudType.Obm, BaseMwPpg = 10.5m, OilPercent = 70, WaterPercent = 25 },
-        new FluidRecipe { Id = 6, Name = "Brine 10.5 ppg", MudType = FluidMudType.Brine, BaseMwPpg = 7.0m, Notes = "Clear completion brine (no solids)." }
+        new FluidRecipe { Id = 5, Name = "OBM 75/25", MudType = FluidMudType.Obm, BaseMwPpg = 10.5m, OilPercent = 75, WaterPercent = 25 },
+        new FluidRecipe { Id = 6, Name = "Brine 10.5 ppg", MudType = FluidMudType.Brine, BaseMwPpg = 10.5m, Notes = "Clear completion brine (no solids)." }
     ];
 }
