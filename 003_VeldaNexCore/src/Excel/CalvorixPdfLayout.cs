@@ -86,8 +86,7 @@ internal static class CalvorixPdfLayout
         // Update mode rewrites entries in place, and the archive is saved when it is disposed at
         // the end of the method.
         using var archive = ZipFile.Open(xlsxPath, ZipArchiveMode.Update);
-        var entry = FindReportSheetEntry(archive)
-            ?? archive.GetEntry("xl/workbook.xml")
+        var entry = archive.GetEntry("xl/workbook.xml")
             ?? archive.Entries.FirstOrDefault(e =>
                 e.FullName.StartsWith("xl/workbook", StringComparison.OrdinalIgnoreCase) &&
                 e.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase));
@@ -162,54 +161,6 @@ internal static class CalvorixPdfLayout
             return xml.Insert(explicitClose, definedName);
 
         return xml;
-    }
-
-    /// <summary>
-    /// Follows sheet name, then r:id, then the relationship Target to find the worksheet part.
-    /// Candidates are tried in order, and the first part present in the archive wins.
-    /// </summary>
-    private static ZipArchiveEntry? FindReportSheetEntry(ZipArchive archive)
-    {
-        var workbook = ReadEntryText(archive, "xl/workbook.xml");
-        var rels = ReadEntryText(archive, "xl/_rels/workbook.xml.rels");
-        if (workbook == null || rels == null)
-            return null;
-
-        foreach (var sheetName in CalvorixWorkbookSheets.ReportSheetCandidates)
-        {
-            var sheetMatch = System.Text.RegularExpressions.Regex.Match(workbook,
-                @"<sheet\b[^>]*\bname=""" + System.Text.RegularExpressions.Regex.Escape(sheetName) + @"""[^>]*>",
-                System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            if (!sheetMatch.Success) continue;
-
-            var relIdMatch = System.Text.RegularExpressions.Regex.Match(sheetMatch.Value, @"\br:id=""([^""]+)""");
-            if (!relIdMatch.Success) continue;
-
-            var relMatch = System.Text.RegularExpressions.Regex.Match(
-                System.Text.RegularExpressions.Regex.Match(rels, @"<Relationship\b[^>]*\bId=""" + System.Text.RegularExpressions.Regex.Escape(relIdMatch.Groups[1].Value) + @"""[^>]*>").Value,
-                @"\bTarget=""([^""]+)""");
-            if (!relMatch.Success) continue;
-
-            // Relationship targets are relative to xl/, and a leading slash marks a
-            // package-absolute path, so both forms are normalized to xl/....
-            var target = relMatch.Groups[1].Value.TrimStart('/');
-            if (!target.StartsWith("xl/", StringComparison.OrdinalIgnoreCase))
-                target = "xl/" + target;
-
-            var entry = archive.GetEntry(target);
-            if (entry != null)
-                return entry;
-        }
-
-        return null;
-    }
-
-    private static string? ReadEntryText(ZipArchive archive, string path)
-    {
-        var entry = archive.GetEntry(path);
-        if (entry == null) return null;
-        using var reader = new StreamReader(entry.Open());
-        return reader.ReadToEnd();
     }
 
     /// <summary>Applies the same PDF page setup to an Excel COM worksheet.</summary>
