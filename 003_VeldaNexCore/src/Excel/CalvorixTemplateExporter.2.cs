@@ -318,8 +318,9 @@ public static class CalvorixTemplateExporter
             row++;
         }
 
-        // Open-hole rows start at row 18 and can fill at most two rows.
-        row = 18;
+        // Open-hole rows start at row 18, or below the last casing row if that is lower, and can
+        // fill at most rows 18 and 19.
+        row = Math.Max(row, 18);
         foreach (var o in sheet.OpenHole.Where(HasOpenHoleData))
         {
             if (row > 19) break;
