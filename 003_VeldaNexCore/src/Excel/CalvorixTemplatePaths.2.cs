@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using VeldaNex.Core.Entities;
 namespace VeldaNex.Core.Excel;
 /// <summary>Template locations and export file names (Daily_Rig9_2026-06-08_report_18.xlsx).</summary>
@@ -83,9 +84,10 @@ public static class CalvorixTemplatePaths
             {
                 var name = Path.GetFileName(path);
                 // The wildcard matches every well, so the name prefix filter keeps other wells'
-                // exports. A well whose name begins with this one's name plus an underscore also
-                // matches.
-                if (!tokens.Any(t => name.StartsWith(t, StringComparison.OrdinalIgnoreCase)))
+                // exports. The date must follow the prefix directly, so a well whose name begins
+                // with this one's name plus an underscore does not match.
+                if (!tokens.Any(t => name.StartsWith(t, StringComparison.OrdinalIgnoreCase)
+                    && Regex.IsMatch(name.Substring(t.Length), @"^\d{4}-\d{2}-\d{2}_report_")))
                     continue;
 
                 CalvorixExportFileIO.TryDelete(path);
