@@ -21,7 +21,8 @@ public static class WorkbookDisplaySettings
             var numId = cell.Style.NumberFormat.NumberFormatId;
             // Built-in Excel number format IDs 9–22 and 45–49 are date and time formats, so these
             // numbers are dates and must keep their format.
-            bool isDateFormat = (numId >= 9 && numId <= 22) || (numId >= 45 && numId <= 49);
+            bool isDateFormat = (numId >= 9 && numId <= 22) || (numId >= 45 && numId <= 49) ||
+                LooksLikeDateFormat(cell.Style.NumberFormat.Format);
             if (isDateFormat) continue;
 
             var format = cell.Style.NumberFormat.Format;
@@ -48,6 +49,24 @@ public static class WorkbookDisplaySettings
 
     /// <summary>Applies the display formats to the workbook the sheet belongs to (a second pass leaves formats unchanged).</summary>
     public static void FormatSheet(IXLWorksheet sheet) => Apply(sheet.Workbook);
+
+    private static bool LooksLikeDateFormat(string? format)
+    {
+        if (string.IsNullOrEmpty(format)) return false;
+        var inBracket = false;
+        var inQuote = false;
+        for (var i = 0; i < format.Length; i++)
+        {
+            var c = format[i];
+            if (inQuote) { if (c == '"') inQuote = false; continue; }
+            if (inBracket) { if (c == ']') inBracket = false; continue; }
+            if (c == '"') inQuote = true;
+            else if (c == '[') inBracket = true;
+            else if (c == '\\' || c == '_' || c == '*') i++;
+            else if ("yYdDmMhHsS".IndexOf(c) >= 0) return true;
+        }
+        return false;
+    }
 
     public static void Money(IXLCell cell, ReportDisplaySettings? settings = null)
     {
