@@ -78,7 +78,7 @@ internal sealed class ExportFormatHelpers(VeldaNex.Core.Engineering.DisplayUnits
     public static string SymbolForLabel(string label)
         => label switch
         {
-            "Nav Cost" or "Total Cost" or "Mud Type/Thermal Graded Max (°F)" => VeldaNex.Core.Formulas.UnitSymbols.Dollar,
+            "Nav Cost" or "Total Cost" => VeldaNex.Core.Formulas.UnitSymbols.Dollar,
             var _ when label.Contains("(PPG)", System.StringComparison.OrdinalIgnoreCase) => VeldaNex.Core.Formulas.UnitSymbols.Ppg,
             var _ when label.Contains("(bbl)", System.StringComparison.OrdinalIgnoreCase) => VeldaNex.Core.Formulas.UnitSymbols.Barrel,
             var _ when label.Contains("(gal)", System.StringComparison.OrdinalIgnoreCase) => VeldaNex.Core.Formulas.UnitSymbols.Gallon,
