@@ -69,7 +69,7 @@ public static class ReportPowerPointExporter
     {
         var masterPart = part.AddNewPart<SlideMasterPart>();
         masterPart.SlideMaster = new SlideMaster(new CommonSlideData(new ShapeTree()), new P.ColorMap(),
-            new SlideLayoutIdList(new SlideLayoutId { Id = 1, RelationshipId = "rIdLayout1" }), new TextStyles());
+            new SlideLayoutIdList(new SlideLayoutId { Id = 2147483648U, RelationshipId = "rIdLayout1" }), new TextStyles());
         return masterPart;
     }
 
