@@ -176,8 +176,8 @@ public static class ReportPowerPointExporter
                     {
                         var rels = System.Xml.Linq.XDocument.Load(input);
                         var root = rels.Root ?? throw new InvalidDataException(".rels 缺少根节点");
-                        var baseDir = GetParentDirectory(entry.FullName);
-                        var basePath = new Uri(string.IsNullOrEmpty(baseDir) ? "file://" : "file://" + baseDir + "/");
+                        var baseDir = GetParentDirectory(GetParentDirectory(entry.FullName));
+                        var basePath = new Uri(string.IsNullOrEmpty(baseDir) ? "file:///" : "file:///" + baseDir + "/");
                         foreach (var relationship in root
                             .Elements(System.Xml.Linq.XName.Get("Relationship", RelationshipsNamespace)))
                         {
@@ -185,7 +185,7 @@ public static class ReportPowerPointExporter
                             // Relative targets and external links, which do not start with "/",
                             // pass through unchanged.
                             if (target?.StartsWith("/", StringComparison.Ordinal) != true) continue;
-                            var absolute = new Uri("file://" + target.TrimStart('/'));
+                            var absolute = new Uri("file:///" + target.TrimStart('/'));
                             relationship.SetAttributeValue("Target", basePath.MakeRelativeUri(absolute).ToString());
                         }
                         rels.Save(output);
