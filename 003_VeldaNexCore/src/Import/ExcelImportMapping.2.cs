@@ -210,8 +210,9 @@ public static class ExcelImportMapping
         foreach (var field in preview.Fields.Where(f => f.Include && f.Value.Trim().Length > 0 && f.Destination.StartsWith(Text.ReportPathPrefix)))
         {
             // Source product row numbers in the path are rewritten to the matched target row, so
-            // each value lands on that row in the target. Row numbers with no entry in the map are
-            // left as they are.
+            // each value lands on that row in the target. Fields of rows with no entry in the map
+            // are skipped.
+            if (Regex.Matches(field.Destination, Text.ProductIndexPattern).Any(m => !products.ContainsKey(int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)))) continue;
             var destination = Regex.Replace(field.Destination, Text.ProductIndexPattern, match => products.TryGetValue(int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture), out var to) ? Text.ProductPathPrefix + to + Text.ProductPathSuffix : match.Value);
             // The unrewritten path is used to read from the source and the rewritten one to write
             // to the target. Only report paths reach here, so the throwaway well is never filled.

@@ -353,8 +353,12 @@ public static partial class ExcelImportMapping
         }
         foreach (var field in preview.Fields.Where(field => field.Include && field.Value.Trim().Length > 0 && field.Destination.StartsWith("report.")))
         {
-            // Imported product indexes are rewritten to the merged target row. Rows with a blank
-            // product name have no link and keep their source index.
+            // Imported product indexes are rewritten to the merged target row. Fields of product or
+            // service rows with a blank name have no link and are skipped.
+            if (Regex.Match(field.Destination, @"^report\.Inventory\.(Products|Services)\[(\d+)\]") is { Success: true } row
+                && int.Parse(row.Groups[2].Value, CultureInfo.InvariantCulture) is var rowIndex
+                && !(row.Groups[1].Value == "Products" ? inventoryLinks.ContainsKey(rowIndex) || packageLinks.ContainsKey(rowIndex) : serviceLinks.ContainsKey(rowIndex)))
+                continue;
             var sourceDestination = Regex.Replace(field.Destination, @"report\.Inventory\.Products\[(\d+)\]", match =>
             {
                 var originalIndex = int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
