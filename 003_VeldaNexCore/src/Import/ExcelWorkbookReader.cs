@@ -167,8 +167,9 @@ public static class ExcelWorkbookReader
                         / (decimal)scale.Scale).ToString(CultureInfo.InvariantCulture);
                 }
                 // Built-in ids 14 to 17 and 22 are date formats. Any other format containing y, d,
-                // h, s or AM/PM, in any case, is also treated as a date.
-                bool dateCell = styleId is >= 14 and <= 17 or 22 || Regex.IsMatch(format, @"(?i)(?:y|d|h|s|AM/PM)");
+                // h, s or AM/PM, in any case, outside quoted text and bracketed tags (other than
+                // elapsed-time tags such as [h]), is also treated as a date.
+                bool dateCell = styleId is >= 14 and <= 17 or 22 || Regex.IsMatch(Regex.Replace(format, @"\[(?![hHmMsS]+\])[^\]]*\]|""[^""]*""", ""), @"(?i)(?:y|d|h|s|AM/PM)");
                 if (type is null or "n" && dateCell && double.TryParse(raw, NumberStyles.Float, CultureInfo.InvariantCulture, out double serial))
                 {
                     // In the 1900 system, serial 60 is the nonexistent 29 February 1900, so it is
