@@ -85,7 +85,7 @@ internal static class InventorySheetBuilder
         var summary = new[]
         {
             ("Product + package", totals.ProductCost + totals.PackageCost),
-            ("Services + engineering", totals.ServiceCost),
+            ("Services + engineering", totals.ServiceCost + totals.EngineeringCost),
             ("Engineering / service rows", totals.EngineeringCost),
             ("Subtotal", totals.Subtotal),
             ("Tax", totals.Tax),
