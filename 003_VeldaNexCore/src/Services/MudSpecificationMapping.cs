@@ -93,7 +93,7 @@ internal static class MudSpecificationMapping
             trimmed = trimmed[1..].Trim();
         if (trimmed.StartsWith("min.") ||
             trimmed.StartsWith("max."))
-            trimmed = trimmed[2..].Trim();
+            trimmed = trimmed[4..].Trim();
         var numeric = new string(trimmed.TakeWhile(c => char.IsDigit(c) || c == '.' || c == '-').ToArray());
         // A leading '-' marks a negative value, so only a later '-' is read as a range separator.
         if (numeric.Contains('-') && !numeric.StartsWith('-'))
@@ -110,6 +110,6 @@ internal static class MudSpecificationMapping
     {
         if (string.IsNullOrWhiteSpace(text)) return;
         var numeric = new string(text.TakeWhile(c => char.IsDigit(c) || c == '.').ToArray());
-        if (decimal.TryParse(numeric, out var v)) mud.MudMwPpg = v;
+        if (decimal.TryParse(numeric, NumberStyles.Number, CultureInfo.InvariantCulture, out var v)) mud.MudMwPpg = v;
     }
 }
