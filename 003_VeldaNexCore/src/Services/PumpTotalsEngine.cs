@@ -113,8 +113,8 @@ public static class PumpTotalsEngine
         decimal calc = 0m;
         foreach (var pump in data.Pumps)
         {
-            // Unlike Recalculate, this loop ignores InUse and needs a positive liner and SPM.
-            if (pump.LinerIdIn is not > 0 || pump.StrokePerMin is not > 0) continue;
+            // Like Recalculate, this loop skips pumps not in use; it also needs a positive liner and SPM.
+            if (!pump.InUse || pump.LinerIdIn is not > 0 || pump.StrokePerMin is not > 0) continue;
             var disp = pump.DisplacementBblPerStroke is null or 0m
                 ? CalculateDisplacementBblPerStroke(pump)
                 : pump.DisplacementBblPerStroke.Value;
