@@ -457,7 +457,7 @@ public static partial class RecapEngine
                 // Known default labels match ignoring case and keep their canonical spelling.
                 // Unknown labels are stored under their own text, and the dictionary comparer then
                 // folds later case variants into that first spelling.
-                var label = FindKnownLabel(line.Label, additionAcc.Keys) ?? line.Label;
+                var label = FindKnownLabel(line.Label, additionAcc.Keys) ?? line.Label ?? string.Empty;
                 if (!additionAcc.ContainsKey(label))
                 {
                     additionAcc[label] = 0m;
@@ -466,7 +466,7 @@ public static partial class RecapEngine
             }
             foreach (var line in volume.Losses)
             {
-                var label = FindKnownLabel(line.Label, lossAcc.Keys) ?? line.Label;
+                var label = FindKnownLabel(line.Label, lossAcc.Keys) ?? line.Label ?? string.Empty;
                 if (!lossAcc.ContainsKey(label))
                 {
                     lossAcc[label] = 0m;
