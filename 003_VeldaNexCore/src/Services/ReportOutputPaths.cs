@@ -76,8 +76,11 @@ public static class ReportOutputPaths
 
         string trimmed = path.Trim();
 
-        // Paths under a macOS sandbox container are rejected, even when the folder would exist.
-        if (trimmed.Contains("Library/Containers", StringComparison.Ordinal))
+        // Paths under a macOS sandbox container are rejected, even when the folder would exist,
+        // unless they lie under the app's own Documents folder.
+        string ownDocuments = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+        if (trimmed.Contains("Library/Containers", StringComparison.Ordinal)
+            && (string.IsNullOrEmpty(ownDocuments) || !trimmed.StartsWith(ownDocuments, StringComparison.Ordinal)))
         {
             return false;
         }
