@@ -16,7 +16,7 @@ public static class ReportReadinessService
         // Measured depth is preferred, and the mud depth is only the fallback.
         if ((report.MeasuredDepthFt ?? report.Mud?.DepthFt) == null) checks.Add(new("Mud", ValidationService.MSG_NoSampleDepth));
         if (string.IsNullOrWhiteSpace(report.RecommendedTourTreatments)) checks.Add(new("Mud", ValidationService.MSG_NoTourTreat));
-        foreach (var dup in DuplicatedInventoryRows(report.Inventory)) checks.Add(new("Fix", dup));
+        if (report.Inventory != null) foreach (var dup in DuplicatedInventoryRows(report.Inventory)) checks.Add(new("Fix", dup));
         // Any size at or below zero or above 32 is flagged.
         if (report.WellSheet?.Nozzles32nd?.Any(x => x is <= 0 or > 32) == true) checks.Add(new("Mud", ValidationService.MSG_NozzleRange));
         if (report.Volume != null)
