@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using VeldaNex.Core.Entities;
 
 namespace VeldaNex.Core.Services;
@@ -73,7 +74,7 @@ public static class VolumeActiveTrackingEngine
         var from = existing.FirstOrDefault(x => x.Label.Contains("FROM", StringComparison.OrdinalIgnoreCase));
         // Excluding FROM keeps a label such as "TRANSFER FROM" from counting as TO, since "FROM"
         // does not contain "TO" but other text might.
-        var to = existing.FirstOrDefault(x => x.Label.Contains("TO", StringComparison.OrdinalIgnoreCase)
+        var to = existing.FirstOrDefault(x => Regex.IsMatch(x.Label, @"\bTO\b", RegexOptions.IgnoreCase)
             && !x.Label.Contains("FROM", StringComparison.OrdinalIgnoreCase));
 
         // Without a FROM label, the first line is used positionally.
