@@ -193,7 +193,7 @@ public static class VolumeCalcEngine
             // A parsed sack with no weight of its own is taken as 100 lb per sack, so "2 sack"
             // counts as 200 lb.
             if (invUom.Contains("sack"))
-                return invQty * 100m / (sg * LbPerBbl); // default 100 lb
+                return (invUom.StartsWith("lb") ? invQty : invUom.StartsWith("kg") ? invQty * 2.20462m : invQty * 100m) / (sg * LbPerBbl); // default 100 lb
         }
 
         // Unparsed units are matched by substring in this order. A unit containing several
@@ -248,7 +248,7 @@ public static class VolumeCalcEngine
             if (invUom == "ton")
                 return qty * 2000m;
             if (invUom.Contains("sack"))
-                return qty * 100m;
+                return invUom.StartsWith("lb") ? qty : invUom.StartsWith("kg") ? qty * 2.20462m : qty * 100m;
         }
 
         if (u.Contains("sack"))
