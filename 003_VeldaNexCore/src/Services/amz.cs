@@ -14,7 +14,6 @@ public static class MudTypeCatalog
     public static IReadOnlyList<string> All { get; } = new[]
     {
         MTMUDType.OilBased,
-        Strings.ProductUnitKg,
         MTMUDType.WaterBased,
         MTMUDType.AirMist,
         MTMUDType.PlainWaterFresh,
