@@ -120,7 +120,7 @@ public static class Trajectory3DExporter
         string ic(double ft) => units.FromBase(ft, Q.PositionFt).ToString("F2", CultureInfo.InvariantCulture);
         string xs = string.Join(",", pts.Select(p => ic(p.X)));
         string ys = string.Join(",", pts.Select(p => ic(p.Y)));
-        string zs = string.Join(",", pts.Select(p => ic(-p.Z)));   // up = shallower → negate TVD so surface is top
+        string zs = string.Join(",", pts.Select(p => ic(p.Z)));    // TVD positive down; the reversed z-axis puts the surface on top
         // The name sits inside single-quoted JS strings, so it must go through Js.
         string name = Js(well.Name);
         string axisLabel = Js(units.Unit(Q.PositionFt));           // an explicit scale label, not just an axis name
