@@ -41,15 +41,18 @@ internal sealed class WorkbookDisplayUnits(XLWorkbook workbook, S units)
         conversions.Add(new(sheet.Name, cell.Address.ToString(), scale, offset));
     }
     /// <summary>
-    /// Call this only after all conversions are done. Adding a second property with the same name
-    /// in one workbook is not guarded against here.
+    /// Call this only after all conversions are done. A manifest the workbook already holds is
+    /// replaced.
     /// </summary>
     public void SaveManifest()
     {
         if (conversions.Count > 0)
+        {
+            workbook.CustomProperties.Delete(ManifestName);
             workbook.CustomProperties.Add(
                 ManifestName,
                 JsonSerializer.Serialize(conversions));
+        }
     }
     public static void RestoreBaseValues(XLWorkbook workbook)
     {

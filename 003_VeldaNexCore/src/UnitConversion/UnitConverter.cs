@@ -58,7 +58,10 @@ sealed class UnitConverter
     {
         // Nothing is written when no cell changed.
         if (_conversions.Count > 0)
+        {
+            _workbook.CustomProperties.Delete(CustomPropertyName);
             _workbook.CustomProperties.Add(CustomPropertyName, JsonSerializer.Serialize(_conversions));
+        }
     }
 
     public static void LoadConversions(XLWorkbook workbook)
