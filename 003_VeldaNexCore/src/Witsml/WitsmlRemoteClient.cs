@@ -101,23 +101,23 @@ public static class WitsmlRemoteClient
     /// name is sent as an empty element.
     /// </summary>
     public static string BuildFluidsReportQuery(string wellName, string wellboreName) =>
-        BuildObjectQuery("fluidsReport", "FluidsReport", wellName, wellboreName);
+        BuildObjectQuery("fluidsReports", "fluidsReport", wellName, wellboreName);
 
     /// <summary>Build the WITSML query envelope for Trajectory.</summary>
     public static string BuildTrajectoryQuery(string wellName, string wellboreName) =>
-        BuildObjectQuery("trajectory", "Trajectory", wellName, wellboreName);
+        BuildObjectQuery("trajectorys", "trajectory", wellName, wellboreName);
 
     /// <summary>Build the WITSML query envelope for WbGeometry.</summary>
     public static string BuildWbGeometryQuery(string wellName, string wellboreName) =>
-        BuildObjectQuery("wbGeometry", "WbGeometry", wellName, wellboreName);
+        BuildObjectQuery("wbGeometrys", "wbGeometry", wellName, wellboreName);
 
     /// <summary>Build the WITSML query envelope for MudLog.</summary>
     public static string BuildMudLogQuery(string wellName, string wellboreName) =>
-        BuildObjectQuery("mudLog", "MudLog", wellName, wellboreName);
+        BuildObjectQuery("mudLogs", "mudLog", wellName, wellboreName);
 
     /// <summary>Build the WITSML query envelope for Tubular.</summary>
     public static string BuildTubularQuery(string wellName, string wellboreName) =>
-        BuildObjectQuery("tubular", "Tubular", wellName, wellboreName);
+        BuildObjectQuery("tubulars", "tubular", wellName, wellboreName);
 
     /// <summary>
     /// The shared query envelope: a typed stub with blank uid attributes and the escaped
