@@ -88,6 +88,8 @@ internal sealed class Recalculator
         // items.
         foreach (var item in e.NewItems ?? Array.Empty<object>())
             AttachPropertyChanged(item as System.ComponentModel.INotifyPropertyChanged);
+
+        Recalculate(sender, null);
     }
 
     private sealed class SuspendScope : IDisposable
