@@ -98,9 +98,7 @@ public sealed class DeleteRowFlyoutBehavior : Behavior<View>
         if (command.CanExecute(row))
         {
             command.Execute(row);
-            return;
         }
-        command.Execute(row);
     }
 
 #if WINDOWS
