@@ -52,10 +52,6 @@ public class UnfocusedCommandBehavior : Behavior<VisualElement>
             {
                 command.Execute(parameter);
             }
-            else if (parameter is not null)
-            {
-                command.Execute(parameter);
-            }
         }
         catch
         {
