@@ -307,8 +307,10 @@ public sealed class FannChartDrawable : IDrawable
     }
 
     private static string FormatTick(double value, double step) {
-        // Step 1 or more gets no decimals, 0.1–1 gets one decimal, and anything smaller gets two.
+        // Step 1 or more starts with no decimals, 0.1–1 with one, and anything smaller with two;
+        // more are added until the step itself (e.g. 2.5 or 0.25) is shown exactly.
         int decimals = step >= 1 ? 0 : step >= 0.1 ? 1 : 2;
+        while (decimals < 15 && Math.Abs(Math.Round(step, decimals) - step) > step * 1e-9) decimals++;
         string format = decimals == 0 ? "0" : "0." + new string('0', decimals);
         return Math.Round(value, decimals).ToString(format, CultureInfo.InvariantCulture);
     }
