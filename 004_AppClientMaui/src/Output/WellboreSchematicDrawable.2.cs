@@ -436,7 +436,7 @@ public sealed class WellboreSchematicDrawable : IDrawable
         outline.LineTo(left + width, top);
         outline.LineTo(left + width / 2, bottom);
         outline.Close();
-        FillVertical(canvas, new RectF(left, top, width, height), style.Light, style.Dark);
+        canvas.SetFillPaint(new LinearGradientPaint { StartPoint = new Point(0.5, 0), EndPoint = new Point(0.5, 1), GradientStops = new[] { new PaintGradientStop(0f, style.Light), new PaintGradientStop(1f, style.Dark) } }, new RectF(left, top, width, height));
         canvas.FillPath(outline);
 
         // The accent tip is at most 8 px, or 35% of the bit height when that is smaller.

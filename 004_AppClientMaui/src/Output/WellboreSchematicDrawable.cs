@@ -479,7 +479,7 @@ public sealed class WellboreSchematicDrawable : IDrawable
         path.LineTo(bx + wBit / 2f, yBot);
         path.Close();
 
-        FillGradientV(canvas, new RectF(bx, yTop, wBit, h), style.Light, style.Dark);
+        FillGradientV(canvas, new RectF(bx, yTop, wBit, h), style.Light, style.Dark, fillRect: false);
         // FillPath reuses the gradient fill paint set by FillGradientV.
         canvas.FillPath(path);
 
@@ -599,7 +599,7 @@ public sealed class WellboreSchematicDrawable : IDrawable
         canvas.FillRectangle(rect);
     }
 
-    static void FillGradientV(ICanvas canvas, RectF rect, Color light, Color dark)
+    static void FillGradientV(ICanvas canvas, RectF rect, Color light, Color dark, bool fillRect = true)
     {
         var paint = new LinearGradientPaint
         {
@@ -612,7 +612,7 @@ public sealed class WellboreSchematicDrawable : IDrawable
             ]
         };
         canvas.SetFillPaint(paint, rect);
-        canvas.FillRectangle(rect);
+        if (fillRect) canvas.FillRectangle(rect);
     }
 
     List<(Color Color, string Label)> BuildLegendItems()
