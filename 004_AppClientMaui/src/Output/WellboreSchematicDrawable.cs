@@ -356,6 +356,8 @@ public sealed class WellboreSchematicDrawable : IDrawable
         // fits textMax. The last kept character then gives way to the ellipsis. A single remaining
         // character gets no ellipsis.
         if (t.Length < text.Length && t.Length > 1) t = t[..^1] + "…";
+        while (t.Length > 1 && t.EndsWith('…') && M(t).Width + 8 > textMax)
+            t = t.Length > 2 ? t[..^2] + "…" : t[..1];
         var textW = M(t).Width + 8;
         // Right-aligned tags end at the anchor. While more than one character remains, truncation
         // keeps textW at most Width - 6, so the clamp range below is non-empty. Math.Clamp throws
