@@ -58,11 +58,12 @@ public static class MauiIconLibrary
             if (File.Exists(exact))
                 return exact;
 
-            // When there is no exact match, any stem*.png in the same folder counts, and the
-            // largest file wins.
+            // When there is no exact match, any stem*.png in the same folder counts, except
+            // stem_*.png, which names another icon; the largest file wins.
             var stem = Path.GetFileNameWithoutExtension(fileName);
             var variant = Directory
                 .GetFiles(root, stem + "*.png", SearchOption.TopDirectoryOnly)
+                .Where(f => Path.GetFileName(f).ElementAtOrDefault(stem.Length) != '_')
                 .OrderByDescending(f => new FileInfo(f).Length)
                 .FirstOrDefault();
             if (variant is not null)
