@@ -182,10 +182,13 @@ public partial class ConcentrationTabViewModel : ObservableObject, IReportTab
         SyncPremixSummaryFromVolumeTab();
         ConcentrationEngine.SyncProducts(_rec, _inventoryTemplate, _inv);
         ConcentrationEngine.Recalculate(_rec);
-        // The grids are updated in place, not rebuilt, so the ids must already line up.
-        // SyncProducts could have changed the product list, and any rows beyond the shorter of the
-        // two lists keep their old values.
-        LoadFromRecord(_rec);
+        // The grids are updated in place only when the ids line up. SyncProducts could have
+        // changed the product list, in which case the grids are rebuilt.
+        if (ProductRows.Select(r => r.Id).SequenceEqual(_rec.Products.Select(r => r.Id)))
+            LoadFromRecord(_rec);
+        else
+            using (_syncGuard.Suspend())
+                RefreshDerivedColumns(_rec);
         UpdateInsight();
     }
 
