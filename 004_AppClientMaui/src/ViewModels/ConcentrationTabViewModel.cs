@@ -162,7 +162,13 @@ public partial class ConcentrationTabViewModel : ObservableObject, global::App.C
         SyncPremixFromVolume();
         ConcentrationEngine.SyncProducts(_concentration, _catalog, _inventory);
         ConcentrationEngine.Recalculate(_concentration);
-        UpdateCalculatedFields(_concentration);
+        if (!ProductRows.Select(r => r.Id).SequenceEqual(_concentration.Products.Select(p => p.Id)))
+        {
+            using (_live.Suppress())
+                Bind(_concentration);
+        }
+        else
+            UpdateCalculatedFields(_concentration);
         UpdateInsight();
     }
 
