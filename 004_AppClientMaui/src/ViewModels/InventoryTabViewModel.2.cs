@@ -149,10 +149,9 @@ public partial class InventoryTabViewModel : ObservableObject, IReportTab
 
     public void ApplyTo(DailyReport report)
     {
-        report.Inventory ??= new InventoryReportData();
+        report.Inventory ??= _inventory ?? new InventoryReportData();
         PullUi(report.Inventory);
-        // Recalculates on the report's own inventory, which may be a fresh empty one created
-        // above.
+        // Recalculates on the report's own inventory, which may be the bound one given above.
         InventoryCostEngine.Recalculate(report.Inventory, _previousTotal);
         UpdateTotalsDisplay(report.Inventory);
     }
@@ -238,9 +237,10 @@ public partial class InventoryTabViewModel : ObservableObject, IReportTab
             return;
 
         var selectedRow = products[selectedIndex];
-        // The first lookup needs a positive Id plus a matching name. Rows without an Id fall back
-        // to name plus unit, compared case-insensitively.
-        var match = ProductRows.FirstOrDefault(p =>
+        // The picked row itself is used while it is still shown. Otherwise the first lookup needs a
+        // positive Id plus a matching name. Rows without an Id fall back to name plus unit, compared
+        // case-insensitively.
+        var match = ProductRows.Contains(selectedRow) ? selectedRow : ProductRows.FirstOrDefault(p =>
             p.Id == selectedRow.Id && p.Id > 0
             && string.Equals(p.Product, selectedRow.Product, StringComparison.OrdinalIgnoreCase))
             ?? ProductRows.FirstOrDefault(p =>

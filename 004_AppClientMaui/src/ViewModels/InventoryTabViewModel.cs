@@ -112,8 +112,8 @@ public partial class InventoryTabViewModel : ObservableObject, IReportTab
     public void ApplyTo(DailyReport report)
     {
         if (_inventory is null) return;
-        // A report that has no inventory yet gets an empty one to receive the edits.
-        report.Inventory ??= new InventoryReportData();
+        // A report that has no inventory yet gets the bound inventory to receive the edits.
+        report.Inventory ??= _inventory;
         ReadAll(report.Inventory);
         InventoryCostEngine.Recalculate(report.Inventory, report.Inventory.Totals.PreviousTotal);
         BindTotals(report.Inventory);
@@ -182,9 +182,9 @@ public partial class InventoryTabViewModel : ObservableObject, IReportTab
             return;
 
         var picked = products[selectedIndex];
-        // Matches on a positive ID plus name first. Rows without an ID fall back to a
-        // name-and-unit match.
-        var row = ProductRows.FirstOrDefault(r => r.Id == picked.Id && r.Id > 0
+        // Uses the picked row itself while it is still shown. Otherwise matches on a positive ID
+        // plus name first. Rows without an ID fall back to a name-and-unit match.
+        var row = ProductRows.Contains(picked) ? picked : ProductRows.FirstOrDefault(r => r.Id == picked.Id && r.Id > 0
             && string.Equals(r.Product, picked.Product, StringComparison.OrdinalIgnoreCase))
             ?? ProductRows.FirstOrDefault(r => string.Equals(r.Product, picked.Product, StringComparison.OrdinalIgnoreCase)
                 && string.Equals(r.Unit, picked.Unit, StringComparison.OrdinalIgnoreCase));
