@@ -67,7 +67,7 @@ public partial class MainShellViewModel : ObservableObject
         if (target is not null)
             await OpenWellAsync(target);
         await ShellDialogs.ShowAlert(
-            Lang.T("dialog.importFailedTitle"),
+            Lang.T("dialog.importFileTitle"),
             string.Format(Lang.T("dialog.importDoneMessage"), outcome.Well.Name, outcome.ReportCount, outcome.SourceFormat),
             Lang.T("dialog.ok"));
     }
