@@ -27,7 +27,7 @@ public partial class MainShellViewModel : ObservableObject
     private readonly GuidListStore traceLog = new();
 
     [ObservableProperty] private string metaWell = "";
-    [ObservableProperty, NotifyPropertyChangedFor(nameof(ShowEmptyWorkspace))]
+    [ObservableProperty]
     private bool showEmptyWorkspace = true;
     [ObservableProperty] private string wellTitle = "钻井液记录软件";
 
