@@ -85,7 +85,7 @@ public partial class MainShellViewModel : ObservableObject
         int? previousReportNumber = null;
         // A restored draft must not take a report number already used by this well. On a clash it
         // gets max + 1; with existing numbers 3 and 7 and draft number 3, it becomes 8.
-        if (existing.Any(item => item.ReportNumber == draft.Report.ReportNumber))
+        if (existing.Any(item => item.Id != draft.ReportId && item.ReportNumber == draft.Report.ReportNumber))
         {
             previousReportNumber = draft.Report.ReportNumber;
             draft.Report.ReportNumber = existing.Max(item => item.ReportNumber) + 1;
