@@ -49,7 +49,7 @@ public partial class MainShellViewModel : ObservableObject
             }
 
             traceLog.B(item.Id);
-            await CopyReportAsync(item.Id, currentWell.Id);
+            await QueueReportDeleteAsync(item.Id, currentWell.Id);
             if (wasCurrent)
             {
                 currentReport = null;
