@@ -160,11 +160,15 @@ public partial class MudAiHubViewModel : ObservableObject, IOverlayClosingAware
 
         // Order matters: the draft is merged into the report, the tabs reload to show it, and only
         // then is the report saved.
-        await _ai.ApplyDraftToReportAsync(kind, DraftContent, _session.Report!);
-        if (_session.ReloadReportTabsAsync is not null)
-            await _session.ReloadReportTabsAsync();
-        await _reports.SaveAsync(_session.Report!);
-        StatusText = "Draft applied to report (unsaved changes from form fields may apply on export).";
+        try
+        {
+            await _ai.ApplyDraftToReportAsync(kind, DraftContent, _session.Report!);
+            if (_session.ReloadReportTabsAsync is not null)
+                await _session.ReloadReportTabsAsync();
+            await _reports.SaveAsync(_session.Report!);
+            StatusText = "Draft applied to report (unsaved changes from form fields may apply on export).";
+        }
+        catch (Exception ex) { StatusText = ex.Message; }
     }
 
     [RelayCommand]
