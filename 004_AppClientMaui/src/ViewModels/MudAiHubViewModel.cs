@@ -214,14 +214,21 @@ public partial class MudAiHubViewModel : ObservableObject, IOverlayClosingAware
         }
 
         // Apply, then reload the tabs so they show the new text, then save the report.
-        await _ai.ApplyDraftToReportAsync(kind, DraftContent, _session.Report);
-        if (_session.ReloadReportTabsAsync is not null)
+        try
         {
-            await _session.ReloadReportTabsAsync();
-        }
+            await _ai.ApplyDraftToReportAsync(kind, DraftContent, _session.Report);
+            if (_session.ReloadReportTabsAsync is not null)
+            {
+                await _session.ReloadReportTabsAsync();
+            }
 
-        await _reports.SaveAsync(_session.Report);
-        StatusText = "Draft applied to report and saved.";
+            await _reports.SaveAsync(_session.Report);
+            StatusText = "Draft applied to report and saved.";
+        }
+        catch (Exception ex)
+        {
+            StatusText = ex.Message;
+        }
     }
 
     [RelayCommand]
