@@ -255,6 +255,15 @@ public partial class OutputHubViewModel : ObservableObject
         StatusText = _localization.Get("Hub_OutputFolder") + ": " + picked;
     }
 
+    /// <summary>A blank output folder is refused with a status, as Go To Folder does, because EnsureExists needs a real path.</summary>
+    private bool OutputFolderMissing()
+    {
+        if (!string.IsNullOrWhiteSpace(OutputFolder))
+            return false;
+        StatusText = _localization.Get("Hub_StatusNoFolder");
+        return true;
+    }
+
     [RelayCommand]
     private async Task ExportCalvorixAsync()
     {
@@ -270,6 +279,9 @@ public partial class OutputHubViewModel : ObservableObject
             return;
 
         if (!await CalvorixExportReadiness.ConfirmExportAsync(_session.Well, _session.Report))
+            return;
+
+        if (OutputFolderMissing())
             return;
 
         ReportOutputPaths.EnsureExists(OutputFolder);
@@ -335,6 +347,9 @@ public partial class OutputHubViewModel : ObservableObject
         }
 
         if (!await ApplyChangesAsync())
+            return;
+
+        if (OutputFolderMissing())
             return;
 
         ReportOutputPaths.EnsureExists(OutputFolder);
@@ -902,6 +917,9 @@ public partial class OutputHubViewModel : ObservableObject
         if (!await ApplyChangesAsync())
             return;
 
+        if (OutputFolderMissing())
+            return;
+
         ReportOutputPaths.EnsureExists(OutputFolder);
         var path = Path.Combine(OutputFolder, suggestFileName());
         var result = await export(_session.Report!, _session.Well!, path);
@@ -968,6 +986,9 @@ public partial class OutputHubViewModel : ObservableObject
             _ => ("Export batch", "batch")
         };
         if (!await CalvorixExportReadiness.ConfirmBatchExportAsync(_session.Well, reports, confirmTitle, confirmKind))
+            return;
+
+        if (OutputFolderMissing())
             return;
 
         // The folder name joins the well name with both range ends in yyyyMMdd form.
