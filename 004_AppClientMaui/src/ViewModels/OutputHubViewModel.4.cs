@@ -177,7 +177,7 @@ public partial class OutputHubViewModel : ObservableObject
     }
 
     [RelayCommand]
-    private async Task ExportPowerPointAsync() => await RunExportAsync(ExportPowerPoint, SuggestPowerPointFileName);
+    private async Task ExportPowerPointAsync() => await RunExportAsync(SuggestPowerPointFileName, ExportPowerPoint);
 
     [RelayCommand]
     private async Task ExportBolExcelAsync() => await WriteRecapSummaryAsync(

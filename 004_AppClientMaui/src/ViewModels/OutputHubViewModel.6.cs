@@ -54,12 +54,12 @@ public partial class OutputHubViewModel : ObservableObject
 
     private async Task ExportWitsmlReportAsync()
     {
-        await RunExportAsync(ExportWitsml, SuggestWitsmlFileName);
+        await RunExportAsync(SuggestWitsmlFileName, ExportWitsml);
     }
 
     private async Task ExportWordReportAsync()
     {
-        await RunExportAsync(ExportWord, SuggestWordFileName);
+        await RunExportAsync(SuggestWordFileName, ExportWord);
     }
 
     [RelayCommand]
