@@ -128,7 +128,12 @@ public partial class PumpTabViewModel : ObservableObject, IReportTab
     {
         // Suspend the recalculator while rows are rebuilt, so repopulating cells with translated
         // labels and values does not fire edit handlers.
-        if (_pump != null) using (_recalculator.Suspend()) FillView(_pump);
+        if (_pump == null) return;
+        // Matrix cells hold text in the previous language and are flushed on each edit, so only the
+        // other input fields are written back before the rows are rebuilt; in read-only mode nothing
+        // is written back.
+        if (!IsReadOnly) FlushInputFieldsToPump(_pump);
+        using (_recalculator.Suspend()) FillView(_pump);
     }
 
     /// <summary>
@@ -213,6 +218,11 @@ public partial class PumpTabViewModel : ObservableObject, IReportTab
                 var value = GetCell(row, i);
                 SetValue(r.Pumps[i], row.RowKey, value);
             }
+        FlushInputFieldsToPump(r);
+    }
+
+    private void FlushInputFieldsToPump(PumpReportData r)
+    {
         // Rows pair with model entries by index, so both lists must stay in the same order; extra
         // entries on either side are skipped.
         for (var i = 0; i < r.SolidsEquipment.Count && i < SolidsRows.Count; i++)
