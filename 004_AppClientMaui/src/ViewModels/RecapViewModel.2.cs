@@ -213,14 +213,31 @@ public partial class RecapViewModel : ObservableObject
         var merged = VeldaNex.Core.Export.ActiveReportExportMerge.Merge(
             all,
             r?.WellId == wellId ? r : null);
-        // When the merge yields no reports, only Title, Subtitle and Rows are reset; the cost,
-        // mud, trend, BOL, tour, inventory and concentration collections and _summary keep
-        // whatever an earlier load left, so exports still use that older summary.
+        // When the merge yields no reports, the summary and every collection are reset so nothing
+        // from an earlier load remains on screen or in exports.
         if (merged.Count == 0)
         {
             Title = StringTable.NarrativeDailyReport;
             Subtitle = StringTable.NoReportsToAggregate;
             Rows.Clear();
+            _summary = null;
+            CostItems.Clear();
+            MudAdditions.Clear();
+            MudLosses.Clear();
+            IntervalRows.Clear();
+            CostGroups.Clear();
+            BolRows.Clear();
+            TourRows.Clear();
+            InventoryRecapRows.Clear();
+            ConcentrationRecapRows.Clear();
+            TrendMetrics.Clear();
+            CostSummaryLine = StringTable.No;
+            MudTrackingLine = StringTable.No;
+            BolSummaryLine = StringTable.No;
+            UpdateTrendChart();
+            OnPropertyChanged(StringTable.HasContent);
+            OnPropertyChanged(StringTable.IsEmpty);
+            OnPropertyChanged(StringTable.HasTrends);
             return;
         }
 
