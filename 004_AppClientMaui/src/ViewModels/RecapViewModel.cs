@@ -152,6 +152,23 @@ public partial class RecapViewModel : ObservableObject
             Title = "Recap";
             Subtitle = "No reports for this well.";
             Rows.Clear();
+            _recap = null;
+            CostGroups.Clear();
+            CostItems.Clear();
+            MudAdditions.Clear();
+            MudLosses.Clear();
+            IntervalRows.Clear();
+            BolRows.Clear();
+            TourRows.Clear();
+            InventoryRecapRows.Clear();
+            ConcentrationRecapRows.Clear();
+            CostSummaryLine = "";
+            MudTrackingLine = "";
+            BolSummaryLine = "";
+            OnPropertyChanged(nameof(CostSummaryLine));
+            OnPropertyChanged(nameof(MudTrackingLine));
+            OnPropertyChanged(nameof(BolSummaryLine));
+            UpdateTrendChart();
             return;
         }
 
