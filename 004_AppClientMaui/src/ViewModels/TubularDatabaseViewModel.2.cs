@@ -56,6 +56,12 @@ public partial class TubularDatabaseViewModel : ObservableObject, IOverlayClosin
         SelectedGroup = Groups.FirstOrDefault();
     }
 
+    partial void OnSelectedGroupChanging(TubularPipeGroup? value)
+    {
+        // SelectedGroup still holds the previous group here, so its edits are written back first.
+        ApplyGroupFromEditor();
+    }
+
     partial void OnSelectedGroupChanged(TubularPipeGroup? value)
     {
         LoadGroup(value);
