@@ -76,7 +76,8 @@ public sealed partial class UnitOptionRowVm : ObservableObject
             // finds "ft" and "(ft)" finds "(ft)".
             selectedIndex = Array.FindIndex(unitOptions, option =>
                 string.Equals(option, normalized, StringComparison.OrdinalIgnoreCase)
-                || string.Equals($"({option})", SelectedUnit, StringComparison.OrdinalIgnoreCase));
+                || string.Equals($"({option})", SelectedUnit, StringComparison.OrdinalIgnoreCase)
+                || string.Equals(option, SelectedUnit, StringComparison.OrdinalIgnoreCase));
             // An unmatched unit falls back to the first option rather than a negative index.
             if (selectedIndex < 0)
             {
