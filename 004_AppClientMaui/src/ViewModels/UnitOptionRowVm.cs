@@ -67,6 +67,7 @@ public sealed partial class UnitOptionRowVm : ObservableObject
             // nothing matches; Math.Max below turns that into index 0.
             selectedIndex = Array.FindIndex(_options, u =>
                 string.Equals(u, plain, StringComparison.OrdinalIgnoreCase) ||
+                string.Equals(u, SelectedUnit, StringComparison.OrdinalIgnoreCase) ||
                 string.Equals($"({u})", SelectedUnit, StringComparison.OrdinalIgnoreCase));
         }
 
