@@ -21,6 +21,7 @@ public partial class WellComparisonViewModel : ObservableObject
     private readonly IReportRepository _reports;
     private readonly App.Client.Maui.Services.IShellOverlayService _overlay;
     private readonly RecapTrendChartDrawable _mwChart = new();
+    private int _compareVersion;
 
     [ObservablePropertyAttribute]
     private App.Core.Data.WellListItem? wellA;
@@ -84,6 +85,7 @@ public partial class WellComparisonViewModel : ObservableObject
     {
         // Cleared before the checks, so a missing or unselected well leaves an empty table rather
         // than stale rows.
+        var version = ++_compareVersion;
         Rows.Clear();
         if (WellA is null || WellB is null)
         {
@@ -99,6 +101,10 @@ public partial class WellComparisonViewModel : ObservableObject
 
         var repsA = await _reports.ListFullByWellAsync(WellA.Id);
         var repsB = await _reports.ListFullByWellAsync(WellB.Id);
+        if (version != _compareVersion)
+        {
+            return;
+        }
 
         var cA = WellComparisonEngine.BuildSeries(wA, repsA);
         var cB = WellComparisonEngine.BuildSeries(wB, repsB);

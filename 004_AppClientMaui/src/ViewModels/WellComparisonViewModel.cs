@@ -21,6 +21,7 @@ public partial class WellComparisonViewModel : ObservableObject
     private readonly IReportRepository _reports;
     private readonly IShellOverlayService _overlay;
     private readonly RecapTrendChartDrawable _mwChart = new();
+    private int _refreshVersion;
 
     public IDrawable MwChart => _mwChart;
 
@@ -76,6 +77,7 @@ public partial class WellComparisonViewModel : ObservableObject
     {
         // Clear before the checks so a missing well leaves an empty table. The subtitle and chart
         // keep their last values on early return.
+        var version = ++_refreshVersion;
         Rows.Clear();
         if (WellA is null || WellB is null)
             return;
@@ -87,6 +89,8 @@ public partial class WellComparisonViewModel : ObservableObject
 
         var reportsA = await _reports.ListFullByWellAsync(WellA.Id).ConfigureAwait(true);
         var reportsB = await _reports.ListFullByWellAsync(WellB.Id).ConfigureAwait(true);
+        if (version != _refreshVersion)
+            return;
         var a = WellComparisonEngine.BuildSeries(wellA, reportsA);
         var b = WellComparisonEngine.BuildSeries(wellB, reportsB);
 
