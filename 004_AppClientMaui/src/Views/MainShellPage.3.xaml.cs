@@ -161,6 +161,17 @@ namespace App.Client.Maui.Views
             // Detaching here means the view model no longer calls into this page after it unloads.
             Unloaded += (_, _) => _vm.PropertyChanged -= OnVmPropertyChanged;
 
+            // Reattach after a later load; removing first keeps a single subscription each.
+            Loaded += (_, _) =>
+            {
+                WebGlCtrlSProxy.CtrlSPressed -= OnCtrlS;
+                WebGlCtrlSProxy.CtrlSPressed += OnCtrlS;
+                WebGlCloseInterceptProxy.CloseInterestRequested -= OnCloseInterest;
+                WebGlCloseInterceptProxy.CloseInterestRequested += OnCloseInterest;
+                _vm.PropertyChanged -= OnVmPropertyChanged;
+                _vm.PropertyChanged += OnVmPropertyChanged;
+            };
+
             BtnNewReport.Released += OnMenuNewReport;
             BtnExportZip.Released += OnMenuExportZip;
         }
