@@ -430,6 +430,8 @@ public partial class MainShellPage : ContentPage
     {
         BindCommands();
         HookKeyDown();
+        shellOverlay.PropertyChanged -= OnOverlayPropertyChanged;
+        shellOverlay.PropertyChanged += OnOverlayPropertyChanged;
         RefreshOverlay();
         // Pin the content to its current laid-out height once one is known.
         if (menuContent.Height > 0)
