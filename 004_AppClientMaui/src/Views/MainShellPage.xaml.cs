@@ -307,12 +307,14 @@ public partial class MainShellPage : ContentPage
         // already subscribed and the page can appear again after OnDisappearing removed it.
         _overlay.PropertyChanged -= OnOverlayPropertyChanged;
         _overlay.PropertyChanged += OnOverlayPropertyChanged;
+        SyncOverlayChrome();
 
         if (BindingContext is not MainShellViewModel vm)
             return;
 
-        // Only rebind when the view model instance changed. The old handler is detached first so
-        // lock updates never stack up across appearances.
+        // A new view model instance gets a new handler, with the old one detached first; the same
+        // instance gets its handler back after OnDisappearing removed it. Detaching first keeps lock
+        // updates from stacking up across appearances.
         if (_shellVm != vm)
         {
             if (_shellVm != null && _lockIconHandler != null)
@@ -325,6 +327,12 @@ public partial class MainShellPage : ContentPage
             };
             vm.PropertyChanged += _lockIconHandler;
         }
+        else if (_lockIconHandler != null)
+        {
+            vm.PropertyChanged -= _lockIconHandler;
+            vm.PropertyChanged += _lockIconHandler;
+        }
+        UpdateLockIcon();
 
         try
         {
