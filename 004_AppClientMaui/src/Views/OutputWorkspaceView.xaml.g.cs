@@ -37,13 +37,9 @@ namespace App.Client.Maui.Views
                     var row = new HorizontalStackLayout { Spacing = 8 };
                     row.Add(CreateBoundLabel(nameof(OutputSolidsDisplayRow.Metric)));
                     row.Add(CreateBoundLabel(nameof(OutputSolidsDisplayRow.Sample1)));
-                    row.Add(CreateBoundLabel(nameof(OutputSolidsDisplayRow.Metric)));
                     row.Add(CreateBoundLabel(nameof(OutputSolidsDisplayRow.Sample2)));
-                    row.Add(CreateBoundLabel(nameof(OutputSolidsDisplayRow.Metric)));
                     row.Add(CreateBoundLabel(nameof(OutputSolidsDisplayRow.Sample3)));
-                    row.Add(CreateBoundLabel(nameof(OutputSolidsDisplayRow.Metric)));
                     row.Add(CreateBoundLabel(nameof(OutputSolidsDisplayRow.Sample4)));
-                    row.Add(CreateBoundLabel(nameof(OutputSolidsDisplayRow.Metric)));
                     return row;
                 })
             };
