@@ -39,5 +39,7 @@ public partial class RecapPage : ContentPage, Services.IOverlayContentPage
         // The menu is attached to the button that raised the event, so this handler must only be
         // wired to a Button; any other sender throws on the cast.
         FlyoutBase.SetContextFlyout((Button)sender!, menu);
+        var choice = await Shell.Current.DisplayActionSheetAsync("Mud Charts", "Cancel", null, menu.OfType<MenuFlyoutItem>().Select(i => i.Text).ToArray());
+        menu.OfType<MenuFlyoutItem>().FirstOrDefault(i => i.Text == choice)?.Command?.Execute(null);
     }
 }
