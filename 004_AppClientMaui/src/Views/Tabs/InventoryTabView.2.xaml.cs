@@ -19,13 +19,13 @@ public partial class InventoryTabView : ContentView
             if (BindingContext is not InventoryTabViewModel vm)
                 return;
             // Rows often bind before Driver.Inventory is populated (shell boots a moment later). Refresh once on first bind.
-            if (_catalogSearch is not null)
+            if (_catalogSearch is null)
                 Dispatcher.Dispatch(async () =>
                 {
                     // Awaited before Apply so the filter works on the reloaded rows, not the ones
                     // bound before the refresh.
                     await vm.RefreshAsync();
-                    _catalogSearch.Apply();
+                    _catalogSearch?.Apply();
                 });
             // Only one routing surface is ever visible: the native one on Windows, the header plus
             // fallback grid elsewhere.
