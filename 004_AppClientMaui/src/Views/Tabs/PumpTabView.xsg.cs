@@ -127,7 +127,7 @@ namespace App.Client.Maui.Views.Tabs
                 kwhEntry.SetBinding(SheetEntry.RecalcCommandProperty, new Binding("PumpRecalculateCommand", source: OwnerView));
                 // The quantity is a fixed value set here, not a binding, so it does not change
                 // with the row item.
-                kwhEntry.SetValue(UnitEntry.QuantityProperty, global::App.Core.Enums.UnitQuantity.Mass);
+                kwhEntry.SetValue(UnitEntry.QuantityProperty, global::App.Core.Enums.UnitQuantity.Energy);
                 grdRow.Children.Add(kwhEntry);
 
                 var litersEntry = new UnitEntry();
@@ -137,7 +137,7 @@ namespace App.Client.Maui.Views.Tabs
                 litersEntry.Style = ResolveStaticResource("StandardSheetEntry") as Style;
                 litersEntry.SetBinding(InputView.IsReadOnlyProperty, new Binding("IsInputVisible", source: OwnerView));
                 litersEntry.SetBinding(SheetEntry.RecalcCommandProperty, new Binding("PumpRecalculateCommand", source: OwnerView));
-                litersEntry.SetValue(UnitEntry.QuantityProperty, global::App.Core.Enums.UnitQuantity.Mass);
+                litersEntry.SetValue(UnitEntry.QuantityProperty, global::App.Core.Enums.UnitQuantity.Volume);
                 grdRow.Children.Add(litersEntry);
 
                 return grdRow;
