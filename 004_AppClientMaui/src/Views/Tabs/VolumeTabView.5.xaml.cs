@@ -23,7 +23,6 @@ namespace App.Client.Maui.Views.Tabs {
                 // so Name values should be unique within the list.
                 var decrementBtn = new Microsoft.Maui.Controls.ImageButton();
 
-                ((Microsoft.Maui.Controls.BindableObject)stack).SetValue(Microsoft.Maui.Controls.VisualElement.StyleProperty, FindResource("ToolbarIconButtonStyle"));
                 ((Microsoft.Maui.Controls.BindableObject)stack).SetValue(Microsoft.Maui.Controls.Grid.ColumnDefinitionsProperty, new Microsoft.Maui.Controls.ColumnDefinitionCollection {
                     new Microsoft.Maui.Controls.ColumnDefinition(Microsoft.Maui.GridLength.Star), 
                     new Microsoft.Maui.Controls.ColumnDefinition(new Microsoft.Maui.GridLength(70, Microsoft.Maui.GridUnitType.Absolute)), 
