@@ -55,8 +55,8 @@ namespace App.Client.Maui.Views
                 // options.
                 unitPicker.SetBinding(Picker.ItemsSourceProperty,
                     new Binding("BindingContext.ProductUnitOptions", source: __root));
-                // OneWay means choosing a unit in the picker never writes back to Unit.
-                unitPicker.SetBinding(Picker.SelectedItemProperty, new Binding("Unit", BindingMode.OneWay));
+                // TwoWay means choosing a unit in the picker writes back to Unit.
+                unitPicker.SetBinding(Picker.SelectedItemProperty, new Binding("Unit", BindingMode.TwoWay));
                 unitPicker.Style = FindStyle("MudSheetPicker");
                 rowGrid.Children.Add(unitPicker);
 
