@@ -38,7 +38,7 @@ try {
   $deadline = (Get-Date).AddMinutes(2)
   while ((Get-Process -Id $WaitPid -ErrorAction SilentlyContinue) -and (Get-Date) -lt $deadline) { Start-Sleep -Seconds 1 }
   Start-Sleep -Seconds 1
-  if ($Sha) {
+  if ($Sha -and $Sha -ne '0') {
     $actual = (Get-FileHash -Algorithm SHA256 -Path $Zip).Hash
     if ($actual -ne $Sha) { throw "Update package hash mismatch." }
   }
@@ -523,8 +523,8 @@ try {
         var script = Path.Combine(UpdatesDirectory, "updater.ps1");
         File.WriteAllText(script, UpdaterReplaceScript);
 
-        // The script takes "0" when no hash is given, because its Sha check only skips an empty
-        // value and an empty argument could not be passed reliably.
+        // The script takes "0" when no hash is given and its Sha check skips that value, because
+        // an empty argument could not be passed reliably.
         var hashArg = string.IsNullOrWhiteSpace(sha256) ? "0" : sha256;
         var args = new[]
         {
