@@ -142,6 +142,11 @@ public class CoreEngineTests
         Assert.Contains("Alpha-7", MudAiDraftEngine.Draft(MudAiDraftKind.DailyRemarks, TestWell, report).Content);
         var insights = MudAiInsightEngine.Analyze(TestWell, report);
         Assert.Contains(insights.Insights, i => i.Id == "mw-range" && i.Severity == MudAiSeverity.Review);
+        // Two reports on one day: the first has no earlier report to trend against, the second trends against the first.
+        var evening = FilledReport(2);
+        evening.ReportDate = report.ReportDate;
+        Assert.DoesNotContain(MudAiInsightEngine.Analyze(TestWell, report, [report, evening]).Insights, i => i.Category == MudAiInsightCategory.Trend);
+        Assert.Contains(MudAiInsightEngine.Analyze(TestWell, evening, [report, evening]).Insights, i => i.Category == MudAiInsightCategory.Trend);
         var parse = NaturalLanguageToolParser.Parse("barite for mud weight 12.5");
         Assert.True(parse.Matched);
         Assert.Equal("barite", parse.ToolId);
