@@ -68,9 +68,12 @@ public sealed class InfrastructureExportImportTests() : InfrastructureServicesTe
     {
         var (well, _, report) = await SeedAsync();
         var export = Get<IReportExportService>();
+        // Another well's export in the same folder, whose name starts with this well's name and an underscore, stays.
+        File.WriteAllText(PathOf("Daily_Alpha-7_ST1_2026-01-01_report_1.xlsx"), "");
 
         var excel = await export.ExportCalvorixExcelAsync(report, well, PathOf(export.SuggestCalvorixFileName(well, report)));
         Assert.True(excel.Success, excel.Error);
+        Assert.True(File.Exists(PathOf("Daily_Alpha-7_ST1_2026-01-01_report_1.xlsx")));
         using (var wb = new XLWorkbook(excel.FilePath!))
         {
             var ws = CalvorixWorkbookSheets.FindReport(wb)!;
