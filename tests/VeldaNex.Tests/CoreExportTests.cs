@@ -158,6 +158,31 @@ public class CoreExportTests : IDisposable
     }
 
     [Fact]
+    public void NumbersWithColourOrQuotedTextFormatsAreNotReadAsDates()
+    {
+        using (var wb = new XLWorkbook())
+        {
+            var ws = wb.AddWorksheet("Mud");
+            (ws.Cell("A1").Value, ws.Cell("A1").Style.NumberFormat.Format) = (12.5, "[Red]0.0");
+            (ws.Cell("A2").Value, ws.Cell("A2").Style.NumberFormat.Format) = (40, "0 \"bbls\"");
+            wb.SaveAs(PathOf("formats.xlsx"));
+        }
+        using var stream = File.OpenRead(PathOf("formats.xlsx"));
+        Assert.Equal(["12.5", "40"], ExcelWorkbookReader.Read(stream, "formats.xlsx")[0].Cells.Select(c => c.Value));
+    }
+
+    [Fact]
+    public void MergedImportLeavesAnotherProductAloneForARowWithNoName()
+    {
+        var target = Report();
+        target.Inventory!.Products = [new() { Product = "Barite", Unit = "sx", Initial = 100m }];
+        var source = new DailyReport { Inventory = new InventoryReportData { Products = [new() { Initial = 5m }] } };
+        var preview = new ExcelReportPreview { Fields = [new() { Destination = "report.Inventory.Products[0].Initial", Value = "5" }] };
+        ExcelImportMapping.MergeMappedFields(target, source, preview);
+        Assert.Equal(100m, Assert.Single(target.Inventory.Products).Initial);
+    }
+
+    [Fact]
     public void RecapWorkbookHasOneRowPerReport()
     {
         RecapExcelExporter.Export(RecapEngine.Build(well, [Report(3), Report(4)]), PathOf("recap.xlsx"));
