@@ -311,6 +311,8 @@ public sealed partial class ViewModelTests(ClientHost host)
             await vm.RefreshAsync();
             Assert.True(vm.HasPreview, vm.StatusText);
             Assert.True(File.Exists(new Uri(vm.PreviewUrl).LocalPath));
+            // TVD goes to the reversed z-axis positive down, so the surface is drawn on top.
+            Assert.Matches(@"z=\[0\.00,\d", File.ReadAllText(new Uri(vm.PreviewUrl).LocalPath));
             Answers.Enqueue("");
             await vm.ExportJsonCommand.ExecuteAsync(null);
             Assert.StartsWith("Exported ", vm.StatusText);
