@@ -42,6 +42,31 @@ public sealed partial class ViewModelTests
     }
 
     [Fact]
+    public async Task InventoryReceiptGoesToThePickedRowWhenTwoRowsShareNameAndUnit()
+    {
+        var (shell, _) = await OwnReportAsync("Input Inventory Receipt Well");
+        await host.Run(async () =>
+        {
+            var (vm, session) = (shell.InventoryTab, Get<ActiveReportSession>());
+            var product = session.Well!.InventoryTemplate.Products[0];
+            product.Display = true;
+            vm.Load(session.Report!, session.Well);
+            // Two rows of that product without an ID, as older reports hold them.
+            vm.RefreshFromInventory(new() { Products = [new() { Product = product.Product, Unit = product.Unit }, new() { Product = product.Product, Unit = product.Unit }] });
+            var overlay = Get<IShellOverlayService>();
+            Answers.Enqueue("5");
+            var receive = vm.ReceiveChemicalsCommand.ExecuteAsync(null);
+            for (var i = 0; i < 200 && overlay.BodyContent?.BindingContext is not OptionPickerViewModel { Options.Count: 2 }; i++) await Task.Delay(25);
+            var picker = (OptionPickerViewModel)overlay.BodyContent!.BindingContext;
+            await picker.PickCommand.ExecuteAsync(picker.Options[1]);
+            await receive;
+            Assert.Equal(new decimal?[] { null, 5m }, vm.ProductRows.Select(r => DecimalText.Parse(r.Received)));
+            product.Display = false;
+            vm.Load(session.Report!, session.Well);
+        });
+    }
+
+    [Fact]
     public async Task SurveyToolbarImportsCsvRecalculatesTvdAndExportsCsv()
     {
         var (shell, page) = await OwnReportAsync("Input Survey Csv Well");
