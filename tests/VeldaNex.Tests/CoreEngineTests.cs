@@ -94,6 +94,9 @@ public class CoreEngineTests
         PumpTotalsEngine.Recalculate(pump);
         Assert.Equal(336m, pump.TotalRateGpm);                  // 0.1 bbl × 80 spm × 42
         Assert.Equal(0m, pump.SolidsEquipment[0].Hours);
+        foreach (var p in pump.Pumps) p.InUse = false;
+        pump.Pumps[0].LinerIdIn = 6m;
+        Assert.Null(PumpTotalsEngine.ResolveEffectiveFlowGpm(pump)); // idle pumps circulate nothing
     }
 
     [Fact]
