@@ -17,7 +17,7 @@ namespace App.Client.Maui.ViewModels;
 
 public partial class MainShellViewModel : ObservableObject
 {
-#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.Initialization.cs; not compiled.
     [ObservableProperty] private IReadOnlyList<Segment> _schematicSegments = [];
     [ObservableProperty] private decimal _outputMaxMdFt;
     [ObservableProperty] private decimal _outputCurrentMdFt;
@@ -25,7 +25,7 @@ public partial class MainShellViewModel : ObservableObject
     [ObservableProperty] private bool _hasNoReportMatches;
 #endif
 
-#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.Initialization.cs; not compiled.
     [ObservableProperty] private WellListItem? _selectedWellItem;
 #endif
     partial void OnHasReportSelectedChanged(bool value)
@@ -34,7 +34,7 @@ public partial class MainShellViewModel : ObservableObject
         RefreshMenuGroups();
     }
 
-#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.Initialization.cs; not compiled.
     [ObservableProperty]
     private string _exportStatus = "Ready";
 
@@ -45,7 +45,7 @@ public partial class MainShellViewModel : ObservableObject
     private bool _showOutputAiInsight = true;
 #endif
 
-#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.Initialization.cs; not compiled.
     [ObservableProperty] private ReportListItemVm? _selectedReportItem;
 #endif
 
@@ -89,7 +89,7 @@ public partial class MainShellViewModel : ObservableObject
         }
     }
 
-#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.2.cs; not compiled.
+#if MAINSHELL_REPEATED_FIELDS // Repeats fields of MainShellViewModel.cs/.Initialization.cs; not compiled.
     [ObservableProperty] private bool _mudAiEnabled;
 #endif
 

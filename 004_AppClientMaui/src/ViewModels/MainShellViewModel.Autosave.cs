@@ -274,7 +274,7 @@ public partial class MainShellViewModel
         }
     }
 
-#if MAINSHELL_REPEATED_FIELDS // Repeat of fields declared in MainShellViewModel.cs/.2.cs; kept for reference, not compiled.
+#if MAINSHELL_REPEATED_FIELDS // Repeat of fields declared in MainShellViewModel.cs/.Initialization.cs; kept for reference, not compiled.
     [ObservableProperty]
     private string _wellTitle;
 
