@@ -1,7 +1,0 @@
-using CommunityToolkit.Mvvm.ComponentModel;
-
-namespace App.Client.Maui.ViewModels;
-
-public partial class OutputHubViewModel : ObservableObject
-{
-}
