@@ -1,6 +1,6 @@
 namespace VeldaNex.Core.Entities;
 
-/// <summary>Spec 76 — keys used to populate <see cref="WellBenchmark.Key"/>. Using constants avoids drift between the places that compute and look up benchmarks.</summary>
+/// <summary>Keys used to populate <see cref="WellBenchmark.Key"/>. Using constants avoids drift between the places that compute and look up benchmarks.</summary>
 public static class BenchmarkKeys
 {
     // Per-interval cost / engineering ratios.

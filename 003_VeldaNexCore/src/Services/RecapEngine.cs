@@ -305,7 +305,7 @@ public static partial class RecapEngine
         foreach (var report in ordered)
         {
             var concentration = report.Concentration ?? new ConcentrationReportData();
-            ConcentrationEngine.Recalculate(concentration); // (#3867) re-derive same as pages
+            ConcentrationEngine.Recalculate(concentration); // re-derive same as pages
             // Packages are deliberately left out here, unlike BuildInventoryProducts.
             foreach (var row in concentration.Products) // only product rows, not packages
             {

@@ -1,6 +1,6 @@
 namespace VeldaNex.Core.WellFiles;
 
-/// <summary>The measurement system a well file's data is recorded in. Spec 55.</summary>
+/// <summary>The measurement system a well file's data is recorded in.</summary>
 public enum MeasurementSystem
 {
     /// <summary>US oilfield units.</summary>

@@ -2,7 +2,7 @@ using System;
 
 namespace VeldaNex.Core.Witsml;
 
-/// <summary>Document kinds for spec 45 multi-pack WITSML export. Bit-flag: combine with | to bundle multiple kinds.</summary>
+/// <summary>Document kinds for multi-pack WITSML export. Bit-flag: combine with | to bundle multiple kinds.</summary>
 [Flags]
 public enum WitsmlDocumentKind
 {
