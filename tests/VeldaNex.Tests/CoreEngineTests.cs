@@ -21,7 +21,7 @@ public class CoreEngineTests
         report.WellSheet.DrillString[1] = new DrillStringRow { Description = "DC", OdIn = 6.5m, IdIn = 2.8125m, LengthFt = 500m };
         report.WellSheet.Nozzles32nd[0] = report.WellSheet.Nozzles32nd[1] = report.WellSheet.Nozzles32nd[2] = 12m;
         report.WellSheet.Bit.SizeIn = 8.5m;
-        report.Mud = new VeldaNexperties();
+        report.Mud = new MudProperties();
         report.Mud.Samples[0].MudWeightPpg = 10m;
         report.Mud.Samples[0].Fann600 = 45m;
         report.Mud.Samples[0].Fann300 = 28m;

@@ -25,7 +25,7 @@ public class CoreExportTests : IDisposable
         report.WellSheet.General.Activity = "Drilling";
         report.WellSheet.OpenHole[0] = new OpenHoleRow { IdIn = 8.5m, MdFt = 5000m };
         report.WellSheet.DrillString[0] = new DrillStringRow { Description = "DP", OdIn = 5m, IdIn = 4.276m, LengthFt = 5000m };
-        report.Mud = new VeldaNexperties { MudSystemType = "Water-based" };
+        report.Mud = new MudProperties { MudSystemType = "Water-based" };
         report.Mud.Samples[0].MudWeightPpg = 10.2m;
         report.Mud.Samples[0].PlasticViscosityCp = 18m;
         report.Mud.Samples[0].YieldPointLbPer100ft2 = 12m;

@@ -52,7 +52,7 @@ public sealed class InfrastructureExportImportTests() : InfrastructureServicesTe
             report.ReportDate = new DateOnly(2026, 1, n);
             report.MeasuredDepthFt = 5000m + n * 100m;
             report.Remarks = $"Circulated and conditioned mud, day {n}.";
-            report.Mud = new VeldaNexperties();
+            report.Mud = new MudProperties();
             report.Mud.EnsureStructure();
             report.Mud.Samples[0].MudWeightPpg = 10m + n / 10m;
             await Get<IReportRepository>().SaveAsync(report);

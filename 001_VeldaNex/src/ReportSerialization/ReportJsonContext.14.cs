@@ -13,7 +13,7 @@ namespace ReportSerialization
     [JsonSourceGenerationOptions(GenerationMode = JsonSourceGenerationMode.Metadata, PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
     [JsonSerializable(typeof(WellInventoryData))]
     [JsonSerializable(typeof(WellPlanData))]
-    [JsonSerializable(typeof(VeldaNexperties))]
+    [JsonSerializable(typeof(MudProperties))]
     [JsonSerializable(typeof(VolumeReportData))]
     [JsonSerializable(typeof(InventoryReportData))]
     [JsonSerializable(typeof(PumpReportData))]

@@ -9,7 +9,7 @@ namespace ReportSerialization;
     PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
 [JsonSerializable(typeof(WellInventoryData))]
 [JsonSerializable(typeof(VeldaNex.Core.Entities.WellPlanData))]
-[JsonSerializable(typeof(VeldaNex.Core.Entities.VeldaNexperties))]
+[JsonSerializable(typeof(VeldaNex.Core.Entities.MudProperties))]
 [JsonSerializable(typeof(VeldaNex.Core.Entities.VolumeReportData))]
 [JsonSerializable(typeof(VeldaNex.Core.Entities.InventoryReportData))]
 [JsonSerializable(typeof(VeldaNex.Core.Entities.PumpReportData))]

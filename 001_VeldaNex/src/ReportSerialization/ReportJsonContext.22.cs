@@ -12,7 +12,7 @@ namespace ReportSerialization;
     PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
 [JsonSerializable(typeof(WellInventoryData))]
 [JsonSerializable(typeof(WellPlanData))]
-[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(MudProperties))]
 [JsonSerializable(typeof(VolumeReportData))]
 [JsonSerializable(typeof(InventoryReportData))]
 [JsonSerializable(typeof(PumpReportData))]

@@ -3,7 +3,7 @@ using VeldaNex.Core.Entities;
 
 namespace ReportSerialization;
 
-[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(MudProperties))]
 [JsonSerializable(typeof(WellInventoryData))]
 [JsonSerializable(typeof(FenmeRixReportData))]
 [JsonSerializable(typeof(WellReportData))]

@@ -7,7 +7,7 @@ namespace ReportSerialization;
     GenerationMode = JsonSourceGenerationMode.Metadata)]
 [JsonSerializable(typeof(WellInventoryData))]
 [JsonSerializable(typeof(WellPlanData))]
-[JsonSerializable(typeof(VeldaNex.Core.Entities.VeldaNexperties))]
+[JsonSerializable(typeof(VeldaNex.Core.Entities.MudProperties))]
 [JsonSerializable(typeof(VeldaNex.Core.Entities.VolumeReportData))]
 [JsonSerializable(typeof(VeldaNex.Core.Entities.InventoryReportData))]
 [JsonSerializable(typeof(VeldaNex.Core.Entities.PumpReportData))]

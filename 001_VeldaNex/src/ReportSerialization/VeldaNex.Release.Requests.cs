@@ -10,7 +10,7 @@ namespace ReportSerialization
         GenerationMode       = JsonSourceGenerationMode.Metadata)]
     [JsonSerializable(typeof(WellInventoryData))]
     [JsonSerializable(typeof(WellPlanData))]
-    [JsonSerializable(typeof(VeldaNexperties))]
+    [JsonSerializable(typeof(MudProperties))]
     [JsonSerializable(typeof(VolumeReportData))]
     [JsonSerializable(typeof(InventoryReportData))]
     [JsonSerializable(typeof(PumpReportData))]

@@ -115,7 +115,7 @@ namespace Serialization
                     PropertyName = "MeasuredDepthFt",
                     JsonPropertyName = null,
                 }),
-                JsonMetadataServices.CreatePropertyInfo(options, new JsonPropertyInfoValues<global::VeldaNex.Core.Entities.VeldaNexperties>
+                JsonMetadataServices.CreatePropertyInfo(options, new JsonPropertyInfoValues<global::VeldaNex.Core.Entities.MudProperties>
                 {
                     IsProperty = true,
                     IsPublic = true,

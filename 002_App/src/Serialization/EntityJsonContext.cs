@@ -42,7 +42,7 @@ namespace Serialization {
         private global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::VeldaNex.Core.Entities.MudSampleData> mudSampleDataInfo;
         private global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::VeldaNex.Core.Entities.MudSolidsConstants> mudSolidsConstantsInfo;
         private global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::VeldaNex.Core.Entities.MudSpecificationData> mudSpecificationDataInfo;
-        private global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::VeldaNex.Core.Entities.VeldaNexperties> veldaNexPropertiesInfo;
+        private global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::VeldaNex.Core.Entities.MudProperties> mudPropertiesInfo;
         private global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::VeldaNex.Core.Entities.OpenHoleRow> openHoleRowInfo;
         private global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::VeldaNex.Core.Entities.PitEntry> pitEntryInfo;
         private global::System.Text.Json.Serialization.Metadata.JsonTypeInfo<global::VeldaNex.Core.Entities.PremixSummaryRow> premixSummaryRowInfo;

@@ -128,7 +128,7 @@ public static class MudTrendAnalyzer
             1.0));
     }
 
-    private static decimal? MudWeightForTrend(VeldaNexperties? mud)
+    private static decimal? MudWeightForTrend(MudProperties? mud)
     {
         if (mud is null) return null;
         // The value from the selected calculation sample wins; the report-level value is used when
@@ -136,7 +136,7 @@ public static class MudTrendAnalyzer
         return mud.Samples.ElementAtOrDefault(mud.CalculationSampleIndex)?.MudWeightPpg ?? mud.MudWeightPpg;
     }
 
-    private static (decimal? PvCp, decimal? YpLbPer100Ft2) PlasticYieldForTrend(VeldaNexperties? mud)
+    private static (decimal? PvCp, decimal? YpLbPer100Ft2) PlasticYieldForTrend(MudProperties? mud)
     {
         if (mud is null) return (null, null);
         // PV and YP fall back separately, so the pair can come from different sources.

@@ -75,7 +75,7 @@ internal static class WellReportDataExtensions
 
     public static string? BitType(BitRecord bit) => Trim(bit.Type);
 
-    public static string HeaderTitle(Well well, VeldaNexperties? mud) =>
+    public static string HeaderTitle(Well well, MudProperties? mud) =>
         WellReportKind.HeaderBlock(well.ReportKind, mud?.MudSystemType);
 
     /// <summary>

@@ -19,7 +19,7 @@ public class DailyReport
     public int ReportNumber { get; set; }
     public decimal? MeasuredDepthFt { get; set; }
 
-    public VeldaNexperties? Mud { get; set; }
+    public MudProperties? Mud { get; set; }
     public DrillingInfo? Drilling { get; set; }
     public VolumeReportData? Volume { get; set; }
     public InventoryReportData? Inventory { get; set; }

@@ -37,7 +37,7 @@ internal static class MudSheetMapper
     {
         // EnsureStructure and SyncLegacyFields run before any read. That way Specifications and
         // CalculationSample are present and legacy values are reflected.
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         mud.EnsureStructure();
         MudSheetEngines.SyncLegacyFields(mud);
         AddWellContext(ws, report.WellSheet, mud);
@@ -49,14 +49,14 @@ internal static class MudSheetMapper
         AddTimeDistributionFromPump(ws, report.Pump?.TimeDistribution);
     }
 
-    private static void AddWellContext(IXLWorksheet ws, WellReportData? sheet, VeldaNexperties mud)
+    private static void AddWellContext(IXLWorksheet ws, WellReportData? sheet, MudProperties mud)
     {
         var general = sheet?.General;
         CalvorixTemplateExporter.SetValue(ws, 71, 6, general?.Formation);
         CalvorixTemplateExporter.SetValue(ws, MudSystemTypeRow, MudSystemTypeCol, mud.MudSystemType);
     }
 
-    private static void AddMudSpecifications(IXLWorksheet ws, VeldaNexperties mud)
+    private static void AddMudSpecifications(IXLWorksheet ws, MudProperties mud)
     {
         var spec = mud.Specifications;
         var calc = mud.CalculationSample;

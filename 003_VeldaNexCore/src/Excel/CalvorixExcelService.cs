@@ -258,7 +258,7 @@ public sealed class CalvorixExcelService : ICalvorixExcelService
         return data;
     }
 
-    private static VeldaNexperties ReadMud(IXLWorksheet ws) => new()
+    private static MudProperties ReadMud(IXLWorksheet ws) => new()
     {
         SampleFrom = ReadString(ws, 30, 15),
         TimeSampleTaken = ReadString(ws, 31, 15),

@@ -87,7 +87,7 @@ public static class CalvorixExportPreparer
         if (report.MeasuredDepthFt is > 0)
         {
             gen.MdFt ??= report.MeasuredDepthFt;
-            report.Mud ??= new VeldaNexperties();
+            report.Mud ??= new MudProperties();
             report.Mud.DepthFt ??= report.MeasuredDepthFt;
         }
         else if (gen.MdFt is > 0)

@@ -78,7 +78,7 @@ internal static class CalvorixExportResolver
 
     public static string? BitManufacturer(BitRecord bit) => TrimOrNull(bit.Manufacturer);
 
-    public static string ReportHeaderTitle(Well well, VeldaNexperties? mud)
+    public static string ReportHeaderTitle(Well well, MudProperties? mud)
         => WellReportKind.HeaderBlock(well.ReportKind, mud?.MudSystemType);
 
     /// <summary>

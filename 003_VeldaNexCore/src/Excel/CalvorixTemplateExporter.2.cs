@@ -73,7 +73,7 @@ public static class CalvorixTemplateExporter
         // Missing sections fall back to empty objects, so their cells are written blank instead of
         // every write needing a null check.
         var meta = report.CalvorixMeta ?? new CalvorixReportMeta();
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         mud.EnsureStructure();
         MudSheetEngines.SyncLegacyFields(mud);
         var drilling = ReportContextSync.ResolveDrillingInfo(report);
@@ -370,7 +370,7 @@ public static class CalvorixTemplateExporter
     /// The title is written to the merged block at column X, and its font is scaled to fit that
     /// block.
     /// </summary>
-    private static void WriteTitle(IXLWorksheet ws, Well well, VeldaNexperties mud)
+    private static void WriteTitle(IXLWorksheet ws, Well well, MudProperties mud)
     {
         var c1 = Cell(ws, 1, InfoValueCol);
         c1.Style.Alignment.WrapText = true;

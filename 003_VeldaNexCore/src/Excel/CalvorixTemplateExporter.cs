@@ -77,7 +77,7 @@ public static class CalvorixTemplateExporter
         CalvorixExportPreparer.Prepare(well, report);
         // These fallbacks let the writes below run without null checks on these sections.
         var meta = report.CalvorixMeta ?? new CalvorixReportMeta();
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         mud.EnsureStructure();
         MudSheetEngines.SyncLegacyFields(mud);
         var drilling = ReportContextSync.ResolveDrillingInfo(report);
@@ -184,7 +184,7 @@ public static class CalvorixTemplateExporter
     /// <summary>
     /// CALVORIX MUD PROPERTIES: sample_from, time, weight, PV/YP, filtrate, cake, solids, and chemistry.
     /// </summary>
-    private static void WriteMudSheetOnTemplateStructure(IXLWorksheet ws, VeldaNexperties mud, decimal? reportDepthFt)
+    private static void WriteMudSheetOnTemplateStructure(IXLWorksheet ws, MudProperties mud, decimal? reportDepthFt)
     {
         // At most four samples, mapped in order to columns 15, 19, 23 and 27. Further samples are
         // ignored.
@@ -388,7 +388,7 @@ public static class CalvorixTemplateExporter
     internal static void SetNumberPublic(IXLWorksheet ws, int row, int col, decimal? v) =>
         WriteCell(ws, row, col, v);
 
-    private static void WriteHeader(IXLWorksheet ws, Well well, VeldaNexperties mud)
+    private static void WriteHeader(IXLWorksheet ws, Well well, MudProperties mud)
     {
         var headerCell = FirstCell(ws, 1, HeaderOperator);
         headerCell.Style.Alignment.WrapText = true;

@@ -50,7 +50,7 @@ internal static class CalvorixTemplateOutputSections
     {
         // A report without mud data still gets its spec and formation cells written, from a fresh,
         // empty properties object.
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         mud.EnsureStructure();
         MudSheetEngines.SyncLegacyFields(mud);
 
@@ -72,14 +72,14 @@ internal static class CalvorixTemplateOutputSections
     private static void WriteFormationStrip(
         IXLWorksheet ws,
         WellReportData? sheet,
-        VeldaNexperties mud)
+        MudProperties mud)
     {
         WellGeneralData? general = sheet?.General;
         SetSpecText(ws, 71, ColSpecMudYp, general?.Formation);
         SetSpecText(ws, RowSpecTop, ColSpecMudYp, mud.MudSystemType);
     }
 
-    private static void WriteMudSpecifications(IXLWorksheet ws, VeldaNexperties mud)
+    private static void WriteMudSpecifications(IXLWorksheet ws, MudProperties mud)
     {
         MudSpecificationData sp = mud.Specifications;
         MudSampleData sample = mud.CalculationSample;

@@ -488,9 +488,9 @@ namespace VeldaNex.Core.Export
                 return Create_MudSpecificationData(options);
             }
 
-            if (type == typeof(global::VeldaNex.Core.Entities.VeldaNexperties))
+            if (type == typeof(global::VeldaNex.Core.Entities.MudProperties))
             {
-                return Create_VeldaNexperties(options);
+                return Create_MudProperties(options);
             }
 
             if (type == typeof(global::VeldaNex.Core.Entities.OpenHoleRow))

@@ -46,7 +46,7 @@ public static class IntervalDetailExporter
             // Missing well, mud or inventory data is replaced by empty objects so a sparse report
             // still gets a row instead of failing.
             var wr = rpt.WellSheet ?? new WellReportData();
-            var md = rpt.Mud ?? new VeldaNexperties();
+            var md = rpt.Mud ?? new MudProperties();
             md.EnsureStructure();
             var inv = rpt.Inventory ?? new InventoryReportData();
             // Each report's inventory is recalculated with the previous cumulative total as its

@@ -34,7 +34,7 @@ public static class ReportPdfExporter
         // blocks below only fall back to empty defaults when a section is null.
         var output = ReportOutputEngine.Calculate(well, report);
         var ws = report.WellSheet ?? new WellReportData();
-        var md = report.Mud ?? new VeldaNexperties();
+        var md = report.Mud ?? new MudProperties();
         // EnsureStructure runs on the mud data so that CalculationSample can be read below without
         // a null check, even when the defaults replaced a missing Mud section.
         md.EnsureStructure();

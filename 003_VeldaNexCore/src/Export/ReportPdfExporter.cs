@@ -32,7 +32,7 @@ public static class ReportPdfExporter
         // These fallbacks let the page builder read sections of a report that has no sheet, mud or
         // inventory data without a null check.
         var sheet = report.WellSheet ?? new();
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         // This is called before CalculationSample is read below, including on the fallback
         // instance created when the report has no mud data.
         mud.EnsureStructure();

@@ -23,7 +23,7 @@ public static class ReportPowerPointExporter
         well = ReportValueFormatter.DeepCopy(well);
         var output = ReportOutputEngine.Calculate(well, report, null);
         var wellData = report.WellSheet ?? new WellReportData();
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         // EnsureStructure runs before CalculationSample is read, so the sample's properties can be
         // read without a separate null check.
         mud.EnsureStructure();

@@ -58,7 +58,7 @@ public static partial class ReportWordExporter
 
         AddParagraph(body, global::VeldaNex.Core.TextCatalog.MudSummary, true, size: 22);
 
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         // EnsureStructure runs before CalculationSample is read, so a newly created mud object has
         // a sample to read from.
         mud.EnsureStructure();

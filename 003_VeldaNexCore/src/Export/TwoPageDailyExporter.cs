@@ -79,7 +79,7 @@ public static class TwoPageDailyExporter
     private static void WriteSheet(IXLWorksheet ws, Well well, DailyReport report)
     {
         var wellSheet = report.WellSheet ?? new WellReportData();
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         mud.EnsureStructure();
         var mudSample = mud.CalculationSample;
         var inventory = report.Inventory ?? new InventoryReportData();

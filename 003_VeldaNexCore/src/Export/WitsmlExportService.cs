@@ -17,7 +17,7 @@ public static class WitsmlExportService
     {
         // A missing mud record is replaced by an empty one, so the fluids file is always written,
         // even with blank values.
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         // Runs before CalculationSample is read, so that the sample can be read without a null
         // check.
         mud.EnsureStructure();

@@ -33,7 +33,7 @@ public static class ExcelImportMapping
     public static DailyReport EmptyReport() => new()
     {
         WellSheet = new WellReportData { CasedHole = [], OpenHole = [], DrillString = [], Survey = [], Formations = [] },
-        Mud = new VeldaNexperties(),
+        Mud = new MudProperties(),
         Pump = new PumpReportData { Pumps = [], SolidsEquipment = [], TimeDistribution = [] },
         Inventory = new InventoryReportData { Products = [], Packages = [], Services = [], Engineering = [] },
         Volume = new VolumeReportData { ActivePits = [], StoragePits = [] },

@@ -31,7 +31,7 @@ public static partial class ExcelImportMapping
     public static DailyReport EmptyReport() => new()
     {
         WellSheet = new WellReportData { CasedHole = [], OpenHole = [], DrillString = [], Survey = [], Formations = [] },
-        Mud = new VeldaNexperties(),
+        Mud = new MudProperties(),
         Pump = new PumpReportData { Pumps = [], SolidsEquipment = [], TimeDistribution = [] },
         Inventory = new InventoryReportData { Products = [], Packages = [], Services = [], Engineering = [] },
         Volume = new VolumeReportData { ActivePits = [], StoragePits = [] },

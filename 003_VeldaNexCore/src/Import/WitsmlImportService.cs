@@ -62,7 +62,7 @@ public static class WitsmlImportService
 
         var well = new Well { Name = wellName, Rig = rigName };
         var wellSheet = new WellReportData();
-        VeldaNexperties? mud = null;
+        MudProperties? mud = null;
         DailyReport? report = null;
 
         // The fluids report must be imported first. Its well sheet becomes the one the later
@@ -95,7 +95,7 @@ public static class WitsmlImportService
             {
                 ReportNumber = 1,
                 ReportDate = DateOnly.FromDateTime(DateTime.Today),
-                Mud = mud ?? new VeldaNexperties(),
+                Mud = mud ?? new MudProperties(),
                 WellSheet = wellSheet
             };
         }
@@ -132,7 +132,7 @@ public static class WitsmlImportService
         var tvdFt = WitsmlXmlHelpers.MeasureValue(report, "tvd");
 
         var mudCheck = WitsmlXmlHelpers.FirstElementNamed(report, "mudCheck");
-        var mud = new VeldaNexperties();
+        var mud = new MudProperties();
         // EnsureStructure runs before Samples[0] is read below, so the sample list is set up
         // before it is indexed.
         mud.EnsureStructure();

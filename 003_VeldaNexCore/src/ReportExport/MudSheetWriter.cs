@@ -15,7 +15,7 @@ internal static class MudSheetWriter
     {
         // This runs before the reads below, which use mud.Specifications and mud.CalculationSample
         // without null checks.
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         mud.EnsureStructure();
         MudSheetEngines.SyncLegacyFields(mud);
 
@@ -32,7 +32,7 @@ internal static class MudSheetWriter
     }
 
     /// <summary>Formation / mud system type.</summary>
-    private static void ApplySheetProperties(ClosedXML.Excel.IXLWorksheet worksheet, WellReportData? sheet, VeldaNexperties mud)
+    private static void ApplySheetProperties(ClosedXML.Excel.IXLWorksheet worksheet, WellReportData? sheet, MudProperties mud)
     {
         var general = sheet?.General;
         SetText(worksheet, 71, 6, general?.Formation);
@@ -40,7 +40,7 @@ internal static class MudSheetWriter
     }
 
     /// <summary>Specification values, falling back to the calculation sample.</summary>
-    private static void ApplyMudProperties(ClosedXML.Excel.IXLWorksheet worksheet, VeldaNexperties mud)
+    private static void ApplyMudProperties(ClosedXML.Excel.IXLWorksheet worksheet, MudProperties mud)
     {
         var spec = mud.Specifications;
         var calc = mud.CalculationSample;

@@ -47,7 +47,7 @@ public static class BlankReportSheets
 
     /// <summary>A fresh Mud sheet: a set of four samples from <see cref="MudSampleData.CreateSet(int)"/>
     /// and empty specification / solids-constant data.</summary>
-    public static VeldaNexperties Mud() => new()
+    public static MudProperties Mud() => new()
     {
         MudSystemType = AppText.TextOil(),
         WeightedMud = false,

@@ -113,7 +113,7 @@ public static class FenmeRixEngine
         var c = f.Cumulative ?? new FenmeRixCumulative();
         var sheet = report.WellSheet ?? new WellReportData();
         var volume = report.Volume ?? new VolumeReportData();
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         mud.EnsureStructure();
         var sample = mud.CalculationSample;
         var md = report.MeasuredDepthFt ?? sheet.General.MdFt;

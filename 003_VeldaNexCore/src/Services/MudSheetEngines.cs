@@ -10,7 +10,7 @@ public static class MudSheetEngines
 {
     /// <summary>PV = θ600 − θ300, YP = θ300 − PV, AV = θ600/2, power-law n and K (lb·sⁿ/100ft²)
     /// for each sample with both readings; the calculated rows of every sample (<see cref="CalculateSolids"/>).</summary>
-    public static void Recalculate(VeldaNexperties mud)
+    public static void Recalculate(MudProperties mud)
     {
         mud.EnsureStructure();
         foreach (var s in mud.Samples)
@@ -37,7 +37,7 @@ public static class MudSheetEngines
     /// Bentonite and drill solids split the LGS by MBT and the two CECs as the output sheet does
     /// (ReportOutputEngine.BuildSolids). A sample without a mud weight keeps its stored values.
     /// </summary>
-    private static void CalculateSolids(VeldaNexperties mud, MudSampleData s)
+    private static void CalculateSolids(MudProperties mud, MudSampleData s)
     {
         var waterBased = string.Equals(mud.MudSystemType, AppDefaults.DefaultMudSystemType, StringComparison.OrdinalIgnoreCase);
         var salt = SaltTables.Find(waterBased ? "NaCl" : "CaCl2")!;
@@ -100,7 +100,7 @@ public static class MudSheetEngines
         SetSampleValue(s, key, Round(v)?.ToString(CultureInfo.InvariantCulture));
 
     /// <summary>Copies the calculation sample's values to the report-level fields read by exports.</summary>
-    public static void SyncLegacyFields(VeldaNexperties mud)
+    public static void SyncLegacyFields(MudProperties mud)
     {
         mud.EnsureStructure();
         var s = mud.CalculationSample;

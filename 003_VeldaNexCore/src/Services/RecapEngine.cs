@@ -174,7 +174,7 @@ public static partial class RecapEngine
             // Missing sections are replaced by empty defaults, so a report with no data still
             // yields a row with null measurements and zero derived costs.
             var general = (report.WellSheet ?? new WellReportData()).General;
-            var mudProps = report.Mud ?? new VeldaNexperties();
+            var mudProps = report.Mud ?? new MudProperties();
             // EnsureStructure runs before CalculationSample is read, which keeps the sample
             // available even on the freshly created empty properties.
             mudProps.EnsureStructure();

@@ -19,7 +19,7 @@ public static class ReportOutputEngine
         var wellSheet = report.WellSheet ?? new WellReportData();
         WellSheetEngines.Recalculate(wellSheet, true);
 
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         mud.EnsureStructure();
         MudSheetEngines.Recalculate(mud);
 
@@ -307,7 +307,7 @@ public static class ReportOutputEngine
     }
 
     private static List<OutputSolidsRow> BuildSolids(
-        VeldaNexperties mud,
+        MudProperties mud,
         double lgsSg,
         double hgsSg,
         double bentoniteCec,

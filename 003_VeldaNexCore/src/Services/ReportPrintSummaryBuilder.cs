@@ -19,7 +19,7 @@ public static class ReportPrintSummaryBuilder
         var sheet = report.WellSheet ?? new WellReportData();
         // Missing sections become empty objects so the lines below can read them without null
         // checks.
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         // Called before CalculationSample is read; the mud data is expected to be complete after
         // this call.
         mud.EnsureStructure();

@@ -79,7 +79,7 @@ public static class VolumeCalcEngine
     }
 
     /// <summary>Default pit mud weight from mud properties / report inventory.</summary>
-    public static void ApplyDefaultPitMudWeight(VolumeReportData volume, VeldaNexperties? mud)
+    public static void ApplyDefaultPitMudWeight(VolumeReportData volume, MudProperties? mud)
     {
         var w = ResolveMudWeightPpg(mud);
         if (w is null or <= 0m) return;
@@ -93,7 +93,7 @@ public static class VolumeCalcEngine
         }
     }
 
-    public static decimal? ResolveMudWeightPpg(VeldaNexperties? mud)
+    public static decimal? ResolveMudWeightPpg(MudProperties? mud)
     {
         if (mud is null) return null;
         mud.EnsureStructure();

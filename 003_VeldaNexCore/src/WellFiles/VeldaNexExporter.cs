@@ -193,7 +193,7 @@ public static class VeldaNexExporter
         WellSheetEngines.Recalculate(sheet, true);
         // A report without mud data is exported from empty mud properties, so the mud fields come
         // out blank rather than failing.
-        var mud = report.Mud ?? new VeldaNexperties();
+        var mud = report.Mud ?? new MudProperties();
         // The structure is filled in and the older fields are synced before any sample or
         // specification is read, because the reads below index into the sample list and the
         // specifications directly.

@@ -329,13 +329,13 @@ public static class VeldaNexImporter
         };
     }
 
-    private static VeldaNexperties MapMud(
+    private static MudProperties MapMud(
         VeldaNexTableRow row,
         List<VeldaNexTableRow>? propertyRows,
         List<VeldaNexTableRow>? fannRows,
         List<VeldaNexTableRow>? solidsRows)
     {
-        var mud = new VeldaNexperties
+        var mud = new MudProperties
         {
             MudSystemType = row.Get(ParameterNames.MudSystemType) == ParameterValues.Input
                 ? MudSystemTypes.WaterBased : MudSystemTypes.OilBased,

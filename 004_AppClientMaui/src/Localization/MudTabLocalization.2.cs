@@ -51,7 +51,7 @@ public static class MudTabLocalization
     /// Builds one insight line from the calculation sample, falling back to the first sample and
     /// then to report-level values when a sample field is null.
     /// </summary>
-    public static string FormatInsight(ILocalizationService loc, VeldaNexperties data)
+    public static string FormatInsight(ILocalizationService loc, MudProperties data)
     {
         // Runs before any sample lookup so Samples is in its expected shape; ElementAtOrDefault
         // then returns null instead of throwing for an out-of-range CalculationSampleIndex.

@@ -67,7 +67,7 @@ public static class MudTabLocalization
     /// Builds a one-line status from the chosen sample. A missing sample or sample field falls back
     /// to the report-level value.
     /// </summary>
-    public static string FormatInsight(ILocalizationService loc, VeldaNexperties data)
+    public static string FormatInsight(ILocalizationService loc, MudProperties data)
     {
         data.EnsureStructure();
         // An out-of-range CalculationSampleIndex makes ElementAtOrDefault return null, so the

@@ -41,7 +41,7 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
     public Microsoft.Maui.Graphics.IDrawable FannChart => _fannChart;
 
     private Output.FannChartDrawable _fannChart = new();
-    private VeldaNexperties _data = new();
+    private MudProperties _data = new();
 
     [ObservableProperty] private string _mudSystemType = "Water-based";
     [ObservableProperty] private string _baseOilSg = "";

@@ -108,7 +108,7 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
     public ObservableCollection<LabelValueRowVm> LeaseRows => _leaseRows;
     private VolumeReportData? _volume;
     private WellReportData? _well;
-    private VeldaNexperties? _mud;
+    private MudProperties? _mud;
     private decimal? _measuredDepthFt;
     private InventoryReportData? _inventory;
     private Well? _wellCatalog;
@@ -665,7 +665,7 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
         var report = new DailyReport
         {
             WellSheet = _well ?? new WellReportData(),
-            Mud = _mud ?? new VeldaNexperties(),
+            Mud = _mud ?? new MudProperties(),
             Inventory = _inventory ?? new InventoryReportData(),
             Volume = _volume
         };

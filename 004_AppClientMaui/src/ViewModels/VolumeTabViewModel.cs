@@ -30,7 +30,7 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
     private bool _isReadOnly;
     private VolumeReportData? _volume;
     private WellReportData? _sheet;
-    private VeldaNex.Core.Entities.VeldaNexperties? _mud;
+    private VeldaNex.Core.Entities.MudProperties? _mud;
     private decimal? _md;
     private InventoryReportData? _inventory;
     private Well? _well;
@@ -655,7 +655,7 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
         var probe = new DailyReport
         {
             WellSheet = _sheet ?? new WellReportData(),
-            Mud = _mud ?? new VeldaNexperties(),
+            Mud = _mud ?? new MudProperties(),
             Inventory = _inventory ?? new InventoryReportData(),
             Volume = _volume
         };

@@ -27,7 +27,7 @@ public class SoldeVanDbContext(DbContextOptions<SoldeVanDbContext> options) : Db
 
         var report = modelBuilder.Entity<DailyReport>();
         report.OwnsOne(r => r.Drilling);
-        Json(report.Property(r => r.Mud), json.VeldaNexperties);
+        Json(report.Property(r => r.Mud), json.MudProperties);
         Json(report.Property(r => r.Volume), json.VolumeReportData);
         Json(report.Property(r => r.Inventory), json.InventoryReportData);
         Json(report.Property(r => r.Pump), json.PumpReportData);

@@ -26,11 +26,11 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
     }
 
     /// <summary>
-    /// Builds the property contract for VeldaNexperties. The array order is the order in which
+    /// Builds the property contract for MudProperties. The array order is the order in which
     /// properties are written to the stored JSON. Reading matches properties by name, not position,
     /// so reordering entries changes only the written layout.
     /// </summary>
-    private static global::System.Text.Json.Serialization.Metadata.JsonPropertyInfo[] VeldaNexpertiesPropInit(global::System.Text.Json.JsonSerializerOptions options)
+    private static global::System.Text.Json.Serialization.Metadata.JsonPropertyInfo[] MudPropertiesPropInit(global::System.Text.Json.JsonSerializerOptions options)
     {
         // The length must equal the number of entries filled below, indexes 0 through 20. Adding a
         // property without raising it throws IndexOutOfRangeException. Raising it without filling
@@ -47,10 +47,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).MudSystemType,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).MudSystemType = value!,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).MudSystemType,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).MudSystemType = value!,
             PropertyName = "MudSystemType",
         };
 
@@ -64,10 +64,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).BaseOilSg,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).BaseOilSg = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).BaseOilSg,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).BaseOilSg = value,
             PropertyName = "BaseOilSg",
         };
 
@@ -79,10 +79,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).WeightedMud,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).WeightedMud = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).WeightedMud,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).WeightedMud = value,
             PropertyName = "WeightedMud",
         };
 
@@ -94,10 +94,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).CalculationSampleIndex,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).CalculationSampleIndex = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).CalculationSampleIndex,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).CalculationSampleIndex = value,
             PropertyName = "CalculationSampleIndex",
         };
 
@@ -107,10 +107,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).UseAllRheologyReadings,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).UseAllRheologyReadings = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).UseAllRheologyReadings,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).UseAllRheologyReadings = value,
             PropertyName = "UseAllRheologyReadings",
         };
 
@@ -120,10 +120,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).RheologyModel,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).RheologyModel = value!,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).RheologyModel,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).RheologyModel = value!,
             PropertyName = "RheologyModel",
         };
 
@@ -135,10 +135,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).Samples,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).Samples = value!,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).Samples,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).Samples = value!,
             PropertyName = "Samples",
         };
 
@@ -150,10 +150,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).Specifications,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).Specifications = value!,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).Specifications,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).Specifications = value!,
             PropertyName = "Specifications",
         };
 
@@ -165,10 +165,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).SolidsConstants,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).SolidsConstants = value!,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).SolidsConstants,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).SolidsConstants = value!,
             PropertyName = "SolidsConstants",
         };
 
@@ -178,10 +178,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).SampleFrom,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).SampleFrom = value!,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).SampleFrom,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).SampleFrom = value!,
             PropertyName = "SampleFrom",
         };
 
@@ -193,10 +193,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).TimeSampleTaken,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).TimeSampleTaken = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).TimeSampleTaken,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).TimeSampleTaken = value,
             PropertyName = "TimeSampleTaken",
         };
 
@@ -206,10 +206,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).FlowlineTempF,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).FlowlineTempF = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).FlowlineTempF,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).FlowlineTempF = value,
             PropertyName = "FlowlineTempF",
         };
 
@@ -219,10 +219,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).DepthFt,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).DepthFt = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).DepthFt,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).DepthFt = value,
             PropertyName = "DepthFt",
         };
 
@@ -232,10 +232,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).MudWeightPpg,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).MudWeightPpg = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).MudWeightPpg,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).MudWeightPpg = value,
             PropertyName = "MudWeightPpg",
         };
 
@@ -245,10 +245,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).FunnelViscositySecQt,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).FunnelViscositySecQt = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).FunnelViscositySecQt,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).FunnelViscositySecQt = value,
             PropertyName = "FunnelViscositySecQt",
         };
 
@@ -258,10 +258,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).TempForPvF,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).TempForPvF = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).TempForPvF,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).TempForPvF = value,
             PropertyName = "TempForPvF",
         };
 
@@ -271,10 +271,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).PlasticViscosityCp,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).PlasticViscosityCp = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).PlasticViscosityCp,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).PlasticViscosityCp = value,
             PropertyName = "PlasticViscosityCp",
         };
 
@@ -284,10 +284,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).YieldPointLbPer100ft2,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).YieldPointLbPer100ft2 = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).YieldPointLbPer100ft2,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).YieldPointLbPer100ft2 = value,
             PropertyName = "YieldPointLbPer100ft2",
         };
 
@@ -299,10 +299,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).Rheology600_300_200,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).Rheology600_300_200 = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).Rheology600_300_200,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).Rheology600_300_200 = value,
             PropertyName = "Rheology600_300_200",
         };
 
@@ -312,10 +312,10 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).Rheology100_6_3,
-            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).Rheology100_6_3 = value,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).Rheology100_6_3,
+            Setter = static (obj, value) => ((global::VeldaNex.Core.Entities.MudProperties)obj).Rheology100_6_3 = value,
             PropertyName = "Rheology100_6_3",
         };
 
@@ -327,9 +327,9 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             IsProperty = true,
             IsPublic = true,
             IsVirtual = false,
-            DeclaringType = typeof(global::VeldaNex.Core.Entities.VeldaNexperties),
+            DeclaringType = typeof(global::VeldaNex.Core.Entities.MudProperties),
             Converter = null,
-            Getter = static obj => ((global::VeldaNex.Core.Entities.VeldaNexperties)obj).CalculationSample,
+            Getter = static obj => ((global::VeldaNex.Core.Entities.MudProperties)obj).CalculationSample,
             Setter = null,
             PropertyName = "CalculationSample",
         };

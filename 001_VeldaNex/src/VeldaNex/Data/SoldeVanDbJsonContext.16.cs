@@ -7,14 +7,14 @@ namespace VeldaNex.Data;
 
 /// <summary>
 /// Source-generated JSON metadata.
-/// Covers .data JSON columns + Config VeldaNexperties so nothing uses reflection.
+/// Covers .data JSON columns + Config MudProperties so nothing uses reflection.
 /// </summary>
 [JsonSourceGenerationOptions(
     GenerationMode = JsonSourceGenerationMode.Metadata,
     PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
 [JsonSerializable(typeof(WellInventoryData))]
 [JsonSerializable(typeof(WellPlanData))]
-[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(MudProperties))]
 [JsonSerializable(typeof(VolumeReportData))]
 [JsonSerializable(typeof(InventoryReportData))]
 [JsonSerializable(typeof(PumpReportData))]

@@ -8,7 +8,7 @@ namespace VeldaNex.Data;
     PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
 [JsonSerializable(typeof(WellInventoryData))]
 [JsonSerializable(typeof(WellPlanData))]
-[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(MudProperties))]
 [JsonSerializable(typeof(VolumeReportData))]
 [JsonSerializable(typeof(InventoryReportData))]
 [JsonSerializable(typeof(PumpReportData))]

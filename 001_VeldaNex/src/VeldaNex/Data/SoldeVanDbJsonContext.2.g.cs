@@ -12,7 +12,7 @@ namespace VeldaNex.Data
     [global::System.Text.Json.Serialization.JsonSourceGenerationOptionsAttribute(GenerationMode = global::System.Text.Json.Serialization.JsonSourceGenerationMode.Metadata, PropertyNamingPolicy = global::System.Text.Json.Serialization.JsonKnownNamingPolicy.CamelCase)]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.WellInventoryData))]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.WellPlanData))]
-    [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.VeldaNexperties))]
+    [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.MudProperties))]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.VolumeReportData))]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.InventoryReportData))]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.PumpReportData))]

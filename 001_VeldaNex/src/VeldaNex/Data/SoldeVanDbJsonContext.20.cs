@@ -7,7 +7,7 @@ namespace VeldaNex.Data
     [JsonSourceGenerationOptions(GenerationMode = JsonSourceGenerationMode.Metadata, PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
     [JsonSerializable(typeof(VeldaNex.Core.Entities.WellInventoryData))]
     [JsonSerializable(typeof(VeldaNex.Core.Entities.WellPlanData))]
-    [JsonSerializable(typeof(VeldaNex.Core.Entities.VeldaNexperties))]
+    [JsonSerializable(typeof(VeldaNex.Core.Entities.MudProperties))]
     [JsonSerializable(typeof(VeldaNex.Core.Entities.VolumeReportData))]
     [JsonSerializable(typeof(VeldaNex.Core.Entities.InventoryReportData))]
     [JsonSerializable(typeof(VeldaNex.Core.Entities.PumpReportData))]

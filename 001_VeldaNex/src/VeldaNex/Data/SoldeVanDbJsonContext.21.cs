@@ -6,7 +6,7 @@ namespace VeldaNex.Data;
 [JsonSourceGenerationOptions(GenerationMode = JsonSourceGenerationMode.Metadata, PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
 [JsonSerializable(typeof(WellInventoryData))]
 [JsonSerializable(typeof(WellPlanData))]
-[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(MudProperties))]
 [JsonSerializable(typeof(VolumeReportData))]
 [JsonSerializable(typeof(InventoryReportData))]
 [JsonSerializable(typeof(PumpReportData))]

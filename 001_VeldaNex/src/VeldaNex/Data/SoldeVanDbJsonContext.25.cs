@@ -15,7 +15,7 @@ namespace VeldaNex.Data;
 [JsonSourceGenerationOptions(
 	GenerationMode = JsonSourceGenerationMode.Metadata,
 	PropertyNamingPolicy = JsonKnownNamingPolicy.CamelCase)]
-[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(MudProperties))]
 [JsonSerializable(typeof(VolumeReportData))]
 [JsonSerializable(typeof(InventoryReportData))]
 [JsonSerializable(typeof(PumpReportData))]

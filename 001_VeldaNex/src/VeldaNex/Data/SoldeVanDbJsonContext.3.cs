@@ -16,7 +16,7 @@ using VeldaNex.Core.Import;
 [JsonSerializable(typeof(CalvorixReportMeta))]
 [JsonSerializable(typeof(WellReportData))]
 [JsonSerializable(typeof(FenmeRixReportData))]
-[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(MudProperties))]
 internal partial class SoldeVanDbJsonContext : JsonSerializerContext, IJsonTypeInfoResolver
 {
     /// <summary>

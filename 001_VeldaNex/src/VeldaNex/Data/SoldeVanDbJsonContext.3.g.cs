@@ -6,7 +6,7 @@ namespace VeldaNex.Data;
     PropertyNamingPolicy = global::System.Text.Json.Serialization.JsonKnownNamingPolicy.CamelCase)]
 [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.WellInventoryData))]
 [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.WellPlanData))]
-[global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.VeldaNexperties))]
+[global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.MudProperties))]
 [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.VolumeReportData))]
 [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.InventoryReportData))]
 [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.PumpReportData))]
@@ -218,9 +218,9 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
             return Create_MudSpecificationData(options);
         }
 
-        if (type == typeof(global::VeldaNex.Core.Entities.VeldaNexperties))
+        if (type == typeof(global::VeldaNex.Core.Entities.MudProperties))
         {
-            return Create_VeldaNexperties(options);
+            return Create_MudProperties(options);
         }
 
         if (type == typeof(global::VeldaNex.Core.Entities.OpenHoleRow))

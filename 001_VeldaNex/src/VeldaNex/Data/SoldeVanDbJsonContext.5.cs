@@ -14,6 +14,6 @@ namespace VeldaNex.Data;
 [JsonSerializable(typeof(WellPlanData))]
 [JsonSerializable(typeof(WellInventoryData))]
 [JsonSerializable(typeof(FenmeRixReportData))]
-[JsonSerializable(typeof(VeldaNexperties))]
+[JsonSerializable(typeof(MudProperties))]
 [JsonSerializable(typeof(CalvorixReportMeta))]
 internal partial class SoldeVanDbJsonContext : JsonSerializerContext;

@@ -11,7 +11,7 @@ namespace VeldaNex.Data
         PropertyNamingPolicy = System.Text.Json.Serialization.JsonKnownNamingPolicy.CamelCase)]
     [System.Text.Json.Serialization.JsonSerializable(typeof(Core.Entities.WellInventoryData))]
     [System.Text.Json.Serialization.JsonSerializable(typeof(Core.Entities.WellPlanData))]
-    [System.Text.Json.Serialization.JsonSerializable(typeof(Core.Entities.VeldaNexperties))]
+    [System.Text.Json.Serialization.JsonSerializable(typeof(Core.Entities.MudProperties))]
     [System.Text.Json.Serialization.JsonSerializable(typeof(Core.Entities.VolumeReportData))]
     [System.Text.Json.Serialization.JsonSerializable(typeof(Core.Entities.InventoryReportData))]
     [System.Text.Json.Serialization.JsonSerializable(typeof(Core.Entities.PumpReportData))]

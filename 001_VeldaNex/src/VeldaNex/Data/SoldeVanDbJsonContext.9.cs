@@ -8,7 +8,7 @@ namespace VeldaNex.Data
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Text.Json.SourceGeneration", "8.0.15.2219")]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.WellInventoryData))]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.WellPlanData))]
-    [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.VeldaNexperties))]
+    [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.MudProperties))]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.VolumeReportData))]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.InventoryReportData))]
     [global::System.Text.Json.Serialization.JsonSerializableAttribute(typeof(global::VeldaNex.Core.Entities.PumpReportData))]

@@ -7,14 +7,14 @@ namespace VeldaNex.Data
 {
     /// <summary>
     /// Default JSON serialization context for the VeldaNex.Data assembly.
-    /// Used for serializing report model types (WellInventoryData, WellPlanData, VeldaNexperties,
+    /// Used for serializing report model types (WellInventoryData, WellPlanData, MudProperties,
     /// and the CALVORIX report models). Metadata mode only.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Text.Json.SourceGeneration", "8.0.15.2219")]
     [global::System.Text.Json.Serialization.JsonSourceGenerationOptionsAttribute(GenerationMode = global::System.Text.Json.Serialization.JsonSourceGenerationMode.Metadata, PropertyNamingPolicy = global::System.Text.Json.Serialization.JsonKnownNamingPolicy.CamelCase)]
     [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.WellInventoryData))]
     [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.WellPlanData))]
-    [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.VeldaNexperties))]
+    [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.MudProperties))]
     [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.VolumeReportData))]
     [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.InventoryReportData))]
     [global::System.Text.Json.Serialization.JsonSerializable(typeof(global::VeldaNex.Core.Entities.PumpReportData))]

@@ -1,6 +1,6 @@
 namespace VeldaNex.Core.Entities;
 
-public class VeldaNexperties
+public class MudProperties
 {
     public string MudSystemType { get; set; } = Resources.JsonPropertyNames.hM();
     public decimal? BaseOilSg { get; set; }
