@@ -1,7 +1,7 @@
 namespace VeldaNex.Core.Entities;
 
 /// <summary>Spec 84 — value kind of a custom field.</summary>
-public enum VeldaNexpertyKind
+public enum MudPropertyKind
 {
     /// <summary>
     /// No explicit values, so reordering or inserting members changes the underlying numbers of
