@@ -186,5 +186,5 @@ public static class MudSheetEngines
     }
 
     private static bool IsNumeric(string key) =>
-        VeldaNexpertyDefinitions.Properties.FirstOrDefault(d => d.Key == key)?.Kind == MudPropertyKind.Decimal;
+        MudPropertyDefinitions.Properties.FirstOrDefault(d => d.Key == key)?.Kind == MudPropertyKind.Decimal;
 }

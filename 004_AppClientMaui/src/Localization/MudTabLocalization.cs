@@ -19,7 +19,7 @@ public static class MudTabLocalization
             _ => key,
         } is var tableKey && MudStringTable.AllKeys.Contains(tableKey)
             ? loc.Get(tableKey)
-            : VeldaNexpertyDefinitions.Properties.FirstOrDefault(p => p.Key == key)?.Label ?? key;
+            : MudPropertyDefinitions.Properties.FirstOrDefault(p => p.Key == key)?.Label ?? key;
 
     /// <summary>
     /// Maps a MudSpecificationData property name, or the specification row's definition key, to its label.
@@ -36,7 +36,7 @@ public static class MudTabLocalization
             nameof(MudSpecificationData.MudHthpFiltrateMl) or "hthpFiltrate" => loc.Get("MudSpec_HthpFl"),
             nameof(MudSpecificationData.MudLgsPercent) => loc.Get("MudSpec_Lgs"),
             nameof(MudSpecificationData.MudOwrOil) => loc.Get("MudSpec_OwrOil"),
-            _ => VeldaNexpertyDefinitions.SpecificationRows.FirstOrDefault(r => r.Key == mudKey).Label ?? mudKey,
+            _ => MudPropertyDefinitions.SpecificationRows.FirstOrDefault(r => r.Key == mudKey).Label ?? mudKey,
         };
 
     /// <summary>

@@ -38,7 +38,7 @@ public partial class MudPropertyRowVm : ObservableObject
         var k when k == StringTable.rD() || k == StringTable.rd() || k == StringTable.rE() => StringTable.rF(),
         var k when k == StringTable.re()                                                    => StringTable.rf(),
         // Fallback: Key → Quantity via helper
-        _ => VeldaNex.Core.Entities.VeldaNexpertyDefinitions.Properties
+        _ => VeldaNex.Core.Entities.MudPropertyDefinitions.Properties
                         .FirstOrDefault(d => d.Key == Key)?.Label ?? string.Empty
     };
 

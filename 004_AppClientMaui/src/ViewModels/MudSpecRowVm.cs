@@ -20,7 +20,7 @@ public partial class MudSpecRowVm : ObservableObject
     /// notification is needed.
     /// </summary>
     public string Quantity =>
-        VeldaNexpertyDefinitions.SpecificationRows.FirstOrDefault(p => p.Item2 == Key).Item1 ?? string.Empty;
+        MudPropertyDefinitions.SpecificationRows.FirstOrDefault(p => p.Item2 == Key).Item1 ?? string.Empty;
 
     [ObservableProperty]
     private string _value = string.Empty;

@@ -227,7 +227,7 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
     private void BindRows()
     {
         PropertyRows.Clear();
-        foreach (var def in VeldaNexpertyDefinitions.Properties)
+        foreach (var def in MudPropertyDefinitions.Properties)
         {
             PropertyRows.Add(new MudPropertyRowVm
             {
@@ -242,7 +242,7 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
         }
 
         RheologyRows.Clear();
-        foreach (var label in VeldaNexpertyDefinitions.RheologyRows)
+        foreach (var label in MudPropertyDefinitions.RheologyRows)
         {
             RheologyRows.Add(new MudRheologyRowVm
             {
@@ -266,7 +266,7 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
             ChoiceOptions = VeldaNex.Core.Services.MudTypeCatalog.OptionsWith([mudType]),
             Value = mudType,
         });
-        foreach (var (label, key) in VeldaNexpertyDefinitions.SpecificationRows)
+        foreach (var (label, key) in MudPropertyDefinitions.SpecificationRows)
         {
             SpecRows.Add(new MudSpecRowVm
             {
@@ -350,9 +350,9 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
 
         // Rows and definitions are paired by position, and the loop stops at the shorter list.
         for (var i = 0; i < PropertyRows.Count
-            && i < VeldaNexpertyDefinitions.Properties.Count; i++)
+            && i < MudPropertyDefinitions.Properties.Count; i++)
         {
-            var def = VeldaNexpertyDefinitions.Properties[i];
+            var def = MudPropertyDefinitions.Properties[i];
             var row = PropertyRows[i];
             MudSheetEngines.SetSampleValue(_data.Samples[0], def.Key, row.S0);
             MudSheetEngines.SetSampleValue(_data.Samples[1], def.Key, row.S1);
@@ -396,9 +396,9 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
         // reaching OnLiveEdit return early; without it each write would start another Recalculate.
         _loading = true;
         for (var i = 0; i < PropertyRows.Count
-            && i < VeldaNexpertyDefinitions.Properties.Count; i++)
+            && i < MudPropertyDefinitions.Properties.Count; i++)
         {
-            var def = VeldaNexpertyDefinitions.Properties[i];
+            var def = MudPropertyDefinitions.Properties[i];
             if (!def.Calculated)
                 continue;
             var row = PropertyRows[i];
@@ -424,7 +424,7 @@ public partial class MudTabViewModel : ObservableObject, global::App.Core.Data.I
     }
 
     /// <summary>
-    /// The spec rows carry the keys of VeldaNexpertyDefinitions.SpecificationRows; each is stored in
+    /// The spec rows carry the keys of MudPropertyDefinitions.SpecificationRows; each is stored in
     /// the MudSpecificationData field of the same quantity. An unknown key yields null and shows as
     /// an empty cell.
     /// </summary>

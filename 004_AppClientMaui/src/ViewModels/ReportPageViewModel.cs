@@ -34,7 +34,7 @@ public partial class MudPropertyRowVm : ObservableObject
     {
         "gel10s" or "gel10m" or "gel30m" => "Yield point:lb/100ft²",
         "k"                              => "Consistency",
-        _ => VeldaNex.Core.Entities.VeldaNexpertyDefinitions.Properties
+        _ => VeldaNex.Core.Entities.MudPropertyDefinitions.Properties
                 .FirstOrDefault(p => p.Key == Key)?.Label ?? ""
     };
     /// <summary>
@@ -74,7 +74,7 @@ public partial class MudSpecRowVm : ObservableObject
     /// <summary>
     /// An unmatched key falls back to an empty title.
     /// </summary>
-    public string Quantity => VeldaNex.Core.Entities.VeldaNexpertyDefinitions.SpecificationRows
+    public string Quantity => VeldaNex.Core.Entities.MudPropertyDefinitions.SpecificationRows
                                   .FirstOrDefault(p => p.Item2 == Key).Item1 ?? "";
     public string Key { get; init; } = "";
     [ObservableProperty] private string _label = "";

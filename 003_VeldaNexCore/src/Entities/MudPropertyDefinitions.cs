@@ -15,20 +15,20 @@ public enum MudPropertyKind
 /// means updating every list that cites it. Calculated rows are derived, not typed in, yet can
 /// still be Required.
 /// </summary>
-public sealed record VeldaNexpertyDefinition(
+public sealed record MudPropertyDefinition(
     string Key,
     string Label,
     MudPropertyKind Kind,
     bool Required = false,
     bool Calculated = false);
 
-public static class VeldaNexpertyDefinitions
+public static class MudPropertyDefinitions
 {
     /// <summary>
     /// List order is the display order. Keys must stay unique, since SpecificationRows looks rows
     /// up by key.
     /// </summary>
-    public static readonly IReadOnlyList<VeldaNexpertyDefinition> Properties =
+    public static readonly IReadOnlyList<MudPropertyDefinition> Properties =
     [
         new("mudTypeName", "Mud Type Name", MudPropertyKind.Text),
         new("changeOver", "Changeover (OBM/WBM)", MudPropertyKind.Text),
