@@ -85,7 +85,7 @@ public static class EngineeringToolKit
     /// <summary>(mud weight ppg, water-phase mass fraction, brine weight ppg) of an invert emulsion
     /// from oil/water ratio (% oil), CaCl₂ (wt %), oil and water SG, solids volume % (SG 2.6) and
     /// emulsifier vol % (counted as oil).</summary>
-    public static (double MwPpg, double WaterMassFraction, double BrinePpg) OilVeldaNexperties(
+    public static (double MwPpg, double WaterMassFraction, double BrinePpg) OilMudProperties(
         double oilWaterRatio, double caClPct, double oilSg, double waterSg, double solidsPct, double emulsifierPct)
     {
         var fo = Math.Clamp((oilWaterRatio + emulsifierPct) / (100d + emulsifierPct), 0d, 1d);

@@ -370,7 +370,7 @@ public static class ToolCatalog
             {
                 // The tuple order (mw, wmf, ec) matches the three Results entries. The third is
                 // labelled with the mud-weight-in-foam result text.
-                var (mw, wmf, ec) = EngineeringToolKit.OilVeldaNexperties(
+                var (mw, wmf, ec) = EngineeringToolKit.OilMudProperties(
                     Value(i, Loc.FieldOilWaterRatio), Value(i, Loc.FieldCaClPpm), Value(i, Loc.FieldOilDensity), Value(i, Loc.FieldWaterDensity), Value(i, Loc.FieldMudDensity), Value(i, Loc.FieldEmulsifierPct));
                 return new[] { Fmt(mw, 1), Fmt(wmf, 2), Fmt(ec, 2) };
             }
