@@ -71,7 +71,7 @@ public static class EngineeringToolKit
     public static (double BuoyantWeight, double WeightInMud, double SlackOff, double OverPull, double MaxOverPull, double DpTensile, double SafeMaxPump)
         PumpOut(double bhaWeightAir, double bhaLengthFt, double oocTorque, double stretchIn, double flowGpm, double pipeCapacityBblFt)
     {
-        var bw = bhaWeightAir * (1d - 8.33d / 65.5d);
+        var bw = bhaWeightAir * (1d - BariteCalculator.WaterPpg / 65.5d);
         var wim = Div(bw * 1000d, bhaLengthFt);
         var sow = bw - Div(oocTorque, bhaLengthFt);
         var overPull = Div(stretchIn * bhaWeightAir, 735.294d);
@@ -92,8 +92,8 @@ public static class EngineeringToolKit
         var brineSg = waterSg * (1d + Math.Clamp(caClPct, 0d, 40d) * 0.0085d);
         var liquid = 1d - Math.Clamp(solidsPct, 0d, 100d) / 100d;
         var liquidSg = fo * oilSg + (1d - fo) * brineSg;
-        var mw = (liquid * liquidSg + (1d - liquid) * 2.6d) * 8.33d;
-        return (mw, Div((1d - fo) * brineSg, liquidSg), brineSg * 8.33d);
+        var mw = (liquid * liquidSg + (1d - liquid) * 2.6d) * BariteCalculator.WaterPpg;
+        return (mw, Div((1d - fo) * brineSg, liquidSg), brineSg * BariteCalculator.WaterPpg);
     }
 
     /// <summary>
