@@ -1,6 +1,6 @@
 namespace VeldaNex.Core.Entities;
 
-/// <summary>Spec 84 — value kind of a custom field.</summary>
+/// <summary>Value kind of a custom field.</summary>
 public enum MudPropertyKind
 {
     /// <summary>
