@@ -144,6 +144,8 @@ public sealed partial class ViewModelTests(ClientHost host)
         {
             var fluids = Get<FluidDatabaseViewModel>();
             await fluids.InitializeAsync();
+            Assert.Contains(fluids.Recipes, r => r.Name == "OBM 75/25" && r.OilPercent == "75" && r.WaterPercent == "25");
+            Assert.Contains(fluids.Recipes, r => r.Name == "Brine 10.5 ppg" && r.BaseMw == "10.5");
             fluids.AddRecipeCommand.Execute(null);
             fluids.Recipes[^1].Name = "VM test mud";
             await fluids.SaveCommand.ExecuteAsync(null);
