@@ -355,18 +355,22 @@ public static partial class ExcelImportMapping
         {
             // Imported product indexes are rewritten to the merged target row. Fields of product or
             // service rows with a blank name have no link and are skipped.
-            if (Regex.Match(field.Destination, @"^report\.Inventory\.(Products|Services)\[(\d+)\]") is { Success: true } row
-                && int.Parse(row.Groups[2].Value, CultureInfo.InvariantCulture) is var rowIndex
-                && !(row.Groups[1].Value == "Products" ? inventoryLinks.ContainsKey(rowIndex) || packageLinks.ContainsKey(rowIndex) : serviceLinks.ContainsKey(rowIndex)))
-                continue;
+            var linked = true;
             var sourceDestination = Regex.Replace(field.Destination, @"report\.Inventory\.Products\[(\d+)\]", match =>
             {
                 var originalIndex = int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
-                return inventoryLinks.TryGetValue(originalIndex, out var mergedIndex) ? $"report.Inventory.Products[{mergedIndex}]"
-                    : packageLinks.TryGetValue(originalIndex, out var package) ? $"report.Inventory.Packages[{package}]" : match.Value;
+                if (inventoryLinks.TryGetValue(originalIndex, out var mergedIndex)) return $"report.Inventory.Products[{mergedIndex}]";
+                if (packageLinks.TryGetValue(originalIndex, out var package)) return $"report.Inventory.Packages[{package}]";
+                linked = false;
+                return match.Value;
             });
             sourceDestination = Regex.Replace(sourceDestination, @"report\.Inventory\.Services\[(\d+)\]", match =>
-                serviceLinks.TryGetValue(int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture), out var merged) ? merged : match.Value);
+            {
+                if (serviceLinks.TryGetValue(int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture), out var merged)) return merged;
+                linked = false;
+                return match.Value;
+            });
+            if (!linked) continue;
             var (sourceOwner, sourceProperty, sourceIndex) = Resolve(well, source, field.Destination);
             var (targetOwner, targetProperty, targetIndex) = Resolve(well, target, sourceDestination);
             var value = sourceIndex.HasValue
