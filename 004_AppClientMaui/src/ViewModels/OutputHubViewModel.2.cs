@@ -223,11 +223,8 @@ public partial class OutputHubViewModel : ObservableObject
     private Task GoToFolderAsync()
     {
         // A blank folder is refused here because EnsureExists and OpenFolder need a real path.
-        if (string.IsNullOrWhiteSpace(OutputFolder))
-        {
-            StatusText = _localization.Get("Hub_StatusNoFolder");
+        if (OutputFolderMissing())
             return Task.CompletedTask;
-        }
 
         // Recreates the folder first, so a folder removed since it was chosen can still be opened.
         ReportOutputPaths.EnsureExists(OutputFolder);
@@ -255,7 +252,7 @@ public partial class OutputHubViewModel : ObservableObject
         StatusText = _localization.Get("Hub_OutputFolder") + ": " + picked;
     }
 
-    /// <summary>A blank output folder is refused with a status, as Go To Folder does, because EnsureExists needs a real path.</summary>
+    /// <summary>Shows the no-folder status and returns true while the output folder is blank.</summary>
     private bool OutputFolderMissing()
     {
         if (!string.IsNullOrWhiteSpace(OutputFolder))
