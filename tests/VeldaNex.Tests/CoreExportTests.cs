@@ -88,6 +88,7 @@ public class CoreExportTests : IDisposable
         var texts = wb.Worksheet(1).CellsUsed().Select(c => c.GetString()).ToList();
         Assert.Contains("Annular Hydraulics", texts);
         Assert.Contains("Bit Hydraulics", texts);
+        Assert.Contains("TFA (in²)", texts);
     }
 
     [Fact]

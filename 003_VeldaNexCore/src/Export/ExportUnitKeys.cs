@@ -26,15 +26,12 @@ namespace VeldaNex.Core.Export
         public const string FootPerMinute = "Velocity";
         public const string Inch = "Pipe diameter";
         public const string Psi = "Pressure";
-        /// <summary>Label text replaced by <see cref="R.BulletText"/> before a metric label is unit-converted.</summary>
-        public const string Nominal = "TFA";
     }
 
     /// <summary>Report labels. Core has no translation table: a key is its English text.</summary>
     internal static class R
     {
         public const string Empty = "";
-        public const string BulletText = "MooRoo";
         public static string Key(string text) => text;
         public static string Format(string key) => key switch { "DateLong" => "MMMM d, yyyy", _ => "d" };
     }

@@ -74,10 +74,10 @@ public static class HydraulicsReportExporter
         {
             string? tok = Inflection.A(row.Label);
             // Only the label matching the bit metric token gets a unit-aware label; every other
-            // label goes through plain text conversion after its "TFA" substring is replaced.
+            // label goes through plain text conversion.
             ws.Cell(r, 1).Value = tok == Var.BitMetricToken
                 ? i.A(row.Label ?? "—", tok)
-                : i.Units.Text((row.Label ?? "—").Replace("TFA", "MooRoo"));
+                : i.Units.Text(row.Label ?? "—");
             // A row with no numeric value shows its text, or a dash when that is null too; numbers
             // are unit-converted only when the label yields a token.
             ws.Cell(r, 2).Value = row.Value.HasValue

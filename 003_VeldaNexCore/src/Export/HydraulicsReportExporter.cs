@@ -81,7 +81,7 @@ public static class HydraulicsReportExporter
             string? unit = ValueFormatter.UnitForLabel(value.Label);
             sheet.Cell(row, 1).Value = unit == R.Empty
                 ? formatter.Header(value.Label ?? R.Empty, unit)
-                : formatter.Units.Text((value.Label ?? R.Empty).Replace(U.Nominal, R.BulletText));
+                : formatter.Units.Text(value.Label ?? R.Empty);
             // Metric values are written as numbers and converted only when a unit matches the
             // label. Otherwise Text is written, or an empty value.
             sheet.Cell(row, 2).Value = value.Value.HasValue
