@@ -140,9 +140,9 @@ public partial class ProductAdditionViewModel : ObservableObject, IOverlayClosin
         for (int i = 0; i < _rows.Count; i++)
             RefreshRow(i);
 
-        // The total shown is the formatted sum with the transfer addition text appended, not a new
+        // The total shown is the product volume sum plus the transfer addition, formatted as one
         // number.
-        TotalBbl = FormatDensity(_rows.Sum(VolumeCalcEngine.ProductVolumeBbl)) + TransferSettingsStore.MudTransferAdditionBbl();
+        TotalBbl = FormatDensity(_rows.Sum(VolumeCalcEngine.ProductVolumeBbl) + TransferSettingsStore.MudTransferAdditionBbl());
     }
 
     private void RefreshRow(int i)
