@@ -809,9 +809,10 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
             return;
         }
 
-        // The model is set first and the totals are refreshed next. The loss rows are then rebuilt
-        // last so they show the new value.
+        // The model is set first and the loss rows are rebuilt before the totals are refreshed, so
+        // the rows carry the new value. The loss rows are then rebuilt last so they show the totals.
         SetLine(_volume.Losses, TextCatalog.Cuttings, retention);
+        SyncLossRows(_volume.Losses);
         SyncTotalsOnly();
         SyncLossRows(_volume.Losses);
     }
@@ -874,10 +875,11 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
 
             _inventoryTab.RefreshFromInventory(inv);
 
-            // Current row edits are saved before the line is set, so SyncTotalsOnly does not
-            // overwrite them with stale row text.
+            // Current row edits are saved before the line is set, and the rows are rebuilt before
+            // SyncTotalsOnly, so it does not overwrite the model with stale row text.
             ApplyVolumeFromRows(_volume);
             SetLine(_volume.Additions, TextCatalog.ProductAddition, total);
+            SyncAdditionRows(_volume.Additions);
             SyncTotalsOnly();
             SyncAdditionRows(_volume.Additions);
         };
@@ -1014,6 +1016,7 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
         }
 
         SetLine(_volume.Additions, TextCatalog.Cuttings, gain);
+        SyncAdditionRows(_volume.Additions);
         SyncTotalsOnly();
         SyncAdditionRows(_volume.Additions);
     }
