@@ -4,7 +4,6 @@ using System.Linq;
 using ClosedXML.Excel;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Services;
-using Inflection = VeldaNex.Core.Export.ExportFormatHelpers;
 
 namespace VeldaNex.Core.Export;
 
@@ -16,10 +15,10 @@ public static class IntervalDetailExporter
 {
     public static void Export(Well well, IReadOnlyList<DailyReport> reports, string filePath, RecapFilter? filter = null)
     {
-        Inflection i = new();
+        ExportFormatHelpers i = new();
         // Reports are filtered first and sorted by report number before the running cost is built,
         // so cumulative cost follows report order, not input order.
-        var ordered = RecapEngine.ApplyFilter(reports, filter).OrderBy(r => r.ReportNumber).Select(r => Inflection.Clone(r)).ToList();
+        var ordered = RecapEngine.ApplyFilter(reports, filter).OrderBy(r => r.ReportNumber).Select(r => ExportFormatHelpers.Clone(r)).ToList();
 
         var dir = Path.GetDirectoryName(filePath);
         if (!string.IsNullOrEmpty(dir))

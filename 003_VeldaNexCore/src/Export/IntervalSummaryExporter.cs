@@ -4,7 +4,6 @@ using System.Linq;
 using ClosedXML.Excel;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Services;
-using Inflection = VeldaNex.Core.Export.ExportFormatHelpers;
 
 namespace VeldaNex.Core.Export;
 
@@ -19,8 +18,8 @@ public static class IntervalSummaryExporter
     {
         // The interval grouping, filtering and averaging happen in RecapEngine; this exporter only
         // lays out what Build returns, one row per interval.
-        var summary = RecapEngine.Build(well, reports.Select(r => Inflection.Clone(r)), filter);
-        Inflection i = new();
+        var summary = RecapEngine.Build(well, reports.Select(r => ExportFormatHelpers.Clone(r)), filter);
+        ExportFormatHelpers i = new();
 
         var dir = Path.GetDirectoryName(filePath);
         if (!string.IsNullOrEmpty(dir))

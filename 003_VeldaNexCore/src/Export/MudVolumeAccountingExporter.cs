@@ -3,7 +3,6 @@ using System.Linq;
 using ClosedXML.Excel;
 using VeldaNex.Core.Entities;
 using VeldaNex.Core.Services;
-using Inflection = VeldaNex.Core.Export.ExportFormatHelpers;
 
 namespace VeldaNex.Core.Export;
 
@@ -15,9 +14,9 @@ public static class MudVolumeAccountingExporter
     /// </summary>
     public static void Export(Well well, DailyReport report, string filePath)
     {
-        Inflection i = new();
+        ExportFormatHelpers i = new();
         // A report with no volume data still exports, using an empty volume record.
-        VolumeReportData vol = report.Volume is null ? new VolumeReportData() : Inflection.Clone(report.Volume);
+        VolumeReportData vol = report.Volume is null ? new VolumeReportData() : ExportFormatHelpers.Clone(report.Volume);
         // Totals are recalculated before writing so the summary agrees with the pit and line
         // entries.
         VolumeBalanceEngine.Recalculate(vol);
