@@ -179,7 +179,7 @@ public static class MudAiInsightEngine
     private static void AddCost(List<MudAiInsight> insights, DailyReport report)
     {
         // This scales a fraction to a percent for the message.
-        const int active = 100;
+        const int percent = 100;
         var products = report.Inventory?.Products;
         if (products == null || products.Count == 0) return;
         var total = products.Sum(p => p.Cost ?? 0m);
@@ -190,7 +190,7 @@ public static class MudAiInsightEngine
         // A product flags when its cost is over 45% of the total. With a 1000 total, 460 flags and
         // shows "46%".
         if (top != null && top.Cost > total * 0.45m)
-            insights.Add(new MudAiInsight("cost-concentration", MudAiInsightCategory.Cost, MudAiSeverity.Review, "Cost", $"{top.Product} is {top.Cost / total * active:0.#}% of daily additive cost ({top.Cost:0.#}).", "Confirm usage entry before issuing invoice.", 1));
+            insights.Add(new MudAiInsight("cost-concentration", MudAiInsightCategory.Cost, MudAiSeverity.Review, "Cost", $"{top.Product} is {top.Cost / total * percent:0.#}% of daily additive cost ({top.Cost:0.#}).", "Confirm usage entry before issuing invoice.", 1));
     }
 
     private static void AddOperations(List<MudAiInsight> insights, DailyReport report)
