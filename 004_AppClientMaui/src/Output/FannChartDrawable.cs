@@ -235,7 +235,7 @@ public sealed class FannChartDrawable : IDrawable
             canvas.FillCircle(x, y, 3.5f);
             // Label each dot with its rotor speed by dividing shear rate by 1.7034. For example,
             // 1022 1/s shows as "600 rpm".
-            string rpmText = $"{point.ShearRatePerSec / 1.7034:0} rpm";
+            string rpmText = $"{point.ShearRatePerSec / RheologyCalculator.Fann35ShearRatePerRpm:0} rpm";
             SizeF labelSize = Measure(canvas, rpmText, pointFont);
             var label = PlacePointLabel(x, y, labelSize.Width + 2, Math.Max(12, labelSize.Height), plot,
                 placedRects, curve, XFor, YForBase);
