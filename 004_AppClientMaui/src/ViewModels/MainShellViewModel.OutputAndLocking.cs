@@ -691,7 +691,7 @@ public partial class MainShellViewModel : ObservableObject
         r.MeasuredDepthFt is { } md
             ? md.ToString("0")
             : r.Mud?.DepthFt is { } bitMd
-                ? ((decimal)bitMd).ToString("0")
+                ? bitMd.ToString("0")
                 : "";
 
     private void RefreshSyncPresentation()
