@@ -206,10 +206,9 @@ public static class CalvorixHeaderBranding
     private static int ExcelColumnWidthToPixels(double width)
     {
         // Column widths are in Excel character units.
-        int pixels = width < 1.0
+        return width < 1.0
             ? (int)Math.Round(width * 12, MidpointRounding.AwayFromZero)
             : 5 + (int)Math.Round(width * 7, MidpointRounding.AwayFromZero);
-        return pixels;
     }
 
     private static int ExcelRowHeightToPixels(double height)
