@@ -33,7 +33,7 @@ internal sealed class UnitDisplay(DisplayUnits? units)
     public string Fmt(decimal? value, int decimals = 2) => h.FormatNumber(value, decimals, NumberDisplay.NullPlaceholder);
     public string Fmt(OutputMetricRow metric) => h.FormatMetric(metric);
     public decimal? DepthOf(decimal? v) => h.ToDisplay(v, DisplayQuantities.Depth);
-    public decimal? PressureOf(decimal? v) => h.ToDisplay(v, DisplayQuantities.Pressure);
+    public decimal? MudWeightOf(decimal? v) => h.ToDisplay(v, DisplayQuantities.MudWeight);
     public decimal? PressureLossOf(decimal? v) => h.ToDisplay(v, DisplayQuantities.PressureLoss);
     public decimal? ViscosityOf(decimal? v) => h.ToDisplay(v, DisplayQuantities.Viscosity);
     public decimal? YieldOf(decimal? v) => h.ToDisplay(v, DisplayQuantities.Yield);

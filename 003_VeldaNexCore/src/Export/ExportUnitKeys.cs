@@ -64,7 +64,7 @@ namespace VeldaNex.Core.Export
     /// <summary>Display-unit keys of the PDF daily report.</summary>
     internal static class DisplayQuantities
     {
-        public const string Depth = UnitSymbols.Foot, Pressure = UnitSymbols.Ppg, PressureLoss = U.Psi, Viscosity = Var.ViscosityUnit, Yield = Var.YieldPointUnit;
+        public const string Depth = UnitSymbols.Foot, MudWeight = UnitSymbols.Ppg, PressureLoss = U.Psi, Viscosity = Var.ViscosityUnit, Yield = Var.YieldPointUnit;
     }
 }
 

@@ -61,7 +61,7 @@ public static class ReportPdfExporter
                     // Mud weight is taken from the operator-entered sample and falls back to the
                     // report-level MudWeightPpg when the sample leaves it null. PV and YP have no
                     // fallback.
-                    col.Item().Text($"MW {display.Fmt(display.PressureOf(samp.MudWeightPpg ?? md.MudWeightPpg), 3)} {display.Units.Unit(DisplayQuantities.Pressure)} · PV {display.Fmt(display.ViscosityOf(samp.PlasticViscosityCp), 3)} {display.Units.Unit(DisplayQuantities.Viscosity)} · YP {display.Fmt(display.YieldOf(samp.YieldPointLbPer100ft2), 3)} {display.Units.Unit(DisplayQuantities.Yield)}");
+                    col.Item().Text($"MW {display.Fmt(display.MudWeightOf(samp.MudWeightPpg ?? md.MudWeightPpg), 3)} {display.Units.Unit(DisplayQuantities.MudWeight)} · PV {display.Fmt(display.ViscosityOf(samp.PlasticViscosityCp), 3)} {display.Units.Unit(DisplayQuantities.Viscosity)} · YP {display.Fmt(display.YieldOf(samp.YieldPointLbPer100ft2), 3)} {display.Units.Unit(DisplayQuantities.Yield)}");
                     col.Item().PaddingTop(8).Text("Volumes who what where (calculated)").SemiBold();
                     // The list is capped at ten volumes and the hydraulics below at eight
                     // sections, so anything past those counts is dropped without notice rather
@@ -70,7 +70,7 @@ public static class ReportPdfExporter
                         col.Item().Text(display.Fmt(v));
                     col.Item().PaddingTop(8).Text("Annular hydraulics (calculated)").SemiBold();
                     foreach (var h in output.AnnularHydraulics.Take(8))
-                        col.Item().Text($"{h.Section}: ECD {display.Fmt(display.PressureOf(h.EcdPpg), 3)} {display.Units.Unit(DisplayQuantities.Pressure)} · ΔP {display.Fmt(display.PressureLossOf(h.PressureLossPsi), 3)} {display.Units.Unit(DisplayQuantities.PressureLoss)}");
+                        col.Item().Text($"{h.Section}: ECD {display.Fmt(display.MudWeightOf(h.EcdPpg), 3)} {display.Units.Unit(DisplayQuantities.MudWeight)} · ΔP {display.Fmt(display.PressureLossOf(h.PressureLossPsi), 3)} {display.Units.Unit(DisplayQuantities.PressureLoss)}");
 
                     col.Item().PaddingTop(8).Text("Daily volumes and operations").SemiBold();
                     col.Item().Text($"Mud {display.Fmt(inv.Totals.DailyTotal)} · Products cum {display.Fmt(inv.Totals.CumulativeTotal)}");
@@ -134,7 +134,7 @@ public static class ReportPdfExporter
                         // The header labels must stay in the same order as the twelve cells
                         // written for each row. Table cells fill left to right, so any mismatch
                         // shifts every value into the wrong column.
-                        foreach (var label in new[] { "#", "Date", "Drilling Interval", $"MD ({display.Units.Unit(DisplayQuantities.Depth)})", $"TVD ({display.Units.Unit(DisplayQuantities.Depth)})", $"MW ({display.Units.Unit(DisplayQuantities.Pressure)})", $"PV ({display.Units.Unit(DisplayQuantities.Viscosity)})", $"YP ({display.Units.Unit(DisplayQuantities.Yield)})", $"Daily ({display.Display.CurrencySymbol})", $"Cumulative ({display.Display.CurrencySymbol})", $"24h Ft ({display.Units.Unit(DisplayQuantities.Depth)})", "Activity" })
+                        foreach (var label in new[] { "#", "Date", "Drilling Interval", $"MD ({display.Units.Unit(DisplayQuantities.Depth)})", $"TVD ({display.Units.Unit(DisplayQuantities.Depth)})", $"MW ({display.Units.Unit(DisplayQuantities.MudWeight)})", $"PV ({display.Units.Unit(DisplayQuantities.Viscosity)})", $"YP ({display.Units.Unit(DisplayQuantities.Yield)})", $"Daily ({display.Display.CurrencySymbol})", $"Cumulative ({display.Display.CurrencySymbol})", $"24h Ft ({display.Units.Unit(DisplayQuantities.Depth)})", "Activity" })
                             h.Cell().Background(Colors.Grey.Lighten3).Padding(3).Text(label).SemiBold();
                     });
                     foreach (var r in recap.Rows)
@@ -144,7 +144,7 @@ public static class ReportPdfExporter
                         t.Cell().Padding(2).Text(r.DrillingInterval ?? "—");
                         t.Cell().Padding(2).Text(display.Fmt(display.DepthOf(r.MdFt), 3));
                         t.Cell().Padding(2).Text(display.Fmt(display.DepthOf(r.TvdFt), 3));
-                        t.Cell().Padding(2).Text(display.Fmt(display.PressureOf(r.MudWeightPpg), 3));
+                        t.Cell().Padding(2).Text(display.Fmt(display.MudWeightOf(r.MudWeightPpg), 3));
                         // PV is shown with no decimals and YP with one, which is coarser than MW
                         // and depth, so the narrow 36-point columns fit.
                         t.Cell().Padding(2).Text(display.Fmt(display.ViscosityOf(r.PlasticViscosityCp), 0));
