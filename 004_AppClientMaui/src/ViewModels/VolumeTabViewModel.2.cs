@@ -810,7 +810,7 @@ public partial class VolumeTabViewModel : ObservableObject, IReportTab
         }
 
         // The model is set first and the loss rows are rebuilt before the totals are refreshed, so
-        // the rows carry the new value. The loss rows are then rebuilt last so they show the rounded values.
+        // the rows carry the new value. They are rebuilt again last so they show the rounded values.
         SetLine(_volume.Losses, TextCatalog.Cuttings, retention);
         SyncLossRows(_volume.Losses);
         SyncTotalsOnly();
