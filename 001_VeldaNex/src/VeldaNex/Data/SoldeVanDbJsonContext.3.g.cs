@@ -17,6 +17,11 @@ namespace VeldaNex.Data;
 [global::System.CodeDom.Compiler.GeneratedCode("System.Text.Json.SourceGeneration", "8.0.15.2219")]
 internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serialization.JsonSerializerContext, global::System.Text.Json.Serialization.Metadata.IJsonTypeInfoResolver
 {
+    private static readonly global::System.Text.Json.JsonSerializerOptions s_defaultOptions = new()
+    {
+        PropertyNamingPolicy = global::System.Text.Json.JsonNamingPolicy.CamelCase,
+    };
+
     /// <summary>
     /// The default <see cref="global::System.Text.Json.JsonSerializerOptions"/> and rules that this context was generated with.
     /// </summary>
@@ -26,11 +31,6 @@ internal partial class SoldeVanDbJsonContext : global::System.Text.Json.Serializ
     /// The source-generated options associated with this context.
     /// </summary>
     protected override global::System.Text.Json.JsonSerializerOptions? GeneratedSerializerOptions { get; } = s_defaultOptions;
-
-    private static readonly global::System.Text.Json.JsonSerializerOptions s_defaultOptions = new()
-    {
-        PropertyNamingPolicy = global::System.Text.Json.JsonNamingPolicy.CamelCase,
-    };
 
     public SoldeVanDbJsonContext() : base(null)
     {
