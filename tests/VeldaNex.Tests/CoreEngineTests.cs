@@ -126,6 +126,12 @@ public class CoreEngineTests
         var barite = ToolCatalog.Find("barite")!;
         var sacks = barite.Calculate(barite.Fields.ToDictionary(f => f.Key, f => f.DefaultValue))[0];
         Assert.True(double.Parse(sacks, System.Globalization.CultureInfo.InvariantCulture) > 0);
+        // 420 gpm = 600 bbl/h; 2/13.37 of it is solids, 18 % of the rest water: 418 bbl/h base mud, 92 bbl/h water.
+        var solids = ToolCatalog.Find("solids-removal")!;
+        var lost = solids.Calculate(new Dictionary<string, double> { [Loc.FieldSolidsFlowRate] = 420, [Loc.FieldDensityIn] = 12, [Loc.FieldDensityOut] = 10, [Loc.FieldSolidSg] = 21.7, [Loc.FieldBaseMudSg] = 8.33, [Loc.FieldWaterLockPct] = 18 });
+        var shown = solids.Results.Select(r => r.Label).Zip(lost).ToDictionary(p => p.First, p => p.Second);
+        Assert.Equal("418", shown[Loc.ResultBblBaseMudLost]);
+        Assert.Equal("92", shown[Loc.ResultBblWaterLost]);
     }
 
     [Fact]
