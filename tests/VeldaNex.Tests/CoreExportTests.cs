@@ -159,6 +159,15 @@ public class CoreExportTests : IDisposable
     }
 
     [Fact]
+    public void CompactDateTextMaterializesAsTheReportDate()
+    {
+        var preview = new ExcelReportPreview { Fields = [new() { Destination = "report.ReportDate", Value = "20250303" }] };
+        var mapped = ExcelImportMapping.Materialize(preview, "compact.xlsx");
+        Assert.Empty(mapped.Warnings);
+        Assert.Equal(new DateOnly(2025, 3, 3), mapped.Report.ReportDate);
+    }
+
+    [Fact]
     public void NumbersWithColourOrQuotedTextFormatsAreNotReadAsDates()
     {
         using (var wb = new XLWorkbook())

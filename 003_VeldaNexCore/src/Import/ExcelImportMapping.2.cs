@@ -254,10 +254,10 @@ public static class ExcelImportMapping
 
     private static string NormalizeDate(string value)
     {
-        // A plain number is read as a spreadsheet serial date in OLE Automation form before any
-        // text formats are tried.
-        if (decimal.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var serial)) return DateTime.FromOADate((double)serial).ToString(Text.IsoDateFormat, CultureInfo.InvariantCulture);
+        // The text formats are tried first, so a compact date is not taken for a number; any other
+        // plain number is read as a spreadsheet serial date in OLE Automation form.
         if (DateTime.TryParseExact(value, [Text.IsoDateFormat, Text.DateFormat2, Text.DateFormat3, Text.DateFormat4], CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)) return date.ToString(Text.IsoDateFormat, CultureInfo.InvariantCulture);
+        if (decimal.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var serial)) return DateTime.FromOADate((double)serial).ToString(Text.IsoDateFormat, CultureInfo.InvariantCulture);
         throw new InvalidDataException(Text.InvalidDatePrefix + value + Text.ClosingQuote);
     }
 

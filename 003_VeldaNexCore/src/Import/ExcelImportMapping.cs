@@ -420,12 +420,13 @@ public static partial class ExcelImportMapping
 
     private static string NormalizeDate(string text)
     {
-        // Numeric text is read as an OLE Automation serial date before the exact formats are
-        // tried. Any time-of-day part is dropped.
-        if (decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var serial))
-            return DateTime.FromOADate((double)serial).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        // The exact formats are tried first, so compact "yyyyMMdd" text is not taken for a
+        // number; other numeric text is read as an OLE Automation serial date. Any time-of-day
+        // part is dropped.
         if (DateTime.TryParseExact(text, ["yyyy-MM-dd", "yyyyMMdd", "dd.MM.yyyy", "dd-MMM-yy"], CultureInfo.InvariantCulture, DateTimeStyles.None, out var value))
             return value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        if (decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var serial))
+            return DateTime.FromOADate((double)serial).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         throw new InvalidDataException($"Unsupported date value '{text}'.");
     }
 
