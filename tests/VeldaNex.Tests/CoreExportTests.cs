@@ -202,4 +202,12 @@ public class CoreExportTests : IDisposable
         var header = summary.CellsUsed().First(c => c.GetString() == "Report #").Address.RowNumber;
         Assert.Equal([3, 4], [summary.Cell(header + 1, 1).GetValue<int>(), summary.Cell(header + 2, 1).GetValue<int>()]);
     }
+
+    [Fact]
+    public void DisplayUnitManifestReadsBackTheConversionsItWrote()
+    {
+        var json = DisplayUnitManifest.Serialize([new() { Sheet = "Report", Address = "G22", Scale = 0.45359237, Offset = 0 }]);
+        var entry = Assert.Single(DisplayUnitManifest.Deserialize(json));
+        Assert.Equal(("Report", "G22", 0.45359237, 0d), (entry.Sheet, entry.Address, entry.Scale, entry.Offset));
+    }
 }
