@@ -1,3 +1,5 @@
+using System.IO.Compression;
+using System.Xml.Linq;
 using ClosedXML.Excel;
 using DocumentFormat.OpenXml.Packaging;
 using VeldaNex.Core.Entities;
@@ -209,5 +211,25 @@ public class CoreExportTests : IDisposable
         var json = DisplayUnitManifest.Serialize([new() { Sheet = "Report", Address = "G22", Scale = 0.45359237, Offset = 0 }]);
         var entry = Assert.Single(DisplayUnitManifest.Deserialize(json));
         Assert.Equal(("Report", "G22", 0.45359237, 0d), (entry.Sheet, entry.Address, entry.Scale, entry.Offset));
+    }
+
+    [Fact]
+    public void PackageCleanerMakesTheRootTargetRelativeAndKeepsChartsItsRelationshipsBack()
+    {
+        const string rels = "http://schemas.openxmlformats.org/package/2006/relationships";
+        const string r = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+        var path = PathOf("package.xlsx");
+        using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
+        {
+            void Write(string name, string xml) { using var writer = new StreamWriter(zip.CreateEntry(name).Open()); writer.Write(xml); }
+            Write("_rels/.rels", $"<Relationships xmlns=\"{rels}\"><Relationship Id=\"rId1\" Type=\"{r}/officeDocument\" Target=\"/xl/workbook.xml\"/></Relationships>");
+            Write("xl/charts/chart1.xml", $"<c:chartSpace xmlns:c=\"http://schemas.openxmlformats.org/drawingml/2006/chart\" xmlns:r=\"{r}\"><c:chart><r:chart r:id=\"rId1\"/></c:chart></c:chartSpace>");
+            Write("xl/charts/_rels/chart1.xml.rels", $"<Relationships xmlns=\"{rels}\"><Relationship Id=\"rId1\" Type=\"{r}/chart\" Target=\"chart2.xml\"/></Relationships>");
+        }
+        ReportExport.PackageCleaner.FixWorkbookPackage(path);
+        using var package = ZipFile.OpenRead(path);
+        XDocument Read(string name) { using var stream = package.GetEntry(name)!.Open(); return XDocument.Load(stream); }
+        Assert.Equal("xl/workbook.xml", (string?)Read("_rels/.rels").Root!.Element(XName.Get("Relationship", rels))!.Attribute("Target"));
+        Assert.Single(Read("xl/charts/chart1.xml").Descendants(XName.Get("chart", r)));
     }
 }

@@ -105,7 +105,7 @@ internal static class PackageCleaner
 	{
 		using Stream stream = entry.Open();
 		XElement root = XDocument.Load(stream).Root;
-		return root?.Elements(XName.Get("Relationship", "http://schemas.openxmlformats.org/package/2006/relationships")).Where((XElement relationship) => ((string)relationship.Attribute("TargetMode"))?.EndsWith("External", StringComparison.Ordinal) ?? false).Select((XElement relationship) => (string)relationship.Attribute("Target")).Where((string value) => !string.IsNullOrWhiteSpace(value))
+		return root?.Elements(XName.Get("Relationship", "http://schemas.openxmlformats.org/package/2006/relationships")).Where((XElement relationship) => !(((string)relationship.Attribute("TargetMode"))?.EndsWith("External", StringComparison.Ordinal) ?? false)).Select((XElement relationship) => (string)relationship.Attribute("Id")).Where((string value) => !string.IsNullOrWhiteSpace(value))
 			.ToHashSet(StringComparer.Ordinal) ?? new HashSet<string>(StringComparer.Ordinal);
 	}
 
