@@ -110,8 +110,8 @@ internal static class PackageCleaner
 	}
 
 	/// <summary>
-	/// Returns the path before "/_rels/", the directory of the part that owns the .rels file;
-	/// throws InvalidDataException when that segment is absent.
+	/// Returns the path before "/_rels/", the directory of the part that owns the .rels file, or ""
+	/// for the package root's "_rels/.rels"; throws InvalidDataException when that segment is absent.
 	/// </summary>
 	private static string GetSourceDirectory(string partName)
 	{
