@@ -129,11 +129,11 @@ sealed class UnitConverter
             }
         }
         ws.Cell("D120").Value = "Pressure (m)" + _display.Unit("Length", null) + " value";
-        ws.Cell("D150").Value = "Torque (N·m)" + _display.Unit("Plastic viscosity", null) + " value";
-        ws.Cell("DX1060").Value = "Plastic viscosity (cP)" + _display.Unit("Pressure", null) + " value";
-        ws.Cell("AD2").Value = "Yield point (kg/10m2)" + _display.Unit("DEPTH RATE", null) + " value";
-        ws.Cell("AC2").Value = "Yield strength (g/s2.cm2.)" + _display.Unit("DEPTH RATE", null) + " value";
-        ws.Cell("AB2").Value = "Yield strength (g/cm2)" + _display.Unit("Mass flow rate", null) + " value";
+        ws.Cell("D150").Value = "Torque (N·m)" + _display.Unit("Torque", null) + " value";
+        ws.Cell("DX1060").Value = "Plastic viscosity (cP)" + _display.Unit("Plastic viscosity", null) + " value";
+        ws.Cell("AD2").Value = "Yield point (kg/10m2)" + _display.Unit("Yield point", null) + " value";
+        ws.Cell("AC2").Value = "Yield strength (g/s2.cm2.)" + _display.Unit("Yield strength", null) + " value";
+        ws.Cell("AB2").Value = "Yield strength (g/cm2)" + _display.Unit("Yield strength", null) + " value";
         var metric = ws.Cell(72, 16);
         if (metric.DataType == XLDataType.Text) metric.Value = _display.Text(metric.GetString());
         var liquidColumn = ws.Cell("AI19");
