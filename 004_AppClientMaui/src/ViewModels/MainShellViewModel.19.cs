@@ -109,9 +109,9 @@ public partial class MainShellViewModel : ObservableObject
             return;
         }
 
-        // The status changes only when enabling succeeds. Settings are reloaded so the text
+        // The status changes only when the save succeeds. Settings are reloaded so the text
         // reflects the stored flag.
-        if (await this.SetCloudSyncEnabledAsync(true))
+        if (await this.SaveCurrentReportAsync(true))
         {
             this.SyncStatus = this.settingsStore.Load().EnableCloudSync
                 ? this.localizationService.Get(global::Resources.StringTable.aBc())
