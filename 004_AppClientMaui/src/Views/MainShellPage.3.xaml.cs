@@ -225,6 +225,7 @@ namespace App.Client.Maui.Views
                 // The tab key is reused as ClassId, command parameter and AutomationId, so keys
                 // should stay unique within Tabs.
                 tab.SetBinding(Element.ClassIdProperty, nameof(TabItemVm.Key));
+                tab.SetBinding(Button.CommandProperty, new Binding(nameof(MainShellViewModel.SelectTabCommand), source: _vm));
                 tab.SetBinding(Button.CommandParameterProperty, nameof(TabItemVm.Key));
                 tab.SetBinding(Button.TextProperty, nameof(TabItemVm.Label));
                 tab.SetBinding(Element.AutomationIdProperty, nameof(TabItemVm.Key));
