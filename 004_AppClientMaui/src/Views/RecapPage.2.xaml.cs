@@ -140,23 +140,32 @@ public class RecapPage : ContentPage, IOverlayContentPage
         if (BindingContext is not RecapViewModel vm) return;
 
         // Rows are saved one at a time, in list order, on the main thread. An exception from any
-        // row stops the remaining rows, the refresh and the recompute.
-        await MainThread.InvokeOnMainThreadAsync(async () =>
+        // row stops the remaining rows, the refresh and the recompute, and is shown in an alert.
+        try
         {
-            // Without a handler there are no services, so nothing is saved or refreshed, but the
-            // metrics are still recomputed below.
-            if (Handler?.MauiContext?.Services is not { } sp) return;
-            var repo = sp.GetRequiredService<IDailyReportRepository>();
-
-            foreach (var row in vm.Rows)
+            await MainThread.InvokeOnMainThreadAsync(async () =>
             {
-                await row.PersistAsync(repo);
-            }
+                // Without a handler there are no services, so nothing is saved or refreshed, but
+                // the metrics are still recomputed below.
+                if (Handler?.MauiContext?.Services is not { } sp) return;
+                var repo = sp.GetRequiredService<IDailyReportRepository>();
 
-            // The refresh is optional: when no orchestrator is registered, this step is skipped.
-            var refresh = sp.GetService<IServiceRefreshOrchestrator>();
-            if (refresh is not null) await refresh.RefreshAllAsync();
-        });
+                foreach (var row in vm.Rows)
+                {
+                    await row.PersistAsync(repo);
+                }
+
+                // The refresh is optional: when no orchestrator is registered, this step is
+                // skipped.
+                var refresh = sp.GetService<IServiceRefreshOrchestrator>();
+                if (refresh is not null) await refresh.RefreshAllAsync();
+            });
+        }
+        catch (Exception ex)
+        {
+            await DisplayAlertAsync("Save All", $"The save could not complete: {ex.Message}", "OK");
+            return;
+        }
 
         // This runs only after every row has been saved, so the totals reflect the saved edits.
         vm.RecomputeRowMetrics();
