@@ -21,7 +21,7 @@ public partial class VolumeTabView : global::Microsoft.Maui.Controls.ContentView
 			};
 
 			var deleteRowBehavior = new global::App.Client.Maui.Behaviors.DeleteRowFlyoutBehavior();
-			deleteRowBehavior.SetBinding(global::App.Client.Maui.Behaviors.DeleteRowFlyoutBehavior.MenuTextProperty, ((global::Microsoft.Maui.Controls.Xaml.IMarkupExtension<global::Microsoft.Maui.Controls.BindingBase>)new global::App.Client.Maui.Localization.LocExtension { Key = "CopyCalc" }).ProvideValue(new global::Microsoft.Maui.Controls.Xaml.Internals.XamlServiceProvider(Owner)));
+			deleteRowBehavior.SetBinding(global::App.Client.Maui.Behaviors.DeleteRowFlyoutBehavior.MenuTextProperty, ((global::Microsoft.Maui.Controls.Xaml.IMarkupExtension<global::Microsoft.Maui.Controls.BindingBase>)new global::App.Client.Maui.Localization.LocExtension { Key = "Survey_DeleteRow" }).ProvideValue(new global::Microsoft.Maui.Controls.Xaml.Internals.XamlServiceProvider(Owner)));
 			// The flyout command is bound on ContextView, so every row's menu invokes the same
 			// RemoveRowCommand.
 			deleteRowBehavior.SetBinding(global::App.Client.Maui.Behaviors.DeleteRowFlyoutBehavior.CommandProperty, new global::Microsoft.Maui.Controls.Binding("RemoveRowCommand", source: ContextView));
