@@ -63,8 +63,8 @@ public sealed class ExcelImportWorkflow(IExcelImportService service, ActiveRepor
             var useSpreadsheetDates = await global::App.Bootstrap.ShellDialogs.ShowConfirm(
                 loc.Get("Choose"),
                 message,
-                loc.Get("ExcelImportDateOptionCurrent"),
-                loc.Get("ExcelImportDateOptionFile"));
+                loc.Get("ExcelImportDateOptionFile"),
+                loc.Get("ExcelImportDateOptionCurrent"));
             // The session may refuse to start, such as when the user backs out, in which case the
             // import stops without committing.
             if (session.PrepareForImportAsync is not null)
