@@ -138,6 +138,10 @@ public sealed partial class ViewTests(ClientHost host)
             foreach (var list in page.GetVisualTreeDescendants().OfType<CollectionView>())
                 if (list.ItemTemplate is { } template && list.ItemsSource?.Cast<object>().FirstOrDefault() is { } item)
                     ((BindableObject)template.CreateContent()).BindingContext = item;
+            // The open report's row in the report list shows the selection accent.
+            var row = (View)((CollectionView)page.FindByName("ReportList")).ItemTemplate.CreateContent();
+            row.BindingContext = vm.SelectedReportItem;
+            Assert.True(row.GetVisualTreeDescendants().OfType<BoxView>().Single().IsVisible);
         });
         Assert.Empty(host.BindingErrors);
     }

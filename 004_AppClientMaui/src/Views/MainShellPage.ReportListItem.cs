@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
@@ -88,16 +89,26 @@ public partial class MainShellPage : ContentPage
 
     /// <summary>
     /// Reads the selection from the page's own BindingContext rather than the item's, so every row
-    /// re-converts whenever SelectedReportId changes. The row's Id goes along as a Binding object
-    /// in the converter parameter.
+    /// re-converts whenever SelectedReportId changes. The row's Id is bound beside it and goes to
+    /// the converter as its parameter.
     /// </summary>
-    private Binding CreateSelectionBinding(string converterKey)
+    private MultiBinding CreateSelectionBinding(string converterKey)
     {
-        return new Binding(
-            "BindingContext.SelectedReportId",
-            converter: FindStaticResource(converterKey) as IValueConverter,
-            converterParameter: new Binding("Id"),
-            source: this);
+        return new MultiBinding
+        {
+            Bindings = { new Binding("BindingContext.SelectedReportId", source: this), new Binding("Id") },
+            Converter = new SelectionConverter(FindStaticResource(converterKey) as IValueConverter)
+        };
+    }
+
+    /// <summary>Calls the row converter with the selected id as value and the row's Id as parameter.</summary>
+    private sealed class SelectionConverter(IValueConverter? converter) : IMultiValueConverter
+    {
+        public object? Convert(object?[] values, Type targetType, object? parameter, CultureInfo culture) =>
+            converter?.Convert(values[0], targetType, values[1], culture);
+
+        public object[] ConvertBack(object? value, Type[] targetTypes, object? parameter, CultureInfo culture) =>
+            throw new NotSupportedException();
     }
 
     /// <summary>
