@@ -160,6 +160,7 @@ public sealed partial class ViewTests(ClientHost host)
             Assert.False(backupSection.IsVisible);
             body.GetVisualTreeDescendants().OfType<CollectionView>().First().SelectedItem = vm.NavSections.Single(s => s.Key == "backup");
             Assert.True(backupSection.IsVisible);
+            Assert.Same(vm.TestWitsmlCommand, buttons.Single(b => b.Text == vm.BtnTestWitsml).Command);
 
             vm.DecimalPlacesText = "4";
             ((IButtonController)buttons.Single(b => b.Command == vm.OkCommand)).SendClicked();
