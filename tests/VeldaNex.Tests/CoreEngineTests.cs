@@ -75,15 +75,18 @@ public class CoreEngineTests
     }
 
     [Fact]
-    public void Concentration_PremixConcentrationFromStartVolume()
+    public void Concentration_PremixConcentrationFromFinalVolume()
     {
         var data = new ConcentrationReportData();
         data.Premix.Start1 = 100m;
         data.Premix.Build1 = 20m;
         data.Products[0].ToPremix1 = 50m;
+        data.Premix.Build2 = 80m;                               // premix 2 built from scratch, no start volume
+        data.Products[0].ToPremix2 = 20m;
         ConcentrationEngine.Recalculate(data);
         Assert.Equal(120m, data.Premix.Final1);
-        Assert.Equal(0.5m, data.Products[0].Premix1Conc);
+        Assert.Equal(0.42m, data.Products[0].Premix1Conc);      // 50 / 120
+        Assert.Equal(0.25m, data.Products[0].Premix2Conc);      // 20 / 80
     }
 
     [Fact]

@@ -32,15 +32,15 @@ public static class ConcentrationEngine
 
     /// <summary>
     /// Recalculates concentrations. `Premix` gets `FinalN = StartN + BuildN − UsedN`;
-    /// `PremixSummary` gets its end volume. Each product gets `PremixNConc = ToPremixN / StartN`
-    /// (rounded to 2 places, blank when StartN is empty or not positive);
+    /// `PremixSummary` gets its end volume. Each product gets `PremixNConc = ToPremixN / FinalN`
+    /// (rounded to 2 places, blank when FinalN is not positive);
     /// `Current = Previous` when usage not sent to a premix is positive and Previous is positive,
     /// otherwise an unset Current takes Previous; `Final = Current`.
     /// </summary>
     public static ConcentrationReportData Recalculate(ConcentrationReportData data)
     {
-        // Premix finals and the summary end volume are computed before products, though product
-        // premix concentrations divide by Start, not Final.
+        // Premix finals and the summary end volume are computed before products, because product
+        // premix concentrations divide by Final.
         Calculate(data.Premix);
         CalculatePremixSummaryEnd(data.PremixSummary);
 
@@ -230,9 +230,9 @@ public static class ConcentrationEngine
 
     private static void Calculate(ConcentrationProductRow product, PremixVolumes premix)
     {
-        product.Premix1Conc = CalculatePremixConc(product.ToPremix1, premix.Start1);
-        product.Premix2Conc = CalculatePremixConc(product.ToPremix2, premix.Start2);
-        product.Premix3Conc = CalculatePremixConc(product.ToPremix3, premix.Start3);
+        product.Premix1Conc = CalculatePremixConc(product.ToPremix1, premix.Final1);
+        product.Premix2Conc = CalculatePremixConc(product.ToPremix2, premix.Final2);
+        product.Premix3Conc = CalculatePremixConc(product.ToPremix3, premix.Final3);
         // Usage not sent to any premix; e.g. Used 10 with ToPremix1 4 and ToPremix2 6 gives 0, so
         // an entered Current is kept.
         var unattributedUsed = (product.Used ?? 0m)
@@ -256,7 +256,7 @@ public static class ConcentrationEngine
             return null;
         }
 
-        // A missing ToPremix amount counts as 0, so a positive Start gives 0.00 rather than blank;
+        // A missing ToPremix amount counts as 0, so a positive Final gives 0.00 rather than blank;
         // e.g. 50 over 200 gives 0.25.
         return Math.Round((concentration ?? 0m) / finalPremix.Value, 2);
     }
