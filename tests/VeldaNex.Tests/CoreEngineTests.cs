@@ -90,6 +90,15 @@ public class CoreEngineTests
     }
 
     [Fact]
+    public void Concentration_RowsWithoutIdsMatchByName()
+    {
+        var data = new ConcentrationReportData { Products = [new() { Id = 1, Product = "Barite" }, new() { Id = 2, Product = "Bentonite" }] };
+        var oldInventory = new InventoryReportData { Products = [new() { Product = "bentonite ", Used = 4m }, new() { Product = "Barite", Used = 3m }] };
+        ConcentrationEngine.SyncProducts(data, null, oldInventory);
+        Assert.Equal(new decimal?[] { 3m, 4m }, data.Products.Select(p => p.Used));
+    }
+
+    [Fact]
     public void PumpTotals_RateFromStrokesAndSolidsHoursClamped()
     {
         var pump = FilledReport().Pump!;

@@ -172,9 +172,13 @@ public static class ConcentrationEngine
         ConcentrationReportData data,
         InventoryReportData inventory)
     {
-        // Duplicate inventory Ids throw here; names are grouped case-insensitively and trimmed, so
-        // "Barite " and "barite" match the same row.
-        var byId = inventory.Products.ToDictionary(p => p.Id);
+        // Rows without a positive Id (old data) are matched by name only, and a repeated Id keeps
+        // its first row; names are grouped case-insensitively and trimmed, so "Barite " and
+        // "barite" match the same row.
+        var byId = inventory.Products
+            .Where(p => p.Id > 0)
+            .GroupBy(p => p.Id)
+            .ToDictionary(g => g.Key, g => g.First());
         var byProduct = inventory.Products
             .Where(p => !string.IsNullOrWhiteSpace(p.Product))
             .GroupBy(p => p.Product.Trim(), StringComparer.OrdinalIgnoreCase)
