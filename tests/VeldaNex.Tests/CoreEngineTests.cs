@@ -96,6 +96,10 @@ public class CoreEngineTests
         var oldInventory = new InventoryReportData { Products = [new() { Product = "bentonite ", Used = 4m }, new() { Product = "Barite", Used = 3m }] };
         ConcentrationEngine.SyncProducts(data, null, oldInventory);
         Assert.Equal(new decimal?[] { 3m, 4m }, data.Products.Select(p => p.Used));
+
+        var previous = new ConcentrationReportData { Products = [new() { Product = "Bentonite", FinalConc = 2.5m }, new() { Product = "Barite", FinalConc = 1.5m }] };
+        ConcentrationEngine.CarryForwardPrevious(data, previous);
+        Assert.Equal(new decimal?[] { 1.5m, 2.5m }, data.Products.Select(p => p.PreviousConc));
     }
 
     [Fact]

@@ -67,9 +67,12 @@ public static class ConcentrationEngine
         prev.Premix ??= new PremixVolumes();
         prev.PremixSummary ??= new PremixSummaryRow();
 
-        // Ids must be unique in the previous report; a duplicate Id throws here, while duplicate
-        // names below keep the first row.
-        var byId = prev.Products.ToDictionary(p => p.Id);
+        // Rows without a positive Id are matched by name only; a repeated Id, like a repeated
+        // name below, keeps the first row.
+        var byId = prev.Products
+            .Where(p => p.Id > 0)
+            .GroupBy(p => p.Id)
+            .ToDictionary(g => g.Key, g => g.First());
         var byProduct = prev.Products
             .Where(p => !string.IsNullOrWhiteSpace(p.Product))
             .GroupBy(p => p.Product.Trim(), StringComparer.OrdinalIgnoreCase)
