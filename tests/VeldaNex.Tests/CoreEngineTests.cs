@@ -92,7 +92,10 @@ public class CoreEngineTests
     [Fact]
     public void Concentration_RowsWithoutIdsMatchByName()
     {
-        var data = new ConcentrationReportData { Products = [new() { Id = 1, Product = "Barite" }, new() { Id = 2, Product = "Bentonite" }] };
+        var catalog = new WellInventoryData { Products = [new() { Product = "Barite", Concentration = true }, new() { Id = 1, Product = "Bentonite", Concentration = true }] };
+        var data = new ConcentrationReportData { Products = [] };
+        ConcentrationEngine.SyncProducts(data, catalog, null);
+        Assert.Equal(new[] { 2, 1 }, data.Products.Select(p => p.Id));     // the Id-less entry takes no real catalog Id
         var oldInventory = new InventoryReportData { Products = [new() { Product = "bentonite ", Used = 4m }, new() { Product = "Barite", Used = 3m }] };
         ConcentrationEngine.SyncProducts(data, null, oldInventory);
         Assert.Equal(new decimal?[] { 3m, 4m }, data.Products.Select(p => p.Used));

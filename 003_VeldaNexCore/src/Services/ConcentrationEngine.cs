@@ -143,6 +143,7 @@ public static class ConcentrationEngine
             .Where(p => p.Id > 0)
             .GroupBy(p => p.Id)
             .ToDictionary(g => g.Key, g => g.First());
+        var nextId = catalogProducts.Select(p => p.Id).Concat(existing.Select(p => p.Id)).DefaultIfEmpty().Max();
 
         var result = new List<ConcentrationProductRow>();
         foreach (var cat in catalogProducts)
@@ -155,11 +156,11 @@ public static class ConcentrationEngine
                 continue;
             }
 
-            // A catalog entry without a positive Id gets its position as Id, e.g. the third result
-            // row gets 3, which may equal a real catalog Id further on.
+            // A catalog entry without a positive Id gets the next Id above every catalog and existing
+            // Id, so it never equals a real catalog Id.
             result.Add(new ConcentrationProductRow
             {
-                Id = cat.Id > 0 ? cat.Id : result.Count + 1,
+                Id = cat.Id > 0 ? cat.Id : ++nextId,
                 Product = cat.Product.Trim(),
                 Unit = cat.Unit.Trim()
             });
