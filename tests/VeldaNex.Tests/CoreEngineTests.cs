@@ -96,8 +96,10 @@ public class CoreEngineTests
         var data = new ConcentrationReportData { Products = [] };
         ConcentrationEngine.SyncProducts(data, catalog, null);
         Assert.Equal(new[] { 2, 1 }, data.Products.Select(p => p.Id));     // the Id-less entry takes no real catalog Id
+        data.Products[0].ToPremix1 = 7m;
         var oldInventory = new InventoryReportData { Products = [new() { Product = "bentonite ", Used = 4m }, new() { Product = "Barite", Used = 3m }] };
-        ConcentrationEngine.SyncProducts(data, null, oldInventory);
+        ConcentrationEngine.SyncProducts(data, catalog, oldInventory);
+        Assert.Equal(7m, data.Products[0].ToPremix1);                       // the Id-less entry keeps its row on a later sync
         Assert.Equal(new decimal?[] { 3m, 4m }, data.Products.Select(p => p.Used));
 
         var previous = new ConcentrationReportData { Products = [new() { Product = "Bentonite", FinalConc = 2.5m }, new() { Product = "Barite", FinalConc = 1.5m }] };

@@ -106,7 +106,8 @@ public static class ConcentrationEngine
     }
 
     /// <summary>
-    /// Syncs products in the catalog order, keeping existing rows by Id, then reads usage from inventory.
+    /// Syncs products in the catalog order, keeping existing rows by Id (by name for entries without
+    /// an Id), then reads usage from inventory.
     /// </summary>
     public static void SyncProducts(
         ConcentrationReportData data,
@@ -137,18 +138,23 @@ public static class ConcentrationEngine
             .Where(p => p.Concentration && !string.IsNullOrWhiteSpace(p.Product))
             .ToList();
 
-        // Rows with Id 0 or less are not kept across a catalog merge; they are dropped unless the
-        // catalog lists them again.
+        // Rows with Id 0 or less are not kept by Id across a catalog merge; a catalog entry without
+        // a positive Id keeps its existing row by product name.
         var byId = existing
             .Where(p => p.Id > 0)
             .GroupBy(p => p.Id)
             .ToDictionary(g => g.Key, g => g.First());
+        var byProduct = existing
+            .Where(p => !string.IsNullOrWhiteSpace(p.Product))
+            .GroupBy(p => p.Product.Trim(), StringComparer.OrdinalIgnoreCase)
+            .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
         var nextId = catalogProducts.Select(p => p.Id).Concat(existing.Select(p => p.Id)).DefaultIfEmpty().Max();
 
         var result = new List<ConcentrationProductRow>();
         foreach (var cat in catalogProducts)
         {
-            if (byId.TryGetValue(cat.Id, out var row))
+            if (byId.TryGetValue(cat.Id, out var row)
+                || (cat.Id <= 0 && byProduct.TryGetValue(cat.Product.Trim(), out row)))
             {
                 row.Product = cat.Product.Trim();
                 row.Unit = cat.Unit.Trim();
