@@ -95,7 +95,7 @@ public class CoreEngineTests
         var catalog = new WellInventoryData { Products = [new() { Product = "Barite", Concentration = true }, new() { Id = 1, Product = "Bentonite", Concentration = true }] };
         var data = new ConcentrationReportData { Products = [] };
         ConcentrationEngine.SyncProducts(data, catalog, null);
-        Assert.Equal(new[] { 2, 1 }, data.Products.Select(p => p.Id));     // the Id-less entry takes no real catalog Id
+        Assert.Equal(new[] { -1, 1 }, data.Products.Select(p => p.Id));     // the Id-less entry takes no real catalog Id
         data.Products[0].ToPremix1 = 7m;
         var oldInventory = new InventoryReportData { Products = [new() { Product = "bentonite ", Used = 4m }, new() { Product = "Barite", Used = 3m }] };
         ConcentrationEngine.SyncProducts(data, catalog, oldInventory);

@@ -148,7 +148,7 @@ public static class ConcentrationEngine
             .Where(p => !string.IsNullOrWhiteSpace(p.Product))
             .GroupBy(p => p.Product.Trim(), StringComparer.OrdinalIgnoreCase)
             .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
-        var nextId = catalogProducts.Select(p => p.Id).Concat(existing.Select(p => p.Id)).DefaultIfEmpty().Max();
+        var nextId = existing.Select(p => p.Id).Append(0).Min();
 
         var result = new List<ConcentrationProductRow>();
         foreach (var cat in catalogProducts)
@@ -162,11 +162,11 @@ public static class ConcentrationEngine
                 continue;
             }
 
-            // A catalog entry without a positive Id gets the next Id above every catalog and existing
-            // Id, so it never equals a real catalog Id.
+            // A catalog entry without a positive Id gets the next unused Id below zero, so it never
+            // equals a real catalog Id or another row's Id.
             result.Add(new ConcentrationProductRow
             {
-                Id = cat.Id > 0 ? cat.Id : ++nextId,
+                Id = cat.Id > 0 ? cat.Id : --nextId,
                 Product = cat.Product.Trim(),
                 Unit = cat.Unit.Trim()
             });
