@@ -185,8 +185,11 @@ namespace App.Client.Maui.Views
                 depthLine.SetBinding(Entry.TextProperty, new Binding(nameof(ReportListItemVm.ReportDepthLine), BindingMode.TwoWay));
 
                 var openReport = new Button();
-                // The button passes the report Id as its command parameter.
-                openReport.SetBinding(Button.CommandParameterProperty, nameof(ReportListItemVm.Id));
+                openReport.SetBinding(Button.TextProperty, nameof(ReportListItemVm.DateTimeLine));
+                // The command is the page view model's; the button passes its report item as the parameter.
+                openReport.SetBinding(Button.CommandProperty, new Binding($"BindingContext.{nameof(MainShellViewModel.SelectReportCommand)}",
+                    source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestor, typeof(MainShellPage))));
+                openReport.SetBinding(Button.CommandParameterProperty, ".");
 
                 return new HorizontalStackLayout { Children = { depthLine, openReport } };
             });
